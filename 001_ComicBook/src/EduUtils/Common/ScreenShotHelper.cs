@@ -1,0 +1,13 @@
+namespace EduUtils.Common
+{
+	using UnityEngine;
+
+
+	/// <summary>
+	/// Has no members, so attaching it adds no behaviour.
+	/// </summary>
+	public class ScreenShotHelper : MonoBehaviour {
+	
+	}
+
+}
