@@ -1,0 +1,89 @@
+// Stand-in for Unity's GameObject: a named, tagged object holding a Transform and components.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		internal bool activeSelfFlag = true;
+		Transform transformComponent;
+
+		public string tag = "Untagged";
+		public int layer;
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name, params Type[] components)
+		{
+			this.name = name;
+			transformComponent = (Transform)World.Attach(this, typeof(Transform));
+			World.Register(this);
+			foreach (Type t in components) AddComponent(t);
+		}
+
+		public Transform transform { get { return transformComponent; } }
+		public GameObject gameObject { get { return this; } }
+
+		public bool activeSelf { get { return activeSelfFlag; } }
+		public bool activeInHierarchy
+		{
+			get { return activeSelfFlag && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+		}
+		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+		public void SetActive(bool value) { World.SetActive(this, value); }
+
+		public bool CompareTag(string t) { return tag == t; }
+
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(Type type) { return World.Attach(this, type); }
+		public Component AddComponent(string className) { return AddComponent(World.TypeByName(className)); }
+
+		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+		public Component GetComponent(Type type)
+		{
+			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+			return null;
+		}
+		public Component GetComponent(string type) { return GetComponent(World.TypeByName(type)); }
+		public T[] GetComponents<T>() { return World.Collect<T>(this, false, false, true); }
+		public Component[] GetComponents(Type type) { return (Component[])World.Collect(this, type, false, false, true); }
+		public T GetComponentInChildren<T>() { T[] all = GetComponentsInChildren<T>(); return all.Length > 0 ? all[0] : default(T); }
+		public Component GetComponentInChildren(Type type) { Array all = World.Collect(this, type, true, false, false); return all.Length > 0 ? (Component)all.GetValue(0) : null; }
+		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return World.Collect<T>(this, true, false, includeInactive); }
+		public Component[] GetComponentsInChildren(Type type) { return (Component[])World.Collect(this, type, true, false, false); }
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return (Component[])World.Collect(this, type, true, false, includeInactive); }
+		public T GetComponentInParent<T>() { T[] all = World.Collect<T>(this, false, true, false); return all.Length > 0 ? all[0] : default(T); }
+
+		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { World.Send(this, methodName, value, options, false, false); }
+		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { World.Send(this, methodName, value, options, false, true); }
+		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
+		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { World.Send(this, methodName, parameter, options, true, false); }
+
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+		public Animation animation { get { return GetComponent<Animation>(); } }
+		public Collider collider { get { return GetComponent<Collider>(); } }
+		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+		public Light light { get { return GetComponent<Light>(); } }
+		public Camera camera { get { return GetComponent<Camera>(); } }
+		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
+
+		public static GameObject Find(string name) { return World.Find(name); }
+		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
+		public static GameObject FindGameObjectWithTag(string tag)
+		{
+			GameObject[] all = FindGameObjectsWithTag(tag);
+			return all.Length > 0 ? all[0] : null;
+		}
+		public static GameObject[] FindGameObjectsWithTag(string tag)
+		{
+			return World.Objects.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
+		}
+	}
+}
