@@ -12,7 +12,11 @@ namespace UnityEngine
 		public static void Log(object message) { lines.Add("" + message); }
 		public static void LogWarning(object message) { lines.Add("Warning: " + message); }
 		public static void LogError(object message) { lines.Add("Error: " + message); }
-		public static void LogException(System.Exception exception) { lines.Add("Exception: " + exception); }
+		public static void LogException(System.Exception exception)
+		{
+			lines.Add("Exception: " + exception);
+			if (Host.Echo) System.Console.Error.WriteLine(exception);
+		}
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }

@@ -45,6 +45,8 @@ namespace UnityEngine
 		public static void RegisterScene(string name, Action setup) { World.Scenes.Add(new KeyValuePair<string, Action>(name, setup)); }
 		public static void LoadScene(string name) { World.LoadScene(name); }
 		public static string Scene { get { return World.loadedLevelName; } }
+		/// <summary>Takes an object out of the scene, as a prefab asset that Instantiate copies.</summary>
+		public static void Prefab(GameObject go) { World.Detach(go); }
 
 		public static void Frame(float deltaTime = 1f / 30f) { World.Frame(deltaTime); }
 		/// <summary>Runs frames until that much real time has passed (or the program quit).</summary>
@@ -107,8 +109,58 @@ namespace UnityEngine
 		{
 			StringBuilder sb = new StringBuilder();
 			sb.AppendLine("Scene: " + Scene);
-			foreach (Drawn d in drawn) sb.AppendLine("  " + d);
+			foreach (Drawn d in drawn) if (d.Kind != "ScrollView") sb.AppendLine("  " + d);
 			return sb.ToString();
+		}
+
+		// ---------------------------------------------------------------- physics events
+
+		/// <summary>a and b start touching and one is a trigger: OnTriggerEnter(b's collider) on a's
+		/// scripts and OnTriggerEnter(a's collider) on b's.</summary>
+		public static void Trigger(GameObject a, GameObject b) { SendBoth(a, b, "OnTriggerEnter"); }
+		/// <summary>a and b still touch (Unity sends this every physics step): OnTriggerStay both ways.</summary>
+		public static void TriggerStay(GameObject a, GameObject b) { SendBoth(a, b, "OnTriggerStay"); }
+		/// <summary>a and b stop touching: OnTriggerExit both ways.</summary>
+		public static void TriggerExit(GameObject a, GameObject b) { SendBoth(a, b, "OnTriggerExit"); }
+
+		/// <summary>a and b collide: OnCollisionEnter(Collision) on each, describing the other.</summary>
+		public static void Collide(GameObject a, GameObject b)
+		{
+			SendPhysics(a, "OnCollisionEnter", CollisionOf(a, b));
+			SendPhysics(b, "OnCollisionEnter", CollisionOf(b, a));
+		}
+
+		/// <summary>The CharacterController on controllerObject touched hit while moving:
+		/// OnControllerColliderHit on controllerObject's scripts.</summary>
+		public static void ControllerHit(GameObject controllerObject, GameObject hit)
+		{
+			CharacterController controller = controllerObject.GetComponent<CharacterController>();
+			Vector3 moved = controller != null ? controller.lastMotion : Vector3.zero;
+			SendPhysics(controllerObject, "OnControllerColliderHit", new ControllerColliderHit {
+				controllerRef = controller,
+				colliderRef = hit.GetComponent<Collider>(),
+				hitObject = hit,
+				direction = moved.normalized,
+			});
+		}
+
+		static Collision CollisionOf(GameObject self, GameObject other)
+		{
+			return new Collision { colliderRef = other.GetComponent<Collider>(), other = other };
+		}
+
+		static void SendBoth(GameObject a, GameObject b, string message)
+		{
+			SendPhysics(a, message, b.GetComponent<Collider>());
+			SendPhysics(b, message, a.GetComponent<Collider>());
+		}
+
+		/// <summary>Sends an engine message to every script on an active object (disabled scripts too,
+		/// as Unity does for physics messages).</summary>
+		static void SendPhysics(GameObject go, string message, object arg)
+		{
+			if (go == null || !go.activeInHierarchy) return;
+			foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour) World.Message(c, message, arg);
 		}
 	}
 }

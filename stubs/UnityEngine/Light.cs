@@ -3,5 +3,7 @@ namespace UnityEngine
 {
 	public class Light : Behaviour
 	{
+		public float intensity = 1f;
+		public float range = 10f;
 	}
 }

@@ -140,12 +140,17 @@ namespace UnityEngine
 		internal static bool Has(Component target, string name) { return FindMethod(target.GetType(), name, 0) != null || FindMethod(target.GetType(), name, 1) != null; }
 
 		/// <summary>Sends an engine message (Awake, Update, OnTriggerEnter ...); an IEnumerator result
-		/// starts as a coroutine, as Unity does for Start.</summary>
+		/// starts as a coroutine, as Unity does for Start. An exception is logged and the frame goes on, as in the player.</summary>
 		internal static void Message(Component target, string name, object arg = null)
 		{
 			if (target.destroyed) return;
-			object result = Call(target, name, arg);
-			if (result is IEnumerator && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, (IEnumerator)result, name);
+			try {
+				object result = Call(target, name, arg);
+				if (result is IEnumerator && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, (IEnumerator)result, name);
+			}
+			catch (Exception e) {
+				Debug.LogException(e);
+			}
 		}
 
 		internal static void Send(GameObject go, string name, object arg, SendMessageOptions options, bool broadcast, bool upwards)
@@ -258,6 +263,17 @@ namespace UnityEngine
 			obj.destroyed = true;
 		}
 
+		internal static void Detach(GameObject go)
+		{
+			foreach (Transform t in Descendants(go.transform).ToList()) {
+				Objects.Remove(t.gameObject);
+				foreach (Component c in t.gameObject.components) {
+					Behaviours.Remove(c as Behaviour);
+					pendingAwake.Remove(c as Behaviour);
+				}
+			}
+		}
+
 		internal static void KeepOnLoad(Object target)
 		{
 			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;
@@ -328,7 +344,8 @@ namespace UnityEngine
 			if (routine == null) return null;
 			Coroutine c = new Coroutine(owner, routine, methodName);
 			coroutines.Add(c);
-			c.Advance();
+			try { c.Advance(); }
+			catch (Exception e) { c.done = true; Debug.LogException(e); }
 			return c;
 		}
 
@@ -433,7 +450,8 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in coroutines.ToArray()) {
 				if (c.done || c.owner.destroyed) { c.done = true; continue; }
-				c.Step(endOfFrame);
+				try { c.Step(endOfFrame); }
+				catch (Exception e) { c.done = true; Debug.LogException(e); }
 			}
 		}
 	}

@@ -1,0 +1,68 @@
+// Stand-in for Unity's CharacterController: a capsule that Move moves. There is no physics world, so
+// only downward motion is stopped: by the top of the highest enabled, non-trigger collider under the
+// capsule (stepping up at most 0.3), or, with none under it, at the height its feet had on the first
+// Move (where the character was placed). Stopped downward motion makes it grounded.
+namespace UnityEngine
+{
+	public class CharacterController : Collider
+	{
+		const float StepOffset = 0.3f;
+
+		public float height = 2f;
+		public float radius = 0.5f;
+		public Vector3 center = Vector3.zero;
+
+		bool grounded;
+		internal Vector3 lastMotion;
+		float? placedFeet;
+		int placedFor;
+
+		public bool isGrounded { get { return grounded; } }
+
+		internal override Bounds LocalBounds()
+		{
+			return new Bounds(center, new Vector3(radius * 2f, Mathf.Max(height, radius * 2f), radius * 2f));
+		}
+
+		/// <summary>Moves the transform by motion, stopping downward motion on the ground.</summary>
+		public CollisionFlags Move(Vector3 motion)
+		{
+			Vector3 start = transform.position;
+			float feet = bounds.min.y;
+			if (placedFor != GetInstanceID()) { placedFeet = null; placedFor = GetInstanceID(); }   // a copy made by Instantiate starts afresh
+			if (!placedFeet.HasValue) placedFeet = feet;
+
+			CollisionFlags flags = CollisionFlags.None;
+			Vector3 applied = motion;
+			if (motion.y <= 0f) {
+				float ground = GroundUnder(feet);
+				float target = feet + motion.y;
+				if (target <= ground) {
+					applied.y = ground - feet;
+					flags |= CollisionFlags.Below;
+				}
+			}
+			transform.position = start + applied;
+			grounded = (flags & CollisionFlags.Below) != 0;
+			lastMotion = transform.position - start;
+			return flags;
+		}
+
+		/// <summary>The height of the ground under the capsule's feet.</summary>
+		float GroundUnder(float feet)
+		{
+			Bounds me = bounds;
+			float best = float.NegativeInfinity;
+			bool found = false;
+			foreach (Collider c in Physics.AllColliders()) {
+				if (c.isTrigger || c.transform.IsChildOf(transform)) continue;
+				Bounds b = c.bounds;
+				if (b.max.x <= me.min.x || b.min.x >= me.max.x || b.max.z <= me.min.z || b.min.z >= me.max.z) continue;
+				float top = b.max.y;
+				if (top > feet + StepOffset) continue;
+				if (!found || top > best) { best = top; found = true; }
+			}
+			return found ? best : placedFeet.Value;
+		}
+	}
+}
