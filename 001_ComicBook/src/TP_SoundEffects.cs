@@ -303,7 +303,7 @@ public class TP_SoundEffects : MonoBehaviour
     {
         // Returning while paused or while the menu flag is off leaves the voice in its current
         // state rather than stopping it.
-        if(menuRef.MenuState == InGameMenu.MenuStateEnum.PAUSESTATE) { return; }
+        if(menuRef.MenuState == 1) { return; }
         if(InGameMenu.menuEnabled == false) { return; }
 
         switch((TP_Animator.CharacterState)TP_Animator.Instance.State)

@@ -74,6 +74,12 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
+		/// <summary>A unit shape with its mesh, renderer and collider.</summary>
+		public static GameObject CreatePrimitive(PrimitiveType type)
+		{
+			return new GameObject(type.ToString(), typeof(MeshFilter), typeof(MeshRenderer), typeof(SphereCollider));
+		}
+
 		public static GameObject Find(string name) { return World.Find(name); }
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
