@@ -3,7 +3,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +49,14 @@ static class Game
 		Click("Yes");
 	}
 
+	/// <summary>A mission scene in a new home, after its opening fade has cleared.</summary>
+	public static void NewMission(int n)
+	{
+		NewHome();
+		Load("mission_" + n);
+		Host.Run(4f);
+	}
+
 	public static void Click(string text)
 	{
 		Assert.True(Host.ClickText(text), "nothing drawn reads " + text);
@@ -63,4 +75,51 @@ static class Game
 	public static bool Shows(string text) { return Host.Screen.Any(d => d.Text == text); }
 
 	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	/// <summary>Runs post with http_proxy pointing at a listener on this machine; returns the first
+	/// request it receives: the request line's method and URL, and the body.</summary>
+	public static string ScorePost(Action post)
+	{
+		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+		server.Start();
+		string proxy = Environment.GetEnvironmentVariable("http_proxy");
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
+		try {
+			Task<string> received = Task.Run(() => Receive(server));
+			post();
+			Assert.True(received.Wait(10000), "no request reached the score server");
+			return received.Result;
+		}
+		finally {
+			Environment.SetEnvironmentVariable("http_proxy", proxy);
+			server.Stop();
+		}
+	}
+
+	static string Receive(TcpListener server)
+	{
+		using (TcpClient client = server.AcceptTcpClient())
+		using (NetworkStream stream = client.GetStream()) {
+			StringBuilder text = new StringBuilder();
+			byte[] buffer = new byte[4096];
+			int length = -1;
+			while (true) {
+				int n = stream.Read(buffer, 0, buffer.Length);
+				if (n <= 0) break;
+				text.Append(Encoding.ASCII.GetString(buffer, 0, n));
+				string s = text.ToString();
+				int headerEnd = s.IndexOf("\r\n\r\n");
+				if (headerEnd < 0) continue;
+				if (length < 0) {
+					string header = s.Substring(0, headerEnd).Split("\r\n").First(h => h.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase));
+					length = int.Parse(header.Substring(15).Trim());
+				}
+				if (s.Length - headerEnd - 4 >= length) break;
+			}
+			byte[] ok = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\n\r\n");
+			stream.Write(ok, 0, ok.Length);
+			string all = text.ToString();
+			return all.Substring(0, all.IndexOf(" HTTP/1.1")) + " " + all.Substring(all.IndexOf("\r\n\r\n") + 4);
+		}
+	}
 }

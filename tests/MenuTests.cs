@@ -1,12 +1,7 @@
 // Eduke III from its start, the "menu" scene as the Player sets it up: the launch gate, new game,
 // resume, load, settings, resolution, high scores and exit, and the score post.
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using ALVITIA.Apex.ColdGUI;
 using UnityEngine;
 using Xunit;
@@ -158,56 +153,18 @@ public class MenuTests
 	[Fact]
 	public void SendScorePostsThePlayerToTheScoreServer()
 	{
-		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-		server.Start();
-		string proxy = Environment.GetEnvironmentVariable("http_proxy");
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
-		try {
-			Game.NewHome();
-			PlayerStats player = PlayerStats.getInstance();
-			player.id = "Ada_Ace7";
-			player.name = "Ada";
-			player.nick = "Ace";
+		Game.NewHome();
+		PlayerStats player = PlayerStats.getInstance();
+		player.id = "Ada_Ace7";
+		player.name = "Ada";
+		player.nick = "Ace";
+		string post = Game.ScorePost(() => {
 			player.points = 0;
 			player.sendScore();
 			player.points = 120;
 			player.sendScore();
-			Task<string> received = Task.Run(() => Receive(server));
-			Assert.True(received.Wait(10000));
-			Assert.StartsWith("POST http://scores.example/addScore.php?r=", received.Result);
-			Assert.EndsWith("ID=Ada_Ace7&softID=92&name=Ada&uName=Ace&points=120", received.Result);
-		}
-		finally {
-			Environment.SetEnvironmentVariable("http_proxy", proxy);
-			server.Stop();
-		}
-	}
-
-	/// <summary>One request as the proxy on this machine sees it: the request line and the body.</summary>
-	static string Receive(TcpListener server)
-	{
-		using (TcpClient client = server.AcceptTcpClient())
-		using (NetworkStream stream = client.GetStream()) {
-			StringBuilder text = new StringBuilder();
-			byte[] buffer = new byte[4096];
-			int length = -1;
-			while (true) {
-				int n = stream.Read(buffer, 0, buffer.Length);
-				if (n <= 0) break;
-				text.Append(Encoding.ASCII.GetString(buffer, 0, n));
-				string s = text.ToString();
-				int headerEnd = s.IndexOf("\r\n\r\n");
-				if (headerEnd < 0) continue;
-				if (length < 0) {
-					string header = s.Substring(0, headerEnd).Split("\r\n").First(h => h.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase));
-					length = int.Parse(header.Substring(15).Trim());
-				}
-				if (s.Length - headerEnd - 4 >= length) break;
-			}
-			byte[] ok = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\n\r\n");
-			stream.Write(ok, 0, ok.Length);
-			string all = text.ToString();
-			return all.Substring(0, all.IndexOf(" HTTP/1.1")) + " " + all.Substring(all.IndexOf("\r\n\r\n") + 4);
-		}
+		});
+		Assert.StartsWith("POST http://scores.example/addScore.php?r=", post);
+		Assert.EndsWith("ID=Ada_Ace7&softID=92&name=Ada&uName=Ace&points=120", post);
 	}
 }

@@ -20,8 +20,8 @@ public class HandlingXML {
 		XmlDocument doc = new XmlDocument();
 		// A null resolver stops the document from fetching external resources.
 		doc.XmlResolver = null;
-        // On macOS the plain path is loaded instead of the file URI.
-        if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.OSXPlayer)
+        // On macOS and Linux, where the path starts with "/", the plain path is loaded instead of the file URI.
+        if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.OSXPlayer || Application.platform == RuntimePlatform.LinuxPlayer)
         {
             filepath = filePath;
         }

@@ -9,8 +9,7 @@ public static class MenuScene
 {
 	public static void Build()
 	{
-		GameObject camera = new GameObject("Main Camera", typeof(Camera));
-		camera.tag = "MainCamera";
+		SceneParts.Camera();
 		GameObject music = new GameObject("Music");
 		music.tag = "sBackground";
 		AudioSource background = music.AddComponent<AudioSource>();
@@ -20,14 +19,7 @@ public static class MenuScene
 
 		// Start runs in this order. The message box first: MainMenu may ask it to confirm the
 		// resolution. NewGame before MainMenu: its Start makes the PlayerStats that MainMenu resets.
-		GUIRoot msgRoot = Gui.Root("MsgBoxRoot");
-		GUIGroup msgGroup = Gui.Add<GUIGroup>(msgRoot, "MsgBox", 0, 0, 500, 200);
-		MsgBox msgBox = msgGroup.gameObject.AddComponent<MsgBox>();
-		msgBox.label = Gui.Label(msgGroup, "", 20, 20, 460, 80);
-		msgBox.yesBtn = Gui.Button(msgGroup, "Yes", "Yes", 40, 140, 180);
-		msgBox.noBtn = Gui.Button(msgGroup, "No", "No", 280, 140, 180);
-		msgBox.okBtn = Gui.Button(msgGroup, "Ok", "OK", 160, 140, 180);
-
+		MsgBox msgBox = SceneParts.MessageBox();
 		GameObject creator = new GameObject("NewGame");
 		NewGame newGame = creator.AddComponent<NewGame>();
 
@@ -37,9 +29,7 @@ public static class MenuScene
 		MainMenu menu = menuObject.AddComponent<MainMenu>();
 		SettingsManager settings = menuObject.AddComponent<SettingsManager>();
 		menu.mainMenuRoot = menuRoot;
-		// The menu skin: its first custom style is the look of an empty save slot ("Element 0").
-		menuRoot.Skin = ScriptableObject.CreateInstance<GUISkin>();
-		menuRoot.Skin.customStyles = new[] { new GUIStyle { name = "EmptySlot" } };
+		menuRoot.Skin = SceneParts.Skin();
 		menu.clickSound = Scenes.Clip("click");
 		menu.noResume = Scenes.Image("no_resume");
 		GUIGroup main = menu.mainMenuGrp = Gui.Add<GUIGroup>(menuRoot, "MainMenuGrp", 0, 0, 300, 300);
@@ -50,42 +40,15 @@ public static class MenuScene
 		menu.highScore = Gui.Button(main, "HighScoreBtn", "High scores", 50, 200);
 		menu.exitBtn = Gui.Button(main, "ExitBtn", "Exit", 50, 250);
 
-		GUIGroup settingsGrp = menu.settingsGrp = Gui.Hidden(Gui.Add<GUIGroup>(menuRoot, "SettingsGrp", 0, 0, 700, 450));
-		Gui.Label(settingsGrp, "Resolution", 37, 110);
-		Gui.Label(settingsGrp, "Background volume", 300, 110);
-		settings.volumeBarBG = Slider(settingsGrp, "BackgroundSlider", 300, 140);
-		Gui.Label(settingsGrp, "Effects volume", 300, 170);
-		settings.volumeBarFX = Slider(settingsGrp, "EffectsSlider", 300, 200);
-		Gui.Label(settingsGrp, "Voices volume", 300, 230);
-		settings.volumeBarV = Slider(settingsGrp, "VoicesSlider", 300, 260);
-		settings.qBoxes = new GUICheckBox[3];
-		string[] qualities = { "High", "Medium", "Low" };
-		for (int i = 0; i < 3; i++) {
-			GUICheckBox box = settings.qBoxes[i] = Gui.Add<GUICheckBox>(settingsGrp, "Quality" + qualities[i], 300 + 120 * i, 310, 110, 30);
-			box.Label = qualities[i];
-		}
-		settings.okBtn = Gui.Button(settingsGrp, "OkBtn", "OK", 300, 390, 150);
-		settings.backBtn = Gui.Button(settingsGrp, "BackBtn", "Back", 480, 390, 150);
+		menu.settingsGrp = SceneParts.Settings(menuRoot, settings);
 
 		GUIGroup load = menu.loadGrp = Gui.Hidden(Gui.Add<GUIGroup>(menuRoot, "LoadGrp", 0, 0, 400, 440));
 		LoadGame loadGame = load.gameObject.AddComponent<LoadGame>();
 		load.gameObject.AddComponent<AudioSource>().clip = menu.clickSound;
-		loadGame.saveSlots = new GUIButton[10];
-		for (int i = 0; i < 10; i++) loadGame.saveSlots[i] = Gui.Button(load, "saveSlot" + (i + 1), "Empty", 0, 38 * i, 400);
-		menu.loadBackBtn = Gui.Button(load, "LoadBackBtn", "Back", 100, 400);
+		loadGame.saveSlots = SceneParts.Slots(load, out menu.loadBackBtn);
 
-		// The resolution list: Resolutions fills it with copies of the button prefab.
 		GUIRoot resolutionRoot = menu.resolutionRoot = Gui.Root("ResolutionRoot");
-		GUIGroup resolutionGrp = menu.resolutionGrp = Gui.Add<GUIGroup>(resolutionRoot, "ResolutionGrp", 0, 0, 220, 300);
-		Resolutions resolutions = resolutionGrp.gameObject.AddComponent<Resolutions>();
-		resolutions.sManager = settings;
-		settings.rezManager = resolutions;
-		GameObject prefab = new GameObject("ResolutionButton");
-		GUIButton prefabButton = prefab.AddComponent<GUIButton>();
-		prefabButton.Width = 200;
-		prefabButton.Height = 28;
-		Host.Prefab(prefab);
-		resolutions.rezBtnPrefab = prefab;
+		menu.resolutionGrp = SceneParts.ResolutionList(resolutionRoot, settings).GetComponent<GUIGroup>();
 
 		// New game: the platforms slide in, then the name form and the outfit buttons show.
 		menu.gameCreator = newGame;
@@ -128,13 +91,6 @@ public static class MenuScene
 		newGame.startBtn = Gui.Button(bottom, "StartBtn", "Start", 500, 80);
 
 		msgBox.otherGUIRoots = new[] { menuRoot, resolutionRoot, newGameRoot };
-	}
-
-	static GUISlider Slider(GUIGroup parent, string name, float x, float y)
-	{
-		GUISlider slider = Gui.Add<GUISlider>(parent, name, x, y, 300, 24);
-		slider.MaxValue = 100;
-		return slider;
 	}
 
 	static GUIImage Arrow(GUIGroup parent, string name, float x, float y)

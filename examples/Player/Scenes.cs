@@ -7,7 +7,7 @@ public static class Scenes
 	public static void Register()
 	{
 		Host.RegisterScene("menu", MenuScene.Build);
-		for (int i = 0; i <= 5; i++) Host.RegisterScene("mission_" + i, () => { });
+		for (int i = 0; i <= 5; i++) Host.RegisterScene("mission_" + i, MissionScene.Build);
 	}
 
 	/// <summary>A blank placeholder sound (the game's sound files are not in the repository).</summary>

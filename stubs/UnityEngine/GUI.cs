@@ -133,7 +133,7 @@ namespace UnityEngine
 		static void Record(string kind, string text, Rect r)
 		{
 			if (Event.current != null && Event.current.type == EventType.Repaint) {
-				Host.drawn.Add(new Host.Drawn(kind, text, ScreenRect(r), enabled));
+				Host.drawn.Add(new Host.Drawn(kind, text, ScreenRect(r), enabled, color.a));
 			}
 		}
 

@@ -15,9 +15,13 @@ namespace UnityEngine
 			public readonly string Kind, Text;
 			public readonly Rect Rect;
 			public readonly bool Enabled;
+			public readonly float Alpha;
 
-			public Drawn(string kind, string text, Rect rect, bool enabled) { Kind = kind; Text = text ?? ""; Rect = rect; Enabled = enabled; }
-			public override string ToString() { return "[" + Kind + "] " + Text + " at (" + Rect.x + ", " + Rect.y + ", " + Rect.width + ", " + Rect.height + ")"; }
+			public Drawn(string kind, string text, Rect rect, bool enabled, float alpha) { Kind = kind; Text = text ?? ""; Rect = rect; Enabled = enabled; Alpha = alpha; }
+			public override string ToString()
+			{
+				return "[" + Kind + "] " + Text + " at (" + Rect.x + ", " + Rect.y + ", " + Rect.width + ", " + Rect.height + ")" + (Alpha < 1 ? " alpha " + Alpha.ToString("0.00") : "");
+			}
 		}
 
 		internal static readonly List<Drawn> drawn = new List<Drawn>();

@@ -1,0 +1,105 @@
+// The objects every mission scene (mission_0 ... mission_5) shares: the scene start (InitScene),
+// the pause menu (InGameMenuRoot with its menu, settings, load, save and help groups), the mission
+// HUD, the sound sources and their effect clips, the fades, the particle and target groups and the
+// main camera. The missions' own objects are not set up yet. Art and sound are blank placeholders.
+using ALVITIA.Apex.ColdGUI;
+using UnityEngine;
+
+public static class MissionScene
+{
+	public static void Build()
+	{
+		// The third-person camera that a mission's script puts on the main camera.
+		SceneParts.Camera().AddComponent<TP_Camera>();
+		MsgBox msgBox = SceneParts.MessageBox();
+
+		GameObject sounds = new GameObject("SOUNDS");
+		EffectsSoundsStorage effects = sounds.AddComponent<EffectsSoundsStorage>();
+		effects.eff_BtnClick = effects.eff_SwitchChar = effects.eff_StartMission = Scenes.Clip("effect");
+		Source(sounds, "Background", "sBackground", Scenes.Clip("background", 60f), true);
+		Source(sounds, "Voices", "sVoice", null, false);
+		Source(sounds, "Effects", "sEffect", null, false);
+
+		GameObject fades = new GameObject("Fade");
+		FadeScreen fadeScreen = fades.AddComponent<FadeScreen>();
+		fadeScreen.blackScreen = Scenes.Image("black");
+		fadeScreen.whiteScreen = Scenes.Image("white");
+		fades.AddComponent<FadeSound>();
+
+		GameObject particles = new GameObject("ParticleEffects");
+		particles.AddComponent<ParticlesEffects>();
+		GameObject dust = new GameObject("Dust", typeof(ParticleEmitter), typeof(ParticleRenderer));
+		dust.transform.parent = particles.transform;
+		foreach (string group in new[] { "Targets", "Triggers" }) {
+			GameObject marker = new GameObject(group + "Marker", typeof(MeshRenderer));
+			marker.transform.parent = new GameObject(group).transform;
+		}
+		new GameObject("SceneInit").AddComponent<InitScene>();
+
+		// The pause menu.
+		GameObject menuObject = new GameObject("InGameMenuRoot");
+		GUIRoot menuRoot = menuObject.AddComponent<GUIRoot>();
+		menuRoot.Skin = SceneParts.Skin();
+		InGameMenu menu = menuObject.AddComponent<InGameMenu>();
+		SettingsManager settings = menuObject.AddComponent<SettingsManager>();
+		LoadGame loadGame = menuObject.AddComponent<LoadGame>();
+		SaveGame saveGame = menuObject.AddComponent<SaveGame>();
+		menu.clickSound = Scenes.Clip("click");
+		GUIGroup main = menu.menuGrp = Gui.Add<GUIGroup>(menuRoot, "MenuGrp", 0, 0, 300, 250);
+		menu.resumeBtn = Gui.Button(main, "ResumeBtn", "Resume", 50, 0);
+		menu.showSaveBtn = Gui.Button(main, "SaveBtn", "Save game", 50, 50);
+		menu.showLoadBtn = Gui.Button(main, "LoadBtn", "Load game", 50, 100);
+		menu.showSettings = Gui.Button(main, "SettingsBtn", "Settings", 50, 150);
+		menu.exitBtn = Gui.Button(main, "ExitBtn", "Exit", 50, 200);
+		menu.settingsGrp = SceneParts.Settings(menuRoot, settings);
+		menu.loadGrp = Gui.Hidden(Gui.Add<GUIGroup>(menuRoot, "LoadGrp", 0, 0, 400, 440));
+		loadGame.saveSlots = SceneParts.Slots(menu.loadGrp, out menu.loadBack);
+		menu.saveGrp = Gui.Hidden(Gui.Add<GUIGroup>(menuRoot, "SaveGrp", 0, 0, 400, 440));
+		saveGame.saveSlots = SceneParts.Slots(menu.saveGrp, out menu.saveBack);
+		GUIGroup help = menu.helpGrp = Gui.Hidden(Gui.Add<GUIGroup>(menuRoot, "HelpGrp", 0, 0, 600, 200));
+		help.enabled = false;
+		Gui.Add<GUILabel>(help, "label", 0, 0, 600, 150);
+		menu.closeHelp = Gui.Button(help, "CloseBtn", "Close", 200, 160);
+		GUIRoot resolutionRoot = menu.resolutionRoot = Gui.Root("ResolutionRoot");
+		menu.resolutionGrp = SceneParts.ResolutionList(resolutionRoot, settings).GetComponent<GUIGroup>();
+
+		// The mission HUD: score, hero buttons with the chosen outfits, menu and help buttons.
+		GameObject hudObject = new GameObject("MissionGUIRoot");
+		GUIRoot hudRoot = hudObject.AddComponent<GUIRoot>();
+		MissionGUIRoot hud = hudObject.AddComponent<MissionGUIRoot>();
+		hud.menuRef = menu;
+		hud.scoreGroup = Gui.Add<GUIGroup>(hudRoot, "ScoreGrp", 0, 0, 200, 40);
+		hud.scoreLabel = Gui.Label(hud.scoreGroup, "Score", 0, 0);
+		hud.topBtnGrp = Gui.Add<GUIGroup>(hudRoot, "TopBtnGrp", 0, 0, 220, 40);
+		hud.showTipBtn = Gui.Button(hud.topBtnGrp, "HelpBtn", "Help", 0, 0, 100);
+		hud.showMenu = Gui.Button(hud.topBtnGrp, "MenuBtn", "Menu", 110, 0, 100);
+		hud.lowerLeftBtnGtp = Gui.Add<GUIGroup>(hudRoot, "LowerLeftBtnGrp", 0, 0, 220, 80);
+		hud.boyButton = Gui.Button(hud.lowerLeftBtnGtp, "BoyBtn", "Boy", 0, 0, 100, 80);
+		hud.girlButton = Gui.Button(hud.lowerLeftBtnGtp, "GirlBtn", "Girl", 110, 0, 100, 80);
+		hud.boyBtnTexturesNormal = Outfits("boy_button_");
+		hud.boyBtnTexturesHover = Outfits("boy_button_hover_");
+		hud.girlBtnTexturesNormal = Outfits("girl_button_");
+		hud.girlBtnTexturesHover = Outfits("girl_button_hover_");
+
+		menu.otherRoots = new[] { hudRoot };
+		msgBox.otherGUIRoots = new[] { menuRoot, resolutionRoot, hudRoot };
+	}
+
+	static void Source(GameObject parent, string name, string tag, AudioClip clip, bool play)
+	{
+		GameObject go = new GameObject(name);
+		go.tag = tag;
+		go.transform.parent = parent.transform;
+		AudioSource source = go.AddComponent<AudioSource>();
+		source.clip = clip;
+		source.loop = play;
+		if (play) source.Play();
+	}
+
+	static Texture2D[] Outfits(string prefix)
+	{
+		Texture2D[] textures = new Texture2D[4];
+		for (int i = 0; i < 4; i++) textures[i] = Scenes.Image(prefix + (i + 1));
+		return textures;
+	}
+}
