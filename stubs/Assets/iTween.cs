@@ -70,7 +70,7 @@ public class iTween : MonoBehaviour
 	public static void ValueTo(GameObject target, Hashtable args) { Launch(target, args, "value", "to"); }
 	/// <summary>Tweens the colour of the object's renderer's material.</summary>
 	public static void ColorTo(GameObject target, Hashtable args) { Launch(target, args, "color", "to"); }
-	/// <summary>Tweens the volume and pitch of "audiosource" or the object's AudioSource.</summary>
+	/// <summary>Tweens the volume of "audiosource" or the object's AudioSource.</summary>
 	public static void AudioTo(GameObject target, Hashtable args) { Launch(target, args, "audio", "to"); }
 	/// <summary>Turns the object to face "looktarget"; "axis" limits the turn to one axis.</summary>
 	public static void LookTo(GameObject target, Hashtable args) { Launch(target, args, "look", "to"); }
@@ -267,8 +267,8 @@ public class iTween : MonoBehaviour
 		case "audio":
 			audioSource = args["audiosource"] as AudioSource ?? GetComponent<AudioSource>();
 			if (audioSource != null) {
-				fromValue = new Vector4(audioSource.volume, audioSource.pitch, 0f, 0f);
-				toValue = new Vector4(GetFloat("volume", audioSource.volume), GetFloat("pitch", audioSource.pitch), 0f, 0f);
+				fromValue = new Vector4(audioSource.volume, 0f, 0f, 0f);
+				toValue = new Vector4(GetFloat("volume", audioSource.volume), 0f, 0f, 0f);
 			}
 			break;
 		case "punch":
@@ -312,9 +312,7 @@ public class iTween : MonoBehaviour
 			break;
 		case "audio":
 			if (audioSource != null) {
-				Vector4 sound = fromValue + (toValue - fromValue) * e;
-				audioSource.volume = sound.x;
-				audioSource.pitch = sound.y;
+				audioSource.volume = fromValue.x + (toValue.x - fromValue.x) * e;
 			}
 			break;
 		case "punch":
@@ -354,7 +352,6 @@ public class iTween : MonoBehaviour
 		case "audio":
 			if (audioSource != null) {
 				audioSource.volume = toValue.x;
-				audioSource.pitch = toValue.y;
 			}
 			break;
 		case "punch":

@@ -1,12 +1,11 @@
 // Stand-in for Unity's Animation: the legacy animation player. Each named state plays its clip for
 // the clip's length (over speed) in game time; a name with no clip added gets a placeholder state of
 // length 0. Play and CrossFade stop the other states at once (no blending).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public sealed class Animation : Behaviour, IEnumerable
+	public sealed class Animation : Behaviour
 	{
 		List<AnimationState> stateList = new List<AnimationState>();
 		int statesOf;
@@ -37,21 +36,14 @@ namespace UnityEngine
 			return s != null && s.isPlaying;
 		}
 
-		public void AddClip(AnimationClip clip, string newName)
-		{
-			if ((object)clip == null) return;
-			States.RemoveAll(s => s.name == newName);
-			States.Add(new AnimationState(newName, clip, mode));
-		}
-
 		/// <summary>Plays the default clip.</summary>
 		public bool Play()
 		{
 			if ((object)clip == null) return false;
 			AnimationState s = States.Find(x => (object)x.clip == (object)clip);
 			if (s == null) {
-				AddClip(clip, clip.name);
-				s = Find(clip.name);
+				s = new AnimationState(clip.name, clip, mode);
+				States.Add(s);
 			}
 			PlayState(s);
 			return true;
@@ -65,17 +57,6 @@ namespace UnityEngine
 
 		public void CrossFade(string animation) { CrossFade(animation, 0.3f); }
 		public void CrossFade(string animation, float fadeLength) { PlayState(State(animation)); }
-
-		/// <summary>Stops and rewinds every state.</summary>
-		public void Stop() { foreach (AnimationState s in States) s.End(); }
-
-		public void Stop(string name)
-		{
-			AnimationState s = Find(name);
-			if (s != null) s.End();
-		}
-
-		public IEnumerator GetEnumerator() { return States.ToArray().GetEnumerator(); }
 
 		// Instantiate copies this component's fields, the state list with them: a copy makes its own.
 		List<AnimationState> States

@@ -11,10 +11,8 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		/// <summary>The folder of the program's data; the data files are copied beside the program.</summary>
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-		public static string persistentDataPath { get { return Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments); } }
 		public static int loadedLevel { get { return World.loadedLevel; } }
 		public static string loadedLevelName { get { return World.loadedLevelName; } }
-		public static int levelCount { get { return World.Scenes.Count; } }
 
 		/// <summary>Loads at the end of the frame, as the player does.</summary>
 		public static void LoadLevel(string name) { World.pendingLoad = name; }

@@ -23,13 +23,12 @@ namespace UnityEngine
 		static readonly List<Event> queued = new List<Event>();
 		static Behaviour drawing;
 		static int controlOrdinal;
-		static string nextControlName, pendingFocusName, focusedKey, focusedName = "";
+		static string nextControlName, pendingFocusName, focusedKey;
 		static Vector2 pressedAt;
 		static bool pressed;
 
-		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
+		public static Color color = Color.white;
 		public static bool enabled = true;
-		public static bool changed;
 		public static int depth;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 
@@ -52,7 +51,6 @@ namespace UnityEngine
 			queued.Clear();
 			namedControls.Clear();
 			focusedKey = pendingFocusName = null;
-			focusedName = "";
 			pressed = false;
 		}
 
@@ -74,9 +72,8 @@ namespace UnityEngine
 					Event.current = e;
 					currentSkin = null;
 					matrix = Matrix4x4.identity;
-					color = backgroundColor = contentColor = Color.white;
+					color = Color.white;
 					enabled = true;
-					changed = false;
 					depth = b.guiDepth;
 					clips.Clear();
 					clips.Push(new Clip { offset = Vector2.zero, rect = new Rect(-100000, -100000, 200000, 200000) });
@@ -122,7 +119,6 @@ namespace UnityEngine
 				namedControls[nextControlName] = key;
 				if (pendingFocusName == nextControlName) {
 					focusedKey = key;
-					focusedName = nextControlName;
 					pendingFocusName = null;
 				}
 				nextControlName = null;
@@ -149,7 +145,6 @@ namespace UnityEngine
 			}
 			else if (e.type == EventType.MouseUp && pressed && Hit(position, e.screenPosition) && Hit(position, pressedAt)) {
 				e.Use();
-				changed = true;
 				return true;
 			}
 			return false;
@@ -159,26 +154,16 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text) { Record("Label", text, position); }
 		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", text, position); }
-		public static void Label(Rect position, GUIContent content) { Record("Label", content.text, position); }
-		public static void Label(Rect position, GUIContent content, GUIStyle style) { Record("Label", content.text, position); }
-		public static void Label(Rect position, Texture image) { Record("Image", image == null ? "" : image.name, position); }
-
-		public static void Box(Rect position, string text) { Record("Box", text, position); }
 
 		public static void DrawTexture(Rect position, Texture image) { Record("Image", image == null ? "" : image.name, position); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image); }
 
-		public static bool Button(Rect position, string text) { return Button(position, text, skin.button); }
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
 			Record("Button", text, position);
 			NextKey();
 			return Clicked(position);
 		}
-		public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Button(position, content.text, style); }
-		public static bool Button(Rect position, Texture image) { return Button(position, image == null ? "" : image.name, skin.button); }
 
-		public static bool Toggle(Rect position, bool value, string text) { return Toggle(position, value, text, skin.toggle); }
 		public static bool Toggle(Rect position, bool value, string text, GUIStyle style)
 		{
 			Record("Toggle", (value ? "[x] " : "[ ] ") + text, position);
@@ -186,10 +171,6 @@ namespace UnityEngine
 			return Clicked(position) ? !value : value;
 		}
 
-		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
-		{
-			return HorizontalSlider(position, value, leftValue, rightValue, skin.horizontalSlider, skin.horizontalSliderThumb);
-		}
 		/// <summary>A press or drag on the slider moves the value to the pointer.</summary>
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb)
 		{
@@ -199,18 +180,13 @@ namespace UnityEngine
 			if (enabled && e != null && (e.type == EventType.MouseDown || e.type == EventType.MouseDrag) && Hit(position, e.screenPosition)) {
 				float t = Mathf.Clamp01((ToLocal(e.screenPosition).x - position.x) / position.width);
 				value = leftValue + (rightValue - leftValue) * t;
-				changed = true;
 				e.Use();
 			}
 			return value;
 		}
 
-		public static string TextField(Rect position, string text) { return TextField(position, text, -1, skin.textField); }
-		public static string TextField(Rect position, string text, int maxLength) { return TextField(position, text, maxLength, skin.textField); }
-		public static string TextField(Rect position, string text, GUIStyle style) { return TextField(position, text, -1, style); }
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return Edit(position, text, maxLength, text, "TextField"); }
 
-		public static string PasswordField(Rect position, string password, char maskChar) { return PasswordField(position, password, maskChar, -1, skin.textField); }
 		public static string PasswordField(Rect position, string password, char maskChar, int maxLength, GUIStyle style)
 		{
 			return Edit(position, password, maxLength, new string(maskChar, password.Length), "PasswordField");
@@ -225,7 +201,6 @@ namespace UnityEngine
 			if (!enabled || e == null) return text;
 			if (e.type == EventType.MouseDown && Hit(position, e.screenPosition)) {
 				focusedKey = key;
-				focusedName = namedControls.FirstOrDefault(p => p.Value == key).Key ?? "";
 				e.Use();
 			}
 			else if (e.type == EventType.KeyDown && focusedKey == key) {
@@ -235,7 +210,6 @@ namespace UnityEngine
 				else if (e.character != '\0' && (maxLength < 0 || text.Length < maxLength)) {
 					text += e.character;
 				}
-				changed = true;
 				e.Use();
 			}
 			return text;
@@ -275,14 +249,12 @@ namespace UnityEngine
 		}
 
 		public static void SetNextControlName(string name) { nextControlName = name; }
-		public static string GetNameOfFocusedControl() { return focusedName; }
 		/// <summary>Focuses the named control if it was drawn in this pass, else when it is next drawn.</summary>
 		public static void FocusControl(string name)
 		{
 			string key;
 			if (namedControls.TryGetValue(name, out key)) {
 				focusedKey = key;
-				focusedName = name;
 			}
 			else pendingFocusName = name;
 		}

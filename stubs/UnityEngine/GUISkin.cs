@@ -19,7 +19,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public GUIStyle GetStyle(string styleName) { return FindStyle(styleName) ?? new GUIStyle(); }
 
 		internal override Object CloneObject()
 		{

@@ -25,15 +25,12 @@ namespace UnityEngine
 		public Transform transform { get { return transformComponent; } }
 		public GameObject gameObject { get { return this; } }
 
-		public bool activeSelf { get { return activeSelfFlag; } }
 		public bool activeInHierarchy
 		{
 			get { return activeSelfFlag && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value) { World.SetActive(this, value); }
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type) { return World.Attach(this, type); }
@@ -46,24 +43,12 @@ namespace UnityEngine
 			return null;
 		}
 		public Component GetComponent(string type) { return GetComponent(World.TypeByName(type)); }
-		public T[] GetComponents<T>() { return World.Collect<T>(this, false, false, true); }
-		public Component[] GetComponents(Type type) { return (Component[])World.Collect(this, type, false, false, true); }
-		public T GetComponentInChildren<T>() { T[] all = GetComponentsInChildren<T>(); return all.Length > 0 ? all[0] : default(T); }
-		public Component GetComponentInChildren(Type type) { Array all = World.Collect(this, type, true, false, false); return all.Length > 0 ? (Component)all.GetValue(0) : null; }
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return World.Collect<T>(this, true, false, includeInactive); }
-		public Component[] GetComponentsInChildren(Type type) { return (Component[])World.Collect(this, type, true, false, false); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return (Component[])World.Collect(this, type, true, false, includeInactive); }
-		public T GetComponentInParent<T>() { T[] all = World.Collect<T>(this, false, true, false); return all.Length > 0 ? all[0] : default(T); }
+		public T[] GetComponents<T>() { return World.Collect<T>(this, false); }
+		public T[] GetComponentsInChildren<T>() { return World.Collect<T>(this, true); }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { World.Send(this, methodName, value, options, false, false); }
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { World.Send(this, methodName, value, options, false, true); }
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { World.Send(this, methodName, parameter, options, true, false); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { World.Send(this, methodName, value, options); }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
@@ -71,7 +56,6 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
 		/// <summary>A unit shape with its mesh, renderer and collider.</summary>

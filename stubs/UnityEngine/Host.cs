@@ -114,6 +114,8 @@ namespace UnityEngine
 			StringBuilder sb = new StringBuilder();
 			sb.AppendLine("Scene: " + Scene);
 			foreach (Drawn d in drawn) if (d.Kind != "ScrollView") sb.AppendLine("  " + d);
+			List<AudioSource> sounds = AudioSource.Playing();
+			if (sounds.Count > 0) sb.AppendLine("Sounds: " + string.Join(", ", sounds.Select(s => s.name + " (" + s.clip.name + ")")));
 			return sb.ToString();
 		}
 

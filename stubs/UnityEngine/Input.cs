@@ -15,7 +15,6 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get; internal set; }
 		public static string inputString { get; private set; }
-		public static bool anyKey { get { return held.Count > 0; } }
 		public static bool anyKeyDown { get { return pressed.Count > 0; } }
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
@@ -34,7 +33,6 @@ namespace UnityEngine
 			if (axisName == "Vertical") return (GetKey(KeyCode.W) || GetKey(KeyCode.UpArrow) ? 1 : 0) - (GetKey(KeyCode.S) || GetKey(KeyCode.DownArrow) ? 1 : 0);
 			return 0f;
 		}
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
 		internal static void BeginFrame()
 		{

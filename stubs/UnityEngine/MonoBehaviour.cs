@@ -6,8 +6,6 @@ namespace UnityEngine
 {
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
@@ -19,12 +17,6 @@ namespace UnityEngine
 		public void StopCoroutine(Coroutine routine) { World.StopCoroutines(this, c => c == routine); }
 		public void StopAllCoroutines() { World.StopCoroutines(this, c => true); }
 
-		public void Invoke(string methodName, float time) { World.Invoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { World.Invoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { World.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { World.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return World.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
+		public void Invoke(string methodName, float time) { World.Invoke(this, methodName, time); }
 	}
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
 		public static int height { get; internal set; }
 		public static bool fullScreen = true;
 		public static bool lockCursor;
-		public static bool showCursor = true;
 		public static Resolution[] resolutions { get; internal set; }
 
 		public static Resolution currentResolution

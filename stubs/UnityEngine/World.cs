@@ -29,7 +29,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public string name;
-			public float at, rate;
+			public float at;
 		}
 
 		internal static void Reset()
@@ -153,18 +153,13 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Send(GameObject go, string name, object arg, SendMessageOptions options, bool broadcast, bool upwards)
+		internal static void Send(GameObject go, string name, object arg, SendMessageOptions options)
 		{
-			List<GameObject> targets = new List<GameObject> { go };
-			if (broadcast) targets = Collect<Transform>(go, true, false, false).Select(t => t.gameObject).ToList();
-			if (upwards) targets = Collect<Transform>(go, false, true, false).Select(t => t.gameObject).ToList();
 			bool received = false;
-			foreach (GameObject target in targets) {
-				foreach (Component c in target.components.ToArray()) {
-					if (c is MonoBehaviour && Has(c, name)) {
-						received = true;
-						Message(c, name, arg);
-					}
+			foreach (Component c in go.components.ToArray()) {
+				if (c is MonoBehaviour && Has(c, name)) {
+					received = true;
+					Message(c, name, arg);
 				}
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
@@ -172,27 +167,15 @@ namespace UnityEngine
 
 		// ---------------------------------------------------------------- lookup
 
-		internal static T[] Collect<T>(GameObject go, bool children, bool parents, bool includeInactive)
+		/// <summary>The components of type T on the object, or (children) on it and its active descendants.</summary>
+		internal static T[] Collect<T>(GameObject go, bool children)
 		{
-			return (T[])Collect(go, typeof(T), children, parents, includeInactive);
-		}
-
-		internal static Array Collect(GameObject go, Type type, bool children, bool parents, bool includeInactive)
-		{
-			List<object> found = new List<object>();
-			List<GameObject> scope = new List<GameObject> { go };
-			if (children) scope = Descendants(go.transform).Select(t => t.gameObject).ToList();
-			if (parents) {
-				scope.Clear();
-				for (Transform t = go.transform; t != null; t = t.parent) scope.Add(t.gameObject);
+			List<T> found = new List<T>();
+			foreach (Transform t in children ? Descendants(go.transform) : new[] { go.transform }) {
+				if (children && !t.gameObject.activeInHierarchy) continue;
+				foreach (Component c in t.gameObject.components) if (c is T && !c.destroyed) found.Add((T)(object)c);
 			}
-			foreach (GameObject g in scope) {
-				if (!includeInactive && (children || parents) && !g.activeInHierarchy) continue;
-				foreach (Component c in g.components) if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
-			}
-			Array result = Array.CreateInstance(type, found.Count);
-			for (int i = 0; i < found.Count; i++) result.SetValue(found[i], i);
-			return result;
+			return found.ToArray();
 		}
 
 		static IEnumerable<Transform> Descendants(Transform t)
@@ -256,7 +239,7 @@ namespace UnityEngine
 					Message(b, "OnDestroy");
 				}
 				StopCoroutines(comp as MonoBehaviour, c => true);
-				CancelInvoke(comp as MonoBehaviour, null);
+				CancelInvoke(comp as MonoBehaviour);
 				comp.owner.components.Remove(comp);
 				if (b != null) Behaviours.Remove(b);
 			}
@@ -360,20 +343,12 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Invoke(MonoBehaviour owner, string name, float time, float rate)
+		internal static void Invoke(MonoBehaviour owner, string name, float time)
 		{
-			invocations.Add(new Invocation { owner = owner, name = name, at = Time.time + time, rate = rate });
+			invocations.Add(new Invocation { owner = owner, name = name, at = Time.time + time });
 		}
 
-		internal static void CancelInvoke(MonoBehaviour owner, string name)
-		{
-			invocations.RemoveAll(i => i.owner == (object)owner && (name == null || i.name == name));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string name)
-		{
-			return invocations.Exists(i => i.owner == (object)owner && i.name == name);
-		}
+		internal static void CancelInvoke(MonoBehaviour owner) { invocations.RemoveAll(i => i.owner == (object)owner); }
 
 		// ---------------------------------------------------------------- scenes
 
@@ -420,7 +395,7 @@ namespace UnityEngine
 
 			foreach (Invocation i in invocations.ToArray()) {
 				if (Time.time < i.at || !invocations.Contains(i)) continue;
-				if (i.rate >= 0) i.at += Mathf.Max(i.rate, 0.0001f); else invocations.Remove(i);
+				invocations.Remove(i);
 				if (!i.owner.destroyed && i.owner.gameObject.activeInHierarchy) Message(i.owner, i.name);
 			}
 			StepCoroutines(false);
