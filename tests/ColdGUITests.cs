@@ -20,14 +20,7 @@ public class ColdGUITests
 
 	static T Add<T>(Component parent, float x, float y, float width, float height) where T : AGUIComponent
 	{
-		GameObject go = new GameObject(typeof(T).Name);
-		go.transform.parent = parent.transform;
-		T component = go.AddComponent<T>();
-		component.TranslateX = x;
-		component.TranslateY = y;
-		component.Width = width;
-		component.Height = height;
-		return component;
+		return Gui.Add<T>(parent, typeof(T).Name, x, y, width, height);
 	}
 
 	static Rect Drawn(string kind, string text)

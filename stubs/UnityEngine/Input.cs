@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
-		internal static readonly HashSet<KeyCode> released = new HashSet<KeyCode>();
 		internal static readonly HashSet<KeyCode> releaseAfterFrame = new HashSet<KeyCode>();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static string typed = "";
@@ -19,19 +18,13 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return released.Contains(key); }
-		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
-		/// <summary>An axis the host set, else Horizontal and Vertical from the arrow and WASD keys.</summary>
+		/// <summary>An axis the host set (Mouse X, Mouse Y), else 0.</summary>
 		public static float GetAxis(string axisName)
 		{
 			float value;
-			if (axes.TryGetValue(axisName, out value)) return value;
-			if (axisName == "Horizontal") return (GetKey(KeyCode.D) || GetKey(KeyCode.RightArrow) ? 1 : 0) - (GetKey(KeyCode.A) || GetKey(KeyCode.LeftArrow) ? 1 : 0);
-			if (axisName == "Vertical") return (GetKey(KeyCode.W) || GetKey(KeyCode.UpArrow) ? 1 : 0) - (GetKey(KeyCode.S) || GetKey(KeyCode.DownArrow) ? 1 : 0);
-			return 0f;
+			return axes.TryGetValue(axisName, out value) ? value : 0f;
 		}
 
 		internal static void BeginFrame()
@@ -43,18 +36,14 @@ namespace UnityEngine
 		internal static void EndFrame()
 		{
 			pressed.Clear();
-			released.Clear();
-			foreach (KeyCode k in releaseAfterFrame) {
-				held.Remove(k);
-				released.Add(k);
-			}
+			foreach (KeyCode k in releaseAfterFrame) held.Remove(k);
 			releaseAfterFrame.Clear();
 			inputString = "";
 		}
 
 		internal static void Reset()
 		{
-			held.Clear(); pressed.Clear(); released.Clear(); releaseAfterFrame.Clear(); axes.Clear();
+			held.Clear(); pressed.Clear(); releaseAfterFrame.Clear(); axes.Clear();
 			typed = "";
 			inputString = "";
 			mousePosition = Vector3.zero;

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Physics: raycasts against enabled colliders' world-space bounds, and the mouse
-// events on objects (OnMouseEnter / Exit / Down / Up / UpAsButton) that the frame loop asks for.
+// events on objects (OnMouseEnter / Exit / Down) that the frame loop asks for.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -10,7 +10,7 @@ namespace UnityEngine
 		internal const int IgnoreRaycastLayer = 4;
 		internal const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
 
-		static GameObject hovered, pressed;
+		static GameObject hovered;
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers); }
@@ -90,8 +90,7 @@ namespace UnityEngine
 
 		/// <summary>Called by the frame loop before Update: the object whose collider is nearest under the
 		/// pointer (seen through Camera.main) gets OnMouseEnter / OnMouseExit when the hovered object
-		/// changes, OnMouseDown when the left button goes down over it; the object that got the press gets
-		/// OnMouseUp when the button is released, and OnMouseUpAsButton if the pointer is still over it.</summary>
+		/// changes, and OnMouseDown when the left button goes down over it.</summary>
 		internal static void MouseEvents()
 		{
 			GameObject over = null;
@@ -102,24 +101,12 @@ namespace UnityEngine
 					over = hit.collider.gameObject;
 			}
 			if (hovered != null && hovered.destroyed) hovered = null;
-			if (pressed != null && pressed.destroyed) pressed = null;
 			if (over != hovered) {
 				if (hovered != null) Send(hovered, "OnMouseExit");
 				hovered = over;
 				if (over != null) Send(over, "OnMouseEnter");
 			}
-			if (Input.GetMouseButtonDown(0) && over != null) {
-				pressed = over;
-				Send(over, "OnMouseDown");
-			}
-			if (Input.GetMouseButtonUp(0) || (pressed != null && !Input.GetMouseButton(0) && !Input.GetMouseButtonDown(0))) {
-				GameObject was = pressed;
-				pressed = null;
-				if (was != null) {
-					Send(was, "OnMouseUp");
-					if (was == over) Send(was, "OnMouseUpAsButton");
-				}
-			}
+			if (Input.GetMouseButtonDown(0) && over != null) Send(over, "OnMouseDown");
 		}
 
 		static void Send(GameObject go, string message)
