@@ -6,23 +6,9 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType
-	{
-		easeInQuad, easeOutQuad, easeInOutQuad,
-		easeInCubic, easeOutCubic, easeInOutCubic,
-		easeInQuart, easeOutQuart, easeInOutQuart,
-		easeInQuint, easeOutQuint, easeInOutQuint,
-		easeInSine, easeOutSine, easeInOutSine,
-		easeInExpo, easeOutExpo, easeInOutExpo,
-		easeInCirc, easeOutCirc, easeInOutCirc,
-		linear, spring,
-		easeInBounce, easeOutBounce, easeInOutBounce,
-		easeInBack, easeOutBack, easeInOutBack,
-		easeInElastic, easeOutElastic, easeInOutElastic,
-		punch
-	}
+	public enum EaseType { linear, easeOutQuad, easeInCubic, easeOutExpo, easeInBounce, easeOutBounce }
 
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, loop }
 
 	/// <summary>True while the tween runs (from the end of its delay); setting it false pauses the
 	/// tween, setting it true again resumes it.</summary>
@@ -37,7 +23,7 @@ public class iTween : MonoBehaviour
 	float duration = 1f, delayLeft, elapsed;
 	EaseType easeType = EaseType.easeOutExpo;
 	LoopType loopType = LoopType.none;
-	bool isLocal, launched, finished, reverse;
+	bool isLocal, launched, finished;
 
 	// The values tweened between, as the kind of tween reads them.
 	Vector3 fromVector, toVector, finalVector, lastOffset;
@@ -162,17 +148,13 @@ public class iTween : MonoBehaviour
 		}
 		else if (elapsed >= duration) {
 			if (loopType == LoopType.none) done = true;
-			else {
-				int cycles = (int)(elapsed / duration);
-				elapsed -= cycles * duration;
-				if (loopType == LoopType.pingPong && cycles % 2 == 1) reverse = !reverse;
-			}
+			else elapsed %= duration;
 		}
 
 		if (done) ApplyEnd();
 		else {
 			float p = duration > 0f ? Mathf.Clamp01(elapsed / duration) : 0f;
-			Apply(reverse ? 1f - p : p);
+			Apply(p);
 		}
 		if (finished) return;
 		Callback("onupdate", type == "value" ? CurrentValue() : null);
@@ -471,64 +453,14 @@ public class iTween : MonoBehaviour
 		double t = p;
 		switch (ease) {
 		case EaseType.linear: return p;
-		case EaseType.easeInQuad: return (float)(t * t);
 		case EaseType.easeOutQuad: return (float)(t * (2 - t));
-		case EaseType.easeInOutQuad: return (float)(t < 0.5 ? 2 * t * t : -1 + (4 - 2 * t) * t);
 		case EaseType.easeInCubic: return (float)(t * t * t);
-		case EaseType.easeOutCubic: return (float)(Math.Pow(t - 1, 3) + 1);
-		case EaseType.easeInOutCubic: return (float)(t < 0.5 ? 4 * t * t * t : 1 + 4 * Math.Pow(t - 1, 3));
-		case EaseType.easeInQuart: return (float)Math.Pow(t, 4);
-		case EaseType.easeOutQuart: return (float)(1 - Math.Pow(t - 1, 4));
-		case EaseType.easeInOutQuart: return (float)(t < 0.5 ? 8 * Math.Pow(t, 4) : 1 - 8 * Math.Pow(t - 1, 4));
-		case EaseType.easeInQuint: return (float)Math.Pow(t, 5);
-		case EaseType.easeOutQuint: return (float)(1 + Math.Pow(t - 1, 5));
-		case EaseType.easeInOutQuint: return (float)(t < 0.5 ? 16 * Math.Pow(t, 5) : 1 + 16 * Math.Pow(t - 1, 5));
-		case EaseType.easeInSine: return (float)(1 - Math.Cos(t * Math.PI / 2));
-		case EaseType.easeOutSine: return (float)Math.Sin(t * Math.PI / 2);
-		case EaseType.easeInOutSine: return (float)((1 - Math.Cos(Math.PI * t)) / 2);
-		case EaseType.easeInExpo: return t <= 0 ? 0f : (float)Math.Pow(2, 10 * (t - 1));
 		case EaseType.easeOutExpo: return t >= 1 ? 1f : (float)(1 - Math.Pow(2, -10 * t));
-		case EaseType.easeInOutExpo:
-			if (t <= 0) return 0f;
-			if (t >= 1) return 1f;
-			return (float)(t < 0.5 ? Math.Pow(2, 20 * t - 10) / 2 : (2 - Math.Pow(2, 10 - 20 * t)) / 2);
-		case EaseType.easeInCirc: return (float)(1 - Math.Sqrt(1 - t * t));
-		case EaseType.easeOutCirc: return (float)Math.Sqrt(1 - (t - 1) * (t - 1));
-		case EaseType.easeInOutCirc:
-			return (float)(t < 0.5 ? (1 - Math.Sqrt(1 - 4 * t * t)) / 2 : (Math.Sqrt(1 - (2 * t - 2) * (2 * t - 2)) + 1) / 2);
-		case EaseType.spring: return (float)(1 - Math.Cos(4.5 * Math.PI * t) * Math.Exp(-6 * t));
 		case EaseType.easeInBounce: return 1f - Bounce(1 - t);
 		case EaseType.easeOutBounce: return Bounce(t);
-		case EaseType.easeInOutBounce: return (float)(t < 0.5 ? (1 - Bounce(1 - 2 * t)) / 2 : (1 + Bounce(2 * t - 1)) / 2);
-		case EaseType.easeInBack: return (float)(t * t * ((Overshoot + 1) * t - Overshoot));
-		case EaseType.easeOutBack: return (float)(1 + (t - 1) * (t - 1) * ((Overshoot + 1) * (t - 1) + Overshoot));
-		case EaseType.easeInOutBack: {
-			double s = Overshoot * 1.525, u = 2 * t;
-			if (u < 1) return (float)(u * u * ((s + 1) * u - s) / 2);
-			u -= 2;
-			return (float)((u * u * ((s + 1) * u + s) + 2) / 2);
-		}
-		case EaseType.easeInElastic:
-			if (t <= 0) return 0f;
-			if (t >= 1) return 1f;
-			return (float)(-Math.Pow(2, 10 * t - 10) * Math.Sin((10 * t - 10.75) * (2 * Math.PI / 3)));
-		case EaseType.easeOutElastic:
-			if (t <= 0) return 0f;
-			if (t >= 1) return 1f;
-			return (float)(Math.Pow(2, -10 * t) * Math.Sin((10 * t - 0.75) * (2 * Math.PI / 3)) + 1);
-		case EaseType.easeInOutElastic: {
-			if (t <= 0) return 0f;
-			if (t >= 1) return 1f;
-			double w = 2 * Math.PI / 4.5;
-			if (t < 0.5) return (float)(-Math.Pow(2, 20 * t - 10) * Math.Sin((20 * t - 11.125) * w) / 2);
-			return (float)(Math.Pow(2, -20 * t + 10) * Math.Sin((20 * t - 11.125) * w) / 2 + 1);
-		}
-		case EaseType.punch: return Punch(p);
 		}
 		return p;
 	}
-
-	const double Overshoot = 1.70158;
 
 	static float Bounce(double t)
 	{

@@ -1,4 +1,4 @@
-// Stand-in for Unity's LayerMask: layer names and masks. Unity's built-in layers keep their numbers;
+// Stand-in for Unity's LayerMask: layer names. Unity's built-in layers keep their numbers;
 // any other name gets the next free user layer (8 up) the first time it is asked for.
 using System.Collections.Generic;
 
@@ -9,13 +9,6 @@ namespace UnityEngine
 		static readonly List<string> names = new List<string> {
 			"Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
 		};
-
-		int mask;
-
-		public int value { get { return mask; } set { mask = value; } }
-
-		public static implicit operator int(LayerMask m) { return m.mask; }
-		public static implicit operator LayerMask(int intVal) { LayerMask m; m.mask = intVal; return m; }
 
 		public static int NameToLayer(string layerName)
 		{
