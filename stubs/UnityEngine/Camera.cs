@@ -1,7 +1,7 @@
 // Stand-in for Unity's Camera: the view; Camera.main is the enabled camera tagged MainCamera. A
 // perspective camera at its transform, looking along transform.forward, with fieldOfView (vertical,
-// degrees) over the Screen's size; it maps screen points (origin bottom left, z = distance in front
-// of the camera) to the world and back.
+// degrees) over its viewport (rect, a part of the Screen); it maps screen points (origin bottom left,
+// z = distance in front of the camera) to the world and back.
 namespace UnityEngine
 {
 	public class Camera : Behaviour
@@ -10,6 +10,7 @@ namespace UnityEngine
 		public float nearClipPlane = 0.3f;
 		public int cullingMask = -1;
 		public RenderingPath renderingPath = RenderingPath.UsePlayerSettings;
+		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
 		public static Camera main
 		{
@@ -26,7 +27,9 @@ namespace UnityEngine
 		/// <summary>The camera-space direction (z = 1) through a screen point.</summary>
 		Vector3 Through(float x, float y)
 		{
-			float w = Mathf.Max(1, Screen.width), h = Mathf.Max(1, Screen.height);
+			float w = Mathf.Max(1, Screen.width * rect.width), h = Mathf.Max(1, Screen.height * rect.height);
+			x -= Screen.width * rect.x;
+			y -= Screen.height * rect.y;
 			float tan = (float)System.Math.Tan(fieldOfView * 0.5f * System.Math.PI / 180.0);
 			return new Vector3((x / w * 2f - 1f) * tan * (w / h), (y / h * 2f - 1f) * tan, 1f);
 		}

@@ -42,7 +42,8 @@ namespace UnityEngine
 			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type) { return GetComponent(World.TypeByName(type)); }
+		/// <summary>Null when no component type has that name, as in Unity.</summary>
+		public Component GetComponent(string type) { Type t = World.TypeByName(type); return t == null ? null : GetComponent(t); }
 		public T[] GetComponents<T>() { return World.Collect<T>(this, false); }
 		public T[] GetComponentsInChildren<T>() { return World.Collect<T>(this, true); }
 

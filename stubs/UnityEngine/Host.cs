@@ -129,9 +129,15 @@ namespace UnityEngine
 		/// <summary>a and b stop touching: OnTriggerExit both ways.</summary>
 		public static void TriggerExit(GameObject a, GameObject b) { SendBoth(a, b, "OnTriggerExit"); }
 
-		/// <summary>a and b collide: OnCollisionEnter(Collision) on each, describing the other.</summary>
+		/// <summary>a and b collide: OnCollisionEnter(Collision) on each, describing the other (for 2D
+		/// colliders OnCollisionEnter2D(Collision2D)).</summary>
 		public static void Collide(GameObject a, GameObject b)
 		{
+			if (a.GetComponent<Collider2D>() != null) {
+				SendPhysics(a, "OnCollisionEnter2D", new Collision2D { colliderRef = b.GetComponent<Collider2D>() });
+				SendPhysics(b, "OnCollisionEnter2D", new Collision2D { colliderRef = a.GetComponent<Collider2D>() });
+				return;
+			}
 			SendPhysics(a, "OnCollisionEnter", CollisionOf(a, b));
 			SendPhysics(b, "OnCollisionEnter", CollisionOf(b, a));
 		}
@@ -155,10 +161,12 @@ namespace UnityEngine
 			return new Collision { colliderRef = other.GetComponent<Collider>(), other = other };
 		}
 
+		/// <summary>Objects with 2D colliders get the 2D message (OnTriggerEnter2D ...) with the 2D collider.</summary>
 		static void SendBoth(GameObject a, GameObject b, string message)
 		{
-			SendPhysics(a, message, b.GetComponent<Collider>());
-			SendPhysics(b, message, a.GetComponent<Collider>());
+			bool flat = a.GetComponent<Collider2D>() != null;
+			SendPhysics(a, flat ? message + "2D" : message, flat ? (object)b.GetComponent<Collider2D>() : b.GetComponent<Collider>());
+			SendPhysics(b, flat ? message + "2D" : message, flat ? (object)a.GetComponent<Collider2D>() : a.GetComponent<Collider>());
 		}
 
 		/// <summary>Sends an engine message to every script on an active object (disabled scripts too,

@@ -1,0 +1,6 @@
+// Stand-in for Unity's UnityAction delegates (UnityEngine.Events): the arities the game's events use.
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
+}
