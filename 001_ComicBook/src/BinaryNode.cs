@@ -111,9 +111,8 @@ public class BinaryTree
 		if (((BinaryNode)nodes[parentId]).getRightChildId() == nodeId) {
 			((BinaryNode)nodes[parentId]).setRightChildId(-1);
 		}
-		// RemoveAt shifts every later entry down by one, so ids held for later nodes, and stored
-		// child and parent ids, then point one slot off.
-		nodes.RemoveAt(nodeId);
+		// The slot is emptied, not removed, so the ids of later nodes stay as they were.
+		nodes[nodeId] = null;
 	}
 
 	/// <summary>

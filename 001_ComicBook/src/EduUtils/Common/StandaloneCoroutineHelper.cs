@@ -52,9 +52,8 @@ namespace EduUtils.Common
 			{
 				try
 				{
-					// Stepping by hand lets the wrapper catch exceptions. Whatever the inner
-					// coroutine yields is dropped, so each step waits exactly one frame and a
-					// WaitForSeconds inside it causes no delay.
+					// Stepping by hand lets the wrapper catch exceptions; each step then waits
+					// for what the inner coroutine yielded.
 					canMoveNext = coroutine.MoveNext();
 				}
 				catch
@@ -65,7 +64,7 @@ namespace EduUtils.Common
 				}
 				// This also runs after the final step, so the host is destroyed one frame after
 				// the coroutine ends.
-				yield return null;
+				yield return canMoveNext ? coroutine.Current : null;
 			} while (canMoveNext);
 			DoDestroy(destroyMode);
 		}
