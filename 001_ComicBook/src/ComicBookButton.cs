@@ -55,8 +55,8 @@ public class ComicBookButton : MonoBehaviour {
 					result = int.Parse (gameObject.name.Substring (gameObject.name.Length - (i - 1)));
 
 					// Uses the trailing number as a 1-based chapter; "cap12" selects index 11.
-					InterfacePlayList.ActionList.currentChapterIndex = result - 1;
-					InterfacePlayList.ActionList.currentChapter.ProccessAction ();
+					EduUtils.Interface.InterfacePlayList.ActionList.currentChapterIndex = result - 1;
+					EduUtils.Interface.InterfacePlayList.ActionList.currentChapter.ProccessAction ();
 				} else {
 					// This is string concatenation, so "Intro" loads "Intro1".
 					Navigator.getInstance ().LoadLevel (gameObject.name + 1);

@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Collections;
+using EduUtils.Visual.FadeScreen;
+using UnityEngine.Events;
 
 /// <summary>
 /// Draws a full-screen fade texture with a centred logo and text in OnGUI, driven by FadeIn and
@@ -29,6 +31,15 @@ public class FadeScreen : MonoBehaviour {
 
     private Texture2D logo;
 
+	/// <summary>
+	/// Raised when a fade has covered the screen (VISIBLE) or cleared it (INVISIBLE).
+	/// </summary>
+	public event UnityAction<FadeScreen, FadeState> FadeEvent;
+	/// <summary>
+	/// How much alpha a second a fade changes; FadeIn(time) and FadeInOut set it.
+	/// </summary>
+	private float speed = 0.3f;
+
 	
 	void Awake(){ Instance = this; }
 	void OnDisable(){ isFading = false; }
@@ -51,9 +62,11 @@ public class FadeScreen : MonoBehaviour {
 			isFading = true;
 
 			if (fade == 1){
+				float before = alphaColor;
 				// At 0.3 per second a full fade from 0 to 1 takes about 3.3 seconds.
-				alphaColor+= 0.3f * Time.deltaTime;
+				alphaColor+= speed * Time.deltaTime;
 				alphaColor = Mathf.Clamp01(alphaColor);
+				if (before < 1 && alphaColor == 1) Reached(FadeState.VISIBLE);
 				
 				myAlphaColor = GUI.color;
 				myAlphaColor.a = alphaColor;
@@ -75,8 +88,10 @@ public class FadeScreen : MonoBehaviour {
 			}
 	
 			if (fade == 0){
-				alphaColor+= -0.3f * Time.deltaTime;
+				float before = alphaColor;
+				alphaColor+= -speed * Time.deltaTime;
 				alphaColor = Mathf.Clamp01(alphaColor);
+				if (before > 0 && alphaColor == 0) Reached(FadeState.INVISIBLE);
 				myAlphaColor = GUI.color;
 				
 				myAlphaColor.a = alphaColor;
@@ -102,6 +117,45 @@ public class FadeScreen : MonoBehaviour {
 		}
 	}
 	
+	void Reached(FadeState state){
+		if (FadeEvent != null) FadeEvent(this, state);
+	}
+
+	/// <summary>
+	/// A fade screen of its own, covering the screen (VISIBLE) or clear (INVISIBLE), raising no
+	/// event. It draws above every sprite, as on the sorting layer it names.
+	/// </summary>
+	public static FadeScreen CreateFadeScreen(FadeState state, string sortingLayer){
+		FadeScreen screen = new GameObject("FadeScreen " + sortingLayer).AddComponent<FadeScreen>();
+		screen.blackScreen = Texture2D.blackTexture;
+		screen.alphaColor = state == FadeState.VISIBLE ? 1 : 0;
+		screen.fade = state == FadeState.VISIBLE ? 1 : 0;
+		screen.enabled = state == FadeState.VISIBLE;
+		return screen;
+	}
+
+	/// <summary>
+	/// Covers the screen in that many seconds.
+	/// </summary>
+	public void FadeIn(float time){
+		FadeIn();
+		speed = 1 / time;
+	}
+
+	/// <summary>
+	/// Covers the screen in time seconds, stays covered for hold seconds, then clears in time seconds.
+	/// </summary>
+	public void FadeInOut(float time, float hold){
+		StartCoroutine(FadeInHoldOut(time, hold));
+	}
+
+	IEnumerator FadeInHoldOut(float time, float hold){
+		FadeIn(time);
+		while (alphaColor < 1) yield return null;
+		yield return new WaitForSeconds(hold);
+		FadeOut();
+	}
+
 	private void SetColorBg(string colorBackground){
 		// Any value other than "white" selects black.
 		if (colorBackground == "white") colorBgTemp = whiteScreen;

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
+using EduUtils.GameUtil;
 	
 
 /// <summary>
@@ -13,13 +14,28 @@ public class Randomizer {
 		private int _nrLeft;
 		private int _lastNumber=-999999;
 		public ArrayList asked=new ArrayList();
+		/// <summary>The numbers drawn or blocked: no number of it is drawn again until it is reset.</summary>
+		public RandomRule randomRule;
+		private bool autoReset;
 	
 	public Randomizer(int _min, int _max) {	
 		min=_min;
 		max=_max;
 		// e.g. min 1 and max 5 give 5 values.
 		_nrLeft=(int)Mathf.Abs(max-min)+1;
+		randomRule=new RandomRule(min, max);
+		asked=randomRule.blocks;
 	}
+
+	/// <summary>With autoReset, a draw after the last number starts over instead of failing.</summary>
+	public Randomizer(int _min, int _max, bool autoReset) : this(_min, _max) {
+		this.autoReset=autoReset;
+	}
+
+	/// <summary>Draws the indexes of the array's items.</summary>
+	public Randomizer(Array items) : this(0, items.Length-1) { }
+
+	public Randomizer(Array items, bool autoReset) : this(0, items.Length-1, autoReset) { }
 	
 	public int minimum {
 		get { return min; }
@@ -38,10 +54,11 @@ public class Randomizer {
 	}
 	
 	public int getRandom() {
-			if (_nrLeft>0) {
+			if (autoReset && !randomRule.hasNumbersLeft()) reset();
+			if (randomRule.hasNumbersLeft()) {
 					int k=randomNr(min, max);
-					// Redraws until k is not in asked; an unused value exists while _nrLeft is
-					// above zero.
+					// Redraws until k is not in asked; an unused value exists while the rule has
+					// numbers left.
 					k=checkIfRandom(k, asked);
 					asked.Add(k);
 					_lastNumber=k;
@@ -58,7 +75,8 @@ public class Randomizer {
 	/// With dontCheck true, it draws freely without recording, counting or throwing when exhausted.
 	/// </summary>
 	public int getRandom(bool dontCheck) {
-			if (_nrLeft>0 || dontCheck) {
+			if (autoReset && !randomRule.hasNumbersLeft()) reset();
+			if (randomRule.hasNumbersLeft() || dontCheck) {
 					int k=randomNr(min, max);
 					if (!dontCheck) {
 						k=checkIfRandom(k, asked);
@@ -87,7 +105,7 @@ public class Randomizer {
 	}
 	
 	public void reset() {
-		asked=new ArrayList();
+		randomRule.Reset();
 		_nrLeft=(int)Mathf.Abs(max-min)+1;
 	}
 	

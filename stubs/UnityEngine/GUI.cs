@@ -64,7 +64,10 @@ namespace UnityEngine
 			events.Add(new Event { type = EventType.Repaint, screenPosition = mouse });
 			foreach (Event e in events) {
 				bool repaint = e.type == EventType.Repaint;
-				if (repaint) Host.drawn.Clear();
+				if (repaint) {
+					Host.drawn.Clear();
+					Host.drawn.AddRange(SpriteRenderer.Seen());
+				}
 				namedControls.Clear();
 				IEnumerable<Behaviour> order = repaint ? behaviours.OrderByDescending(b => b.guiDepth) : behaviours.OrderBy(b => b.guiDepth);
 				foreach (Behaviour b in order.ToList()) {

@@ -9,6 +9,7 @@ namespace UnityEngine
 		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 		internal static readonly HashSet<KeyCode> releaseAfterFrame = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> released = new HashSet<KeyCode>();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static string typed = "";
 
@@ -19,6 +20,8 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
+		/// <summary>True in the frame after the button was let go.</summary>
+		public static bool GetMouseButtonUp(int button) { return released.Contains(KeyCode.Mouse0 + button); }
 
 		/// <summary>An axis the host set (Mouse X, Mouse Y), else 0.</summary>
 		public static float GetAxis(string axisName)
@@ -36,6 +39,8 @@ namespace UnityEngine
 		internal static void EndFrame()
 		{
 			pressed.Clear();
+			released.Clear();
+			foreach (KeyCode k in releaseAfterFrame) released.Add(k);
 			foreach (KeyCode k in releaseAfterFrame) held.Remove(k);
 			releaseAfterFrame.Clear();
 			inputString = "";
@@ -43,7 +48,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			held.Clear(); pressed.Clear(); releaseAfterFrame.Clear(); axes.Clear();
+			held.Clear(); pressed.Clear(); releaseAfterFrame.Clear(); released.Clear(); axes.Clear();
 			typed = "";
 			inputString = "";
 			mousePosition = Vector3.zero;

@@ -36,6 +36,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return World.Instantiate(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return World.Instantiate(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)World.Instantiate(original, null, null); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)World.Instantiate(original, position, rotation); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { World.Destroy(obj, t); }

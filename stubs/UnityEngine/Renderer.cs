@@ -5,7 +5,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		Material sharedMaterial;
+		public Material sharedMaterial;
 
 		Material instance;
 		int instanceFor;   // the instance id of the owner of `instance` (a copy made by Instantiate has another)

@@ -14,6 +14,9 @@ namespace UnityEngine
 			pixels = new Color[width * height];
 		}
 
+		/// <summary>A small black texture.</summary>
+		public static Texture2D blackTexture { get { Texture2D t = new Texture2D(4, 4); t.name = "black"; return t; } }
+
 		public void SetPixel(int x, int y, Color color) { pixels[y * w + x] = color; }
 		public void Apply() { }
 	}

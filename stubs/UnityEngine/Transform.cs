@@ -103,6 +103,7 @@ namespace UnityEngine
 
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
+		public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
 		public bool IsChildOf(Transform p) { return this == p || (parentTransform != null && parentTransform.IsChildOf(p)); }
 
 		/// <summary>Finds a child by name, or by a path of names separated by '/'.</summary>

@@ -49,6 +49,19 @@ namespace UnityEngine {
 			Encapsulate(bounds.center + bounds.extents);
 		}
 
+		// The world-space box around a local box carried by a transform's matrix.
+		internal static Bounds Around(Bounds local, Matrix4x4 m) {
+			Vector3 c = local.center, e = local.extents;
+			Bounds world = new Bounds(m.MultiplyPoint3x4(c), Vector3.zero);
+			for (int i = 0; i < 8; i++) {
+				world.Encapsulate(m.MultiplyPoint3x4(new Vector3(
+					c.x + ((i & 1) == 0 ? -e.x : e.x),
+					c.y + ((i & 2) == 0 ? -e.y : e.y),
+					c.z + ((i & 4) == 0 ? -e.z : e.z))));
+			}
+			return world;
+		}
+
 		public override string ToString() {
 			return string.Format(CultureInfo.InvariantCulture, "Center: {0}, Extents: {1}", m_Center, m_Extents);
 		}
