@@ -8,6 +8,9 @@ public static class Scenes
 	{
 		Host.RegisterScene("menu", MenuScene.Build);
 		for (int i = 0; i <= 5; i++) Host.RegisterScene("mission_" + i, MissionScene.Build);
+		Host.RegisterScene("Interface", InterfaceScene.Build);
+		Host.RegisterScene("GameOutro", OutroScene.Build);
+		ComicScenes.Register();
 	}
 
 	/// <summary>A blank placeholder sound (the game's sound files are not in the repository).</summary>
