@@ -49,6 +49,14 @@ static class Game
 		Click("Yes");
 	}
 
+	/// <summary>A comic-app scene in a new home where the intro has been played.</summary>
+	public static void NewApp(string scene)
+	{
+		NewHome();
+		EduUtils.Data.SettingsFactory.Settings.playedIntro = true;
+		Load(scene);
+	}
+
 	/// <summary>A mission scene in a new home, after its opening fade has cleared.</summary>
 	public static void NewMission(int n)
 	{

@@ -34,6 +34,7 @@ namespace EduUtils.Sound
 		public void Stop()
 		{
 			source.Stop();
+			enabled = false;
 			Destroy(gameObject);
 		}
 
