@@ -1,6 +1,6 @@
 /// <summary>
-/// Marks an inspector field that the editor shows but does not let the user change; it has no
-/// effect while the game runs.
+/// Shows a field in the Inspector without letting it be edited; no effect outside the editor.
 /// </summary>
-public class ReadOnlyAttribute : System.Attribute {
+public class ReadOnlyAttribute : System.Attribute
+{
 }

@@ -1,10 +1,8 @@
-// Stand-in for Unity's Collision2D: the other side of a 2D collision (raised by the host through Host.Collide).
+// Stand-in for Unity's Collision2D: what a 2D collision touched.
 namespace UnityEngine
 {
 	public class Collision2D
 	{
-		internal Collider2D colliderRef;
-
-		public Collider2D collider { get { return colliderRef; } }
+		public Collider2D collider { get; internal set; }
 	}
 }

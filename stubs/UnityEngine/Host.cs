@@ -134,8 +134,8 @@ namespace UnityEngine
 		public static void Collide(GameObject a, GameObject b)
 		{
 			if (a.GetComponent<Collider2D>() != null) {
-				SendPhysics(a, "OnCollisionEnter2D", new Collision2D { colliderRef = b.GetComponent<Collider2D>() });
-				SendPhysics(b, "OnCollisionEnter2D", new Collision2D { colliderRef = a.GetComponent<Collider2D>() });
+				SendPhysics(a, "OnCollisionEnter2D", new Collision2D { collider = b.GetComponent<Collider2D>() });
+				SendPhysics(b, "OnCollisionEnter2D", new Collision2D { collider = a.GetComponent<Collider2D>() });
 				return;
 			}
 			SendPhysics(a, "OnCollisionEnter", CollisionOf(a, b));

@@ -1,4 +1,4 @@
-// Stand-in for Unity's RaycastHit2D: the 2D collider a ray met, or none.
+// Stand-in for Unity's RaycastHit2D: what a 2D raycast hit; collider is null when it hit nothing.
 namespace UnityEngine
 {
 	public struct RaycastHit2D
