@@ -49,13 +49,19 @@ public static class Sprites
 		return button;
 	}
 
-	/// <summary>An ObjectSequence taking clicks, with a child picture for each name, at one place.</summary>
-	public static ObjectSequence Sequence(string name, float x, float y, float width, float height, params string[] pictures)
+	/// <summary>An object taking clicks, with a child picture for each name, at one place.</summary>
+	public static GameObject Group(string name, float x, float y, float width, float height, params string[] pictures)
 	{
 		GameObject go = new GameObject(name);
 		go.transform.position = At(x, y);
 		go.AddComponent<BoxCollider2D>().size = Image(name, width, height).bounds.size;
 		foreach (string picture in pictures) Picture(picture, x, y, width, height, go.transform);
-		return go.AddComponent<ObjectSequence>();
+		return go;
+	}
+
+	/// <summary>An ObjectSequence taking clicks, with a child picture for each name, at one place.</summary>
+	public static ObjectSequence Sequence(string name, float x, float y, float width, float height, params string[] pictures)
+	{
+		return Group(name, x, y, width, height, pictures).AddComponent<ObjectSequence>();
 	}
 }
