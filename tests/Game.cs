@@ -24,6 +24,7 @@ static class Game
 		Forget(typeof(SaveManager));
 		Forget(typeof(PlayerStats));
 		Forget(typeof(DataMissions));
+		InGameMenu.menuEnabled = true;
 	}
 
 	static void Forget(Type singleton)

@@ -105,6 +105,7 @@ public class MissionTests
 		Game.NewHome();
 		PlayerStats.getInstance().texturePackBoy = 2;
 		PlayerStats.getInstance().texturePackGirl = 1;
+		DataMissions.Instance.introM1 = true;
 		Game.Load("mission_1");
 		PlayerStats.getInstance().points = 70;
 		Host.Frame();
@@ -127,6 +128,7 @@ public class MissionTests
 	public void FadesChangeTheScreenAndTheSoundsOverTime()
 	{
 		Game.NewHome();
+		DataMissions.Instance.introM1 = true;
 		Game.Load("mission_1");
 		AudioSource background = GameObject.Find("SOUNDS/Background").audio;
 

@@ -37,6 +37,14 @@ public static class Gui
 		return label;
 	}
 
+	/// <summary>An image showing a blank placeholder named after it.</summary>
+	public static GUIImage Image(Component parent, string name, float x, float y, float width, float height)
+	{
+		GUIImage image = Add<GUIImage>(parent, name, x, y, width, height);
+		image.Source = Scenes.Image(name);
+		return image;
+	}
+
 	/// <summary>A group that starts hidden, as the scene saved it.</summary>
 	public static GUIGroup Hidden(GUIGroup group)
 	{

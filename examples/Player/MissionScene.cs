@@ -1,21 +1,30 @@
 // The objects every mission scene (mission_0 ... mission_5) shares: the scene start (InitScene),
-// the pause menu (InGameMenuRoot with its menu, settings, load, save and help groups), the mission
-// HUD, the sound sources and their effect clips, the fades, the particle and target groups and the
-// main camera. The missions' own objects are not set up yet. Art and sound are blank placeholders.
+// the pause menu (InGameMenuRoot with its menu, settings, load, save and help groups), a HUD, the
+// sound sources and their effect clips, the fades, the particle effects, the particle and target
+// groups and the main camera. Each mission's own objects come from its setup (Mission0Scene ...).
+// Art and sound are blank placeholders.
+using System;
 using ALVITIA.Apex.ColdGUI;
 using UnityEngine;
 
 public static class MissionScene
 {
+	/// <summary>A mission whose own setup is not written yet: the shared objects with the heroes'
+	/// HUD, and the third-person camera that its script would put on the main camera.</summary>
 	public static void Build()
 	{
-		// The third-person camera that a mission's script puts on the main camera.
-		SceneParts.Camera().AddComponent<TP_Camera>();
+		Build(Hud);
+		Camera.main.gameObject.AddComponent<TP_Camera>();
+	}
+
+	/// <summary>The shared objects, with the HUD that hud makes (the pause menu hides it).</summary>
+	public static void Build(Func<InGameMenu, GUIRoot> hud)
+	{
+		SceneParts.Camera();
 		MsgBox msgBox = SceneParts.MessageBox();
 
 		GameObject sounds = new GameObject("SOUNDS");
-		EffectsSoundsStorage effects = sounds.AddComponent<EffectsSoundsStorage>();
-		effects.eff_BtnClick = effects.eff_SwitchChar = effects.eff_StartMission = Scenes.Clip("effect");
+		Scenes.Clips(sounds.AddComponent<EffectsSoundsStorage>(), 0.5f);
 		Source(sounds, "Background", "sBackground", Scenes.Clip("background", 60f), true);
 		Source(sounds, "Voices", "sVoice", null, false);
 		Source(sounds, "Effects", "sEffect", null, false);
@@ -27,7 +36,10 @@ public static class MissionScene
 		fades.AddComponent<FadeSound>();
 
 		GameObject particles = new GameObject("ParticleEffects");
-		particles.AddComponent<ParticlesEffects>();
+		ParticlesEffects effectPrefabs = particles.AddComponent<ParticlesEffects>();
+		effectPrefabs.idleEffect = Effect("idleEffect");
+		effectPrefabs.teleportBox = Effect("teleportBox");
+		effectPrefabs.invisibleEffect = Effect("invisibleEffect");
 		GameObject dust = new GameObject("Dust", typeof(ParticleEmitter), typeof(ParticleRenderer));
 		dust.transform.parent = particles.transform;
 		foreach (string group in new[] { "Targets", "Triggers" }) {
@@ -63,7 +75,14 @@ public static class MissionScene
 		GUIRoot resolutionRoot = menu.resolutionRoot = Gui.Root("ResolutionRoot");
 		menu.resolutionGrp = SceneParts.ResolutionList(resolutionRoot, settings).GetComponent<GUIGroup>();
 
-		// The mission HUD: score, hero buttons with the chosen outfits, menu and help buttons.
+		GUIRoot hudRoot = hud(menu);
+		menu.otherRoots = new[] { hudRoot };
+		msgBox.otherGUIRoots = new[] { menuRoot, resolutionRoot, hudRoot };
+	}
+
+	/// <summary>The heroes' mission HUD: score, hero buttons with the chosen outfits, menu and help buttons.</summary>
+	public static GUIRoot Hud(InGameMenu menu)
+	{
 		GameObject hudObject = new GameObject("MissionGUIRoot");
 		GUIRoot hudRoot = hudObject.AddComponent<GUIRoot>();
 		MissionGUIRoot hud = hudObject.AddComponent<MissionGUIRoot>();
@@ -80,9 +99,13 @@ public static class MissionScene
 		hud.boyBtnTexturesHover = Outfits("boy_button_hover_");
 		hud.girlBtnTexturesNormal = Outfits("girl_button_");
 		hud.girlBtnTexturesHover = Outfits("girl_button_hover_");
+		return hudRoot;
+	}
 
-		menu.otherRoots = new[] { hudRoot };
-		msgBox.otherGUIRoots = new[] { menuRoot, resolutionRoot, hudRoot };
+	/// <summary>A particle effect prefab that ParticlesEffects copies where an effect shows.</summary>
+	static Transform Effect(string name)
+	{
+		return Scenes.Prefab(new GameObject(name, typeof(ParticleEmitter), typeof(ParticleRenderer)));
 	}
 
 	static void Source(GameObject parent, string name, string tag, AudioClip clip, bool play)
@@ -96,7 +119,7 @@ public static class MissionScene
 		if (play) source.Play();
 	}
 
-	static Texture2D[] Outfits(string prefix)
+	public static Texture2D[] Outfits(string prefix)
 	{
 		Texture2D[] textures = new Texture2D[4];
 		for (int i = 0; i < 4; i++) textures[i] = Scenes.Image(prefix + (i + 1));

@@ -1,7 +1,8 @@
 // The start: plays the host's part that the Unity player would. It registers every scene's setup,
 // loads the scene its argument names (menu starts Eduke III), runs the frame loop and takes
 // commands from standard input, one a line:
-//   click <text> | click <x> <y> | key <KeyCode> | type <text> | wait <seconds> | touch <a> <b> | screen | quit
+//   click <text> | click <x> <y> | key <KeyCode> | hold <KeyCode> <seconds> | type <text> | wait <seconds> |
+//   touch <a> <b> | screen | quit
 // After each command it prints what the screen shows and which scene is loaded.
 using System;
 using System.IO;
@@ -51,6 +52,14 @@ public static class Program
 				Host.Press((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
 				Host.Run(0.2f, FrameTime);
 				break;
+			case "hold":
+				string[] held = rest.Split(' ');
+				KeyCode heldKey = (KeyCode)Enum.Parse(typeof(KeyCode), held[0], true);
+				Host.KeyDown(heldKey);
+				Host.Run(float.Parse(held[1], System.Globalization.CultureInfo.InvariantCulture), FrameTime);
+				Host.KeyUp(heldKey);
+				Host.Run(0.2f, FrameTime);
+				break;
 			case "type":
 				Host.Type(rest);
 				Host.Run(0.2f, FrameTime);
@@ -62,7 +71,7 @@ public static class Program
 				string[] names = rest.Split(' ');
 				GameObject a = GameObject.Find(names[0]), b = GameObject.Find(names[1]);
 				if (a == null || b == null) Console.WriteLine("no object named " + (a == null ? names[0] : names[1]));
-				else Host.Trigger(a, b);
+				else Touch(a, b);
 				Host.Run(0.2f, FrameTime);
 				break;
 			case "screen":
@@ -74,5 +83,17 @@ public static class Program
 				break;
 		}
 		return true;
+	}
+
+	/// <summary>a comes to touch b, as the physics engine reports it: a CharacterController running
+	/// into a solid collider is a controller hit; else a trigger entered and stayed in.</summary>
+	static void Touch(GameObject a, GameObject b)
+	{
+		if (a.GetComponent<CharacterController>() != null && b.collider != null && !b.collider.isTrigger) {
+			Host.ControllerHit(a, b);
+			return;
+		}
+		Host.Trigger(a, b);
+		Host.TriggerStay(a, b);
 	}
 }

@@ -1,7 +1,8 @@
 // Stand-in for Unity's CharacterController: a capsule that Move moves. There is no physics world, so
 // only downward motion is stopped: by the top of the highest enabled, non-trigger collider under the
 // capsule (stepping up at most 0.3), or, with none under it, at the height its feet had on the first
-// Move (where the character was placed). Stopped downward motion makes it grounded.
+// Move (where the character was placed). Stopped downward motion makes it grounded; stopped on a
+// collider, it raises OnControllerColliderHit for that collider, as Unity does during Move.
 namespace UnityEngine
 {
 	public class CharacterController : Collider
@@ -34,8 +35,9 @@ namespace UnityEngine
 
 			CollisionFlags flags = CollisionFlags.None;
 			Vector3 applied = motion;
+			Collider under = null;
 			if (motion.y <= 0f) {
-				float ground = GroundUnder(feet);
+				float ground = GroundUnder(feet, out under);
 				float target = feet + motion.y;
 				if (target <= ground) {
 					applied.y = ground - feet;
@@ -45,22 +47,24 @@ namespace UnityEngine
 			transform.position = start + applied;
 			grounded = (flags & CollisionFlags.Below) != 0;
 			lastMotion = transform.position - start;
+			if (grounded && under != null) Host.ControllerHit(gameObject, under.gameObject);
 			return flags;
 		}
 
 		/// <summary>The height of the ground under the capsule's feet.</summary>
-		float GroundUnder(float feet)
+		float GroundUnder(float feet, out Collider under)
 		{
 			Bounds me = bounds;
 			float best = float.NegativeInfinity;
 			bool found = false;
+			under = null;
 			foreach (Collider c in Physics.AllColliders()) {
 				if (c.isTrigger || c.transform.IsChildOf(transform)) continue;
 				Bounds b = c.bounds;
 				if (b.max.x <= me.min.x || b.min.x >= me.max.x || b.max.z <= me.min.z || b.min.z >= me.max.z) continue;
 				float top = b.max.y;
 				if (top > feet + StepOffset) continue;
-				if (!found || top > best) { best = top; found = true; }
+				if (!found || top > best) { best = top; found = true; under = c; }
 			}
 			return found ? best : placedFeet.Value;
 		}
