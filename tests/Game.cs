@@ -58,6 +58,27 @@ static class Game
 		Host.Run(4f);
 	}
 
+	/// <summary>Mission 1 in a new home with its intro seen before: the heroes stand at their marks and
+	/// the boy has control.</summary>
+	public static void NewHeroes()
+	{
+		NewHome();
+		DataMissions.Instance.introM1 = true;
+		Load("mission_1");
+		Host.Run(1f);
+	}
+
+	public static GameObject Hero(string tag) { return GameObject.FindWithTag(tag); }
+
+	/// <summary>Holds a key (or mouse button) down for that long, then lets it go.</summary>
+	public static void Hold(KeyCode key, float seconds)
+	{
+		Host.KeyDown(key);
+		Host.Run(seconds);
+		Host.KeyUp(key);
+		Host.Frame();
+	}
+
 	public static void Click(string text)
 	{
 		Assert.True(Host.ClickText(text), "nothing drawn reads " + text);

@@ -173,7 +173,7 @@ public class TP_Animator : MonoBehaviour {
 		
 		else{
 			isPushing = false;
-			if(State != CharacterState.Using && State != CharacterState.Jumping &&  State != CharacterState.DeathExplode){
+			if(State != CharacterState.Using && State != CharacterState.Jumping && State != CharacterState.Falling && State != CharacterState.Landing &&  State != CharacterState.DeathExplode){
 				State = CharacterState.Idle;
 			}
 		}

@@ -1,7 +1,7 @@
 // The heroes that the missions' scripts spawn through PlayerMethods: the boy and the girl with the
 // bones PlayerMethods looks up and their animations, the boy's bracer with its laser, the girl's belt
 // and her skins, and the bar that shows the belt's time left. Every mission with heroes calls Build.
-// Art is a blank placeholder; the animations are placeholder states.
+// Art is a blank placeholder; of the animations only the lengths that the scripts wait on are given.
 using ALVITIA.Apex.ColdGUI;
 using UnityEngine;
 
@@ -17,11 +17,11 @@ public static class Heroes
 		}
 
 		PlayerMethods methods = new GameObject("PlayerMethods").AddComponent<PlayerMethods>();
-		GameObject boy = new GameObject("Boy", typeof(Animation));
+		GameObject boy = Animated("Boy");
 		Scenes.Child(boy, "boy_low_v2", typeof(MeshRenderer));
 		Scenes.Child(Scenes.Child(Scenes.Child(boy, "Bip01"), "Bip01 Spine"), "Bip01_R_Forearm");
 		methods.BoyPrefab = Scenes.Prefab(boy);
-		GameObject girl = new GameObject("Girl", typeof(Animation));
+		GameObject girl = Animated("Girl");
 		Scenes.Child(Scenes.Child(girl, "Bip01"), "Bip01 Pelvis", typeof(MeshRenderer));
 		methods.GirlPrefab = Scenes.Prefab(girl);
 		methods.normalSkin = new Material(Shader.Find("Diffuse"));
@@ -49,5 +49,16 @@ public static class Heroes
 		InvisibilityIndicator indicator = indicatorRoot.gameObject.AddComponent<InvisibilityIndicator>();
 		indicator.invGrp = Gui.Add<GUIGroup>(indicatorRoot, "InvisibilityGrp", 890, 728, 134, 40);
 		indicator.bar = Gui.Image(indicator.invGrp, "invisibility_bar", 10, 10, 114, 20);
+	}
+
+	/// <summary>A hero model with the lengths of the animations that play once; the others are
+	/// placeholder states.</summary>
+	static GameObject Animated(string name)
+	{
+		GameObject hero = new GameObject(name, typeof(Animation));
+		string[] clips = { "Jumping", "Landing", "LookDown", "ActivateWeapon", "Shoot", "EndShoot" };
+		float[] lengths = { 0.4f, 0.3f, 2f, 1f, 0.5f, 0.5f };
+		for (int i = 0; i < clips.Length; i++) hero.animation.AddClip(new AnimationClip { name = clips[i], length = lengths[i] }, clips[i]);
+		return hero;
 	}
 }

@@ -30,6 +30,13 @@ namespace UnityEngine
 
 		public bool isPlaying { get { return States.Exists(s => s.isPlaying); } }
 
+		/// <summary>Adds a clip as the state newName (what a model's inspector lists).</summary>
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			States.RemoveAll(s => s.name == newName);
+			States.Add(new AnimationState(newName, clip, mode));
+		}
+
 		public bool IsPlaying(string name)
 		{
 			AnimationState s = Find(name);
