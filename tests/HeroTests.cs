@@ -96,6 +96,38 @@ public class HeroTests
 	}
 
 	[Fact]
+	public void ControlPassesOnlyFromAGroundedHeroWithTheMouseUpWhileSwitchingIsAllowed()
+	{
+		Game.NewHeroes();
+		GameObject boy = Game.Hero("Boy"), girl = Game.Hero("Girl");
+		Host.Press(KeyCode.Space);
+		Host.Frame();
+		Host.Press(KeyCode.Tab);
+		Host.Run(1f);
+		AssertControl(boy, girl);
+
+		Host.KeyDown(KeyCode.Mouse0);
+		Host.Press(KeyCode.Tab);
+		Host.Frame();
+		Host.KeyUp(KeyCode.Mouse0);
+		InGameMenu.menuEnabled = false;
+		Host.Press(KeyCode.Tab);
+		Host.Run(0.2f);
+		InGameMenu.menuEnabled = true;
+		CharacterManager.Instance.IsCharacterEnable = false;
+		Game.Click("Girl");
+		AssertControl(boy, girl);
+		Assert.False(TP_Motor.Instance.enabled);
+
+		CharacterManager.Instance.IsCharacterEnable = true;
+		Game.Click("Boy");
+		AssertControl(boy, girl);
+		Host.Press(KeyCode.Tab);
+		Host.Run(0.2f);
+		AssertControl(girl, boy);
+	}
+
+	[Fact]
 	public void TheBoysBracerFiresWhileTheMouseIsHeldAndTheBeamSlowsARotor()
 	{
 		Game.NewHeroes();

@@ -162,4 +162,26 @@ public class MissionTests
 		Assert.All(tasks, t => Assert.True(t.Length > 20));
 		Assert.Equal(6, tasks.Distinct().Count());
 	}
+
+	static string Task(int mission)
+	{
+		DataMissions data = DataMissions.Instance;
+		return "          " + HandlingXML.ReadFromXML(data.XMLPath + data.language + "-" + data.softName + ".xml", "/language/task_missions/task", mission);
+	}
+
+	[Fact]
+	public void TheHudsHelpAndF1ShowTheLoadedMissionsTask()
+	{
+		Game.NewHome();
+		Game.Load("mission_0");
+		Game.Click("Help");
+		Assert.True(Game.Shows(Task(0)));
+
+		DataMissions.Instance.introM1 = true;
+		Game.Load("mission_1");
+		Host.Press(KeyCode.F1);
+		Host.Run(0.2f);
+		Assert.True(Game.Shows(Task(1)));
+		Assert.False(Game.Shows(Task(0)));
+	}
 }
