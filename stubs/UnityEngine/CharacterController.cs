@@ -51,7 +51,8 @@ namespace UnityEngine
 			return flags;
 		}
 
-		/// <summary>The height of the ground under the capsule's feet.</summary>
+		/// <summary>The height of the ground under the capsule's feet, and the collider it is the top of (none
+		/// where it was placed).</summary>
 		float GroundUnder(float feet, out Collider under)
 		{
 			Bounds me = bounds;
