@@ -24,6 +24,7 @@ static class Game
 		Forget(typeof(SaveManager));
 		Forget(typeof(PlayerStats));
 		Forget(typeof(DataMissions));
+		InGameMenu.menuEnabled = true;
 	}
 
 	static void Forget(Type singleton)
@@ -63,6 +64,27 @@ static class Game
 		NewHome();
 		Load("mission_" + n);
 		Host.Run(4f);
+	}
+
+	/// <summary>Mission 1 in a new home with its intro seen before: the heroes stand at their marks and
+	/// the boy has control.</summary>
+	public static void NewHeroes()
+	{
+		NewHome();
+		DataMissions.Instance.introM1 = true;
+		Load("mission_1");
+		Host.Run(1f);
+	}
+
+	public static GameObject Hero(string tag) { return GameObject.FindWithTag(tag); }
+
+	/// <summary>Holds a key (or mouse button) down for that long, then lets it go.</summary>
+	public static void Hold(KeyCode key, float seconds)
+	{
+		Host.KeyDown(key);
+		Host.Run(seconds);
+		Host.KeyUp(key);
+		Host.Frame();
 	}
 
 	public static void Click(string text)
