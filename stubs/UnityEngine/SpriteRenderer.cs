@@ -27,6 +27,8 @@ namespace UnityEngine
 				Vector3 lo = cam.WorldToScreenPoint(b.min), hi = cam.WorldToScreenPoint(b.max);
 				lo = new Vector3(Mathf.Round(lo.x), Mathf.Round(lo.y), 0f);
 				hi = new Vector3(Mathf.Round(hi.x), Mathf.Round(hi.y), 0f);
+				// Beside the screen or shrunk to nothing: not seen.
+				if (Mathf.Min(hi.x, Screen.width) <= Mathf.Max(lo.x, 0f) || Mathf.Min(hi.y, Screen.height) <= Mathf.Max(lo.y, 0f)) continue;
 				string look = r.sprite.name + (r.sharedMaterial != null ? ", " + r.sharedMaterial.shader.name : "");
 				seen.Add(new Host.Drawn("Sprite " + look, r.name, Rect.MinMaxRect(lo.x, Screen.height - hi.y, hi.x, Screen.height - lo.y), true, r.color.a));
 			}
