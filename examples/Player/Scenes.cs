@@ -16,6 +16,7 @@ public static class Scenes
 		Host.RegisterScene("GameOutro", OutroScene.Build);
 		ComicScenes.Register();
 		MiniGameScenes2.Register();
+		MiniGameScenes3.Register();
 	}
 
 	/// <summary>A blank placeholder sound (the game's sound files are not in the repository).</summary>
