@@ -10,7 +10,7 @@ using EduUtils.Events;
 using EduUtils.Sound;
 
 /// <summary>
-/// Same flow as the Viking game, but the correct answer is child 0 while child 2 is the one voiced
+/// Same flow as the Viking game: the correct answer is child 2, the one voiced
 /// as the target.
 /// </summary>
 public class DungeonInteractivityGame : ComicBookGameScript {
@@ -60,8 +60,7 @@ public class DungeonInteractivityGame : ComicBookGameScript {
 	void InteractivityCap1Game2_MouseEvent(ObjectSequence target, MouseEventType type){
 		if (type == MouseEventType.OnMouseClick && canClick) {
 			sManager.StopAll ();
-			// Child index 0 is the only answer counted as right.
-			if (target.CurrentChildIndex == 0) {
+			if (target.CurrentChildIndex == 2) {
 				// correct answer
 				sManager.Play (goodFXSound);
 				// hide all gameobject except target

@@ -64,8 +64,7 @@ public class LocalizationInteractivityGame : ComicBookGameScript
         if (type == MouseEventType.ON_CLICK && canClick)
         {
             sManager.StopAll();
-            // Only a picture whose current child index is 3 counts as right.
-            if (target.CurrentChildIndex == 3)
+            if (target.CurrentChildIndex == 2)
             {
                 sManager.Play(goodFXSound);
                 for (int i = 0; i < ObjSequence.Length; i++)

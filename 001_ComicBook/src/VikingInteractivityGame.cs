@@ -10,8 +10,8 @@ using EduUtils.Events;
 using EduUtils.GameUtil;
 
 /// <summary>
-/// Objects are given random sprites; the one set to child 2 is voiced as the correct one, but a
-/// click counts as right only when the child index is 4.
+/// Objects are given random sprites; the one set to child 2 is voiced as the correct one, and a
+/// click on it counts as right.
 /// </summary>
 public class VikingInteractivityGame : ComicBookGameScript {
 
@@ -63,7 +63,7 @@ public class VikingInteractivityGame : ComicBookGameScript {
 			sManager.StopAll ();
 			// A click stops all sounds first, so the answer sound is never heard over the
 			// voice-over.
-			if (target.CurrentChildIndex == 4) {
+			if (target.CurrentChildIndex == 2) {
 				// correct answer
 				sManager.Play (goodFXSound);
 				// hide all gameobject except target
