@@ -11,6 +11,7 @@ public static class Scenes
 		Host.RegisterScene("Interface", InterfaceScene.Build);
 		Host.RegisterScene("GameOutro", OutroScene.Build);
 		ComicScenes.Register();
+		MiniGameScenes1.Register();
 	}
 
 	/// <summary>A blank placeholder sound (the game's sound files are not in the repository).</summary>
