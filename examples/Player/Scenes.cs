@@ -15,6 +15,7 @@ public static class Scenes
 		Host.RegisterScene("Interface", InterfaceScene.Build);
 		Host.RegisterScene("GameOutro", OutroScene.Build);
 		ComicScenes.Register();
+		MiniGameScenes1.Register();
 		MiniGameScenes2.Register();
 		MiniGameScenes3.Register();
 	}
