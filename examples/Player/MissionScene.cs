@@ -102,8 +102,29 @@ public static class MissionScene
 		return hudRoot;
 	}
 
+	/// <summary>A trigger box with those scripts under parent.</summary>
+	public static GameObject Trigger(GameObject parent, string name, params Type[] scripts)
+	{
+		GameObject trigger = Scenes.Child(parent, name, scripts);
+		trigger.AddComponent<BoxCollider>().isTrigger = true;
+		return trigger;
+	}
+
+	/// <summary>The two teleporters at the end of a mission (light, idle and teleport effects, pad).</summary>
+	public static void Teleporters(float z)
+	{
+		foreach (string name in new[] { "TeleporterOne", "TeleporterTwo" }) {
+			GameObject teleporter = new GameObject(name);
+			teleporter.transform.position = new Vector3(name == "TeleporterOne" ? -2f : 2f, 0f, z);
+			Scenes.Child(teleporter, "light", typeof(Light));
+			Scenes.Child(teleporter, "eff_idle", typeof(ParticleEmitter), typeof(ParticleRenderer));
+			Scenes.Child(teleporter, "eff_teleport", typeof(ParticleEmitter), typeof(ParticleRenderer)).particleEmitter.emit = false;
+			Trigger(teleporter, "pad", typeof(Teleporter));
+		}
+	}
+
 	/// <summary>A particle effect prefab that ParticlesEffects copies where an effect shows.</summary>
-	static Transform Effect(string name)
+	public static Transform Effect(string name)
 	{
 		return Scenes.Prefab(new GameObject(name, typeof(ParticleEmitter), typeof(ParticleRenderer)));
 	}

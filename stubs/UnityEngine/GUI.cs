@@ -67,6 +67,7 @@ namespace UnityEngine
 				if (repaint) {
 					Host.drawn.Clear();
 					Host.drawn.AddRange(SpriteRenderer.Seen());
+					Host.drawn.AddRange(MeshRenderer.Seen());
 				}
 				namedControls.Clear();
 				IEnumerable<Behaviour> order = repaint ? behaviours.OrderByDescending(b => b.guiDepth) : behaviours.OrderBy(b => b.guiDepth);
