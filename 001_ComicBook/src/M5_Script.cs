@@ -134,6 +134,7 @@ public class M5_Script : MonoBehaviour {
 		
 		// Cleared before the reload, since DataMissions is not reset when the level reloads.
 		DataMissions.Instance.isInBossRay = false;
+		DataMissions.Instance.countEmptyBateries = 0;
 		Application.LoadLevel("mission_5");
 	}
 	
