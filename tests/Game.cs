@@ -58,10 +58,12 @@ static class Game
 		Load(scene);
 	}
 
-	/// <summary>A mission scene in a new home, after its opening fade has cleared.</summary>
+	/// <summary>A mission scene in a new home (mission 2's intro seen before), after its opening fade
+	/// has cleared.</summary>
 	public static void NewMission(int n)
 	{
 		NewHome();
+		DataMissions.Instance.introM2 = true;
 		Load("mission_" + n);
 		Host.Run(4f);
 	}

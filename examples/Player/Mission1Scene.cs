@@ -48,14 +48,8 @@ public static class Mission1Scene
 		Trigger(triggers, "deathPlatform", typeof(M1_DeathPlatform)).transform.position = new Vector3(0f, -30f, 40f);
 		Trigger(triggers, "DeathSound", typeof(DeathSound)).transform.position = new Vector3(0f, -5f, 40f);
 		Trigger(triggers, "finishTrigger").collider.enabled = false;
-		foreach (string name in new[] { "TeleporterOne", "TeleporterTwo" }) {
-			GameObject teleporter = new GameObject(name);
-			teleporter.transform.position = new Vector3(name == "TeleporterOne" ? -2f : 2f, 0f, 70f);
-			Scenes.Child(teleporter, "light", typeof(Light));
-			Scenes.Child(teleporter, "eff_idle", typeof(ParticleEmitter), typeof(ParticleRenderer));
-			Scenes.Child(teleporter, "eff_teleport", typeof(ParticleEmitter), typeof(ParticleRenderer)).particleEmitter.emit = false;
-			Trigger(teleporter, "pad", typeof(Teleporter));
-		}
+		Teleporter("TeleporterOne", new Vector3(-2f, 0f, 70f));
+		Teleporter("TeleporterTwo", new Vector3(2f, 0f, 70f));
 
 		M1_Script script = new GameObject("M1_Script").AddComponent<M1_Script>();
 		script.M1_StartSound = Scenes.Clip("m1_start", 30f);
@@ -64,8 +58,19 @@ public static class Mission1Scene
 		script.colliderWheel = Scenes.Prefab(new GameObject("colliderWheel", typeof(BoxCollider))).gameObject;
 	}
 
+	/// <summary>A teleporter: its light, its idle and teleport effects and its pad.</summary>
+	public static void Teleporter(string name, Vector3 at)
+	{
+		GameObject teleporter = new GameObject(name);
+		teleporter.transform.position = at;
+		Scenes.Child(teleporter, "light", typeof(Light));
+		Scenes.Child(teleporter, "eff_idle", typeof(ParticleEmitter), typeof(ParticleRenderer));
+		Scenes.Child(teleporter, "eff_teleport", typeof(ParticleEmitter), typeof(ParticleRenderer)).particleEmitter.emit = false;
+		Trigger(teleporter, "pad", typeof(Teleporter));
+	}
+
 	/// <summary>A trigger box with those scripts under parent.</summary>
-	static GameObject Trigger(GameObject parent, string name, params System.Type[] scripts)
+	public static GameObject Trigger(GameObject parent, string name, params System.Type[] scripts)
 	{
 		GameObject trigger = Scenes.Child(parent, name, scripts);
 		trigger.AddComponent<BoxCollider>().isTrigger = true;

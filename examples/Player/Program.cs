@@ -1,7 +1,7 @@
 // The start: plays the host's part that the Unity player would. It registers every scene's setup,
 // loads the scene its argument names (menu starts Eduke III), runs the frame loop and takes
 // commands from standard input, one a line:
-//   click <text> | click <x> <y> | key <KeyCode> | hold <KeyCode> <seconds> | type <text> | wait <seconds> |
+//   click <text or object> | click <x> <y> | key <KeyCode> | hold <KeyCode> <seconds> | type <text> | wait <seconds> |
 //   touch <a> <b> | screen | quit
 // After each command it prints what the screen shows and which scene is loaded.
 using System;
@@ -45,7 +45,7 @@ public static class Program
 			case "click":
 				string[] point = rest.Split(' ');
 				if (point.Length == 2 && float.TryParse(point[0], out x) && float.TryParse(point[1], out y)) Host.Click(x, y);
-				else if (!Host.ClickText(rest)) Console.WriteLine("nothing drawn reads \"" + rest + "\"");
+				else if (!Host.ClickText(rest) && !ClickObject(GameObject.Find(rest))) Console.WriteLine("nothing drawn reads \"" + rest + "\"");
 				Host.Run(0.2f, FrameTime);
 				break;
 			case "key":
@@ -82,6 +82,17 @@ public static class Program
 				Console.WriteLine("unknown command: " + words[0]);
 				break;
 		}
+		return true;
+	}
+
+	/// <summary>Clicks the middle of an object's collider where the main camera sees it; false if
+	/// there is no such object or it is behind the camera.</summary>
+	public static bool ClickObject(GameObject go)
+	{
+		if (go == null || go.collider == null) return false;
+		Vector3 p = Camera.main.WorldToScreenPoint(go.collider.bounds.center);
+		if (p.z <= 0f) return false;
+		Host.Click(p.x, Screen.height - p.y);
 		return true;
 	}
 

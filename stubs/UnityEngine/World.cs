@@ -390,6 +390,7 @@ namespace UnityEngine
 				}
 			}
 			if (Time.timeScale > 0) foreach (Behaviour b in Behaviours.ToArray()) if (Runs(b) && b.started) Message(b, "FixedUpdate");
+			if (Time.timeScale > 0) Rigidbody.Step(Time.deltaTime);
 			Physics.MouseEvents();
 			foreach (Behaviour b in Behaviours.ToArray()) if (Runs(b) && b.started) Message(b, "Update");
 
