@@ -80,6 +80,15 @@ static class Game
 
 	public static GameObject Hero(string tag) { return GameObject.FindWithTag(tag); }
 
+	/// <summary>The boy steps on the first teleporter's pad and the girl on the second's.</summary>
+	public static void OnTeleporters(GameObject boy, GameObject girl)
+	{
+		foreach (GameObject[] onPad in new[] { new[] { boy, GameObject.Find("TeleporterOne/pad") }, new[] { girl, GameObject.Find("TeleporterTwo/pad") } }) {
+			Host.Trigger(onPad[0], onPad[1]);
+			Host.TriggerStay(onPad[0], onPad[1]);
+		}
+	}
+
 	/// <summary>Holds a key (or mouse button) down for that long, then lets it go.</summary>
 	public static void Hold(KeyCode key, float seconds)
 	{

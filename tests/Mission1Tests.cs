@@ -52,10 +52,7 @@ public class Mission1Tests
 		Assert.Same(boy, DataMissions.Instance.activCharacter);
 		Assert.True(GameObject.Find("Triggers/finishTrigger").collider.enabled);
 
-		foreach (GameObject[] onPad in new[] { new[] { boy, GameObject.Find("TeleporterOne/pad") }, new[] { girl, GameObject.Find("TeleporterTwo/pad") } }) {
-			Host.Trigger(onPad[0], onPad[1]);
-			Host.TriggerStay(onPad[0], onPad[1]);
-		}
+		Game.OnTeleporters(boy, girl);
 		Host.Run(1.2f);
 		Assert.Equal(8f, GameObject.Find("TeleporterTwo/light").light.intensity);
 		Host.Run(1f);

@@ -91,10 +91,7 @@ public class Mission2Tests
 		Assert.True(InGameMenu.menuEnabled);
 		Assert.True(GameObject.Find("boy_3").transform.position == boy.transform.position);
 
-		Host.Trigger(boy, GameObject.Find("TeleporterOne/pad"));
-		Host.TriggerStay(boy, GameObject.Find("TeleporterOne/pad"));
-		Host.Trigger(girl, GameObject.Find("TeleporterTwo/pad"));
-		Host.TriggerStay(girl, GameObject.Find("TeleporterTwo/pad"));
+		Game.OnTeleporters(boy, girl);
 		Host.Run(3f);
 		Assert.Equal("mission_3", Host.Scene);
 		Assert.Equal(30, Points);

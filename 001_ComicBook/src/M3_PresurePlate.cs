@@ -20,7 +20,7 @@ public class M3_PresurePlate : MonoBehaviour
 		if(Utils.indexOfGameObject(DataMissions.Instance.lastTriggersPlatforms,trigger.gameObject) == -1)
 		{
 			// Writes at cTrigger with no bound check, so the shared array must have room for every
-			// distinct object.
+			// distinct object of one load of the mission (M3_Script starts cTrigger at 0).
 			DataMissions.Instance.lastTriggersPlatforms[DataMissions.Instance.cTrigger] = trigger.gameObject;
 			DataMissions.Instance.cTrigger++;
 			PlayerStats.getInstance().points += 15;

@@ -42,6 +42,7 @@ public class M3_Script : MonoBehaviour {
 	
 	void Start () 
 	{
+		DataMissions.Instance.cTrigger = 0;
 		InitTask();		
 		if (!DataMissions.Instance.introM3)
 		{

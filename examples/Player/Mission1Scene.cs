@@ -62,11 +62,11 @@ public static class Mission1Scene
 	public static void Teleporter(string name, Vector3 at)
 	{
 		GameObject teleporter = new GameObject(name);
-		teleporter.transform.position = at;
 		Scenes.Child(teleporter, "light", typeof(Light));
 		Scenes.Child(teleporter, "eff_idle", typeof(ParticleEmitter), typeof(ParticleRenderer));
 		Scenes.Child(teleporter, "eff_teleport", typeof(ParticleEmitter), typeof(ParticleRenderer)).particleEmitter.emit = false;
 		Trigger(teleporter, "pad", typeof(Teleporter));
+		teleporter.transform.position = at;
 	}
 
 	/// <summary>A trigger box with those scripts under parent.</summary>

@@ -1,8 +1,8 @@
 // The start: plays the host's part that the Unity player would. It registers every scene's setup,
 // loads the scene its argument names (menu starts Eduke III), runs the frame loop and takes
 // commands from standard input, one a line:
-//   click <text or object> | click <x> <y> | key <KeyCode> | hold <KeyCode> <seconds> | type <text> | wait <seconds> |
-//   touch <a> <b> | screen | quit
+//   click <text or object> | click <x> <y> | key <KeyCode> | hold <KeyCode> [<seconds>] | release <KeyCode> |
+//   type <text> | wait <seconds> | touch <a> <b> | screen | quit
 // After each command it prints what the screen shows and which scene is loaded.
 using System;
 using System.IO;
@@ -56,8 +56,13 @@ public static class Program
 				string[] held = rest.Split(' ');
 				KeyCode heldKey = (KeyCode)Enum.Parse(typeof(KeyCode), held[0], true);
 				Host.KeyDown(heldKey);
+				if (held.Length < 2) break;   // held until released
 				Host.Run(float.Parse(held[1], System.Globalization.CultureInfo.InvariantCulture), FrameTime);
 				Host.KeyUp(heldKey);
+				Host.Run(0.2f, FrameTime);
+				break;
+			case "release":
+				Host.KeyUp((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
 				Host.Run(0.2f, FrameTime);
 				break;
 			case "type":

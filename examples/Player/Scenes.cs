@@ -12,7 +12,7 @@ public static class Scenes
 		Host.RegisterScene("mission_0", Mission0Scene.Build);
 		Host.RegisterScene("mission_1", Mission1Scene.Build);
 		Host.RegisterScene("mission_2", Mission2Scene.Build);
-		Host.RegisterScene("mission_3", MissionScene.Build);
+		Host.RegisterScene("mission_3", Mission3Scene.Build);
 		for (int i = 4; i <= 5; i++) Host.RegisterScene("mission_" + i, MissionScene.Build);
 		Host.RegisterScene("Interface", InterfaceScene.Build);
 		Host.RegisterScene("GameOutro", OutroScene.Build);
