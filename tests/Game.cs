@@ -58,10 +58,12 @@ static class Game
 		Load(scene);
 	}
 
-	/// <summary>A mission scene in a new home, after its opening fade has cleared.</summary>
+	/// <summary>A mission scene in a new home (mission 2's intro seen before), after its opening fade
+	/// has cleared.</summary>
 	public static void NewMission(int n)
 	{
 		NewHome();
+		DataMissions.Instance.introM2 = true;
 		Load("mission_" + n);
 		Host.Run(4f);
 	}
@@ -77,6 +79,15 @@ static class Game
 	}
 
 	public static GameObject Hero(string tag) { return GameObject.FindWithTag(tag); }
+
+	/// <summary>The boy steps on the first teleporter's pad and the girl on the second's.</summary>
+	public static void OnTeleporters(GameObject boy, GameObject girl)
+	{
+		foreach (GameObject[] onPad in new[] { new[] { boy, GameObject.Find("TeleporterOne/pad") }, new[] { girl, GameObject.Find("TeleporterTwo/pad") } }) {
+			Host.Trigger(onPad[0], onPad[1]);
+			Host.TriggerStay(onPad[0], onPad[1]);
+		}
+	}
 
 	/// <summary>Holds a key (or mouse button) down for that long, then lets it go.</summary>
 	public static void Hold(KeyCode key, float seconds)

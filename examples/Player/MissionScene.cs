@@ -110,17 +110,22 @@ public static class MissionScene
 		return trigger;
 	}
 
-	/// <summary>The two teleporters at the end of a mission (light, idle and teleport effects, pad).</summary>
+	/// <summary>The two teleporters at the end of a mission, side by side at z.</summary>
 	public static void Teleporters(float z)
 	{
-		foreach (string name in new[] { "TeleporterOne", "TeleporterTwo" }) {
-			GameObject teleporter = new GameObject(name);
-			teleporter.transform.position = new Vector3(name == "TeleporterOne" ? -2f : 2f, 0f, z);
-			Scenes.Child(teleporter, "light", typeof(Light));
-			Scenes.Child(teleporter, "eff_idle", typeof(ParticleEmitter), typeof(ParticleRenderer));
-			Scenes.Child(teleporter, "eff_teleport", typeof(ParticleEmitter), typeof(ParticleRenderer)).particleEmitter.emit = false;
-			Trigger(teleporter, "pad", typeof(Teleporter));
-		}
+		Teleporter("TeleporterOne", new Vector3(-2f, 0f, z));
+		Teleporter("TeleporterTwo", new Vector3(2f, 0f, z));
+	}
+
+	/// <summary>A teleporter: its light, its idle and teleport effects and its pad.</summary>
+	public static void Teleporter(string name, Vector3 at)
+	{
+		GameObject teleporter = new GameObject(name);
+		Scenes.Child(teleporter, "light", typeof(Light));
+		Scenes.Child(teleporter, "eff_idle", typeof(ParticleEmitter), typeof(ParticleRenderer));
+		Scenes.Child(teleporter, "eff_teleport", typeof(ParticleEmitter), typeof(ParticleRenderer)).particleEmitter.emit = false;
+		Trigger(teleporter, "pad", typeof(Teleporter));
+		teleporter.transform.position = at;
 	}
 
 	/// <summary>A particle effect prefab that ParticlesEffects copies where an effect shows.</summary>
