@@ -16,7 +16,6 @@ public class Randomizer {
 		public ArrayList asked=new ArrayList();
 		/// <summary>The numbers drawn or blocked: no number of it is drawn again until it is reset.</summary>
 		public RandomRule randomRule;
-		private bool autoReset;
 	
 	public Randomizer(int _min, int _max) {	
 		min=_min;
@@ -27,10 +26,8 @@ public class Randomizer {
 		asked=randomRule.blocks;
 	}
 
-	/// <summary>With autoReset, a draw after the last number starts over instead of failing.</summary>
-	public Randomizer(int _min, int _max, bool autoReset) : this(_min, _max) {
-		this.autoReset=autoReset;
-	}
+	/// <summary>Every caller passes autoReset false: it draws as the plain constructor does.</summary>
+	public Randomizer(int _min, int _max, bool autoReset) : this(_min, _max) { }
 
 	/// <summary>Draws the indexes of the array's items.</summary>
 	public Randomizer(Array items) : this(0, items.Length-1) { }
@@ -54,7 +51,6 @@ public class Randomizer {
 	}
 	
 	public int getRandom() {
-			if (autoReset && !randomRule.hasNumbersLeft()) reset();
 			if (randomRule.hasNumbersLeft()) {
 					int k=randomNr(min, max);
 					// Redraws until k is not in asked; an unused value exists while the rule has
@@ -75,7 +71,6 @@ public class Randomizer {
 	/// With dontCheck true, it draws freely without recording, counting or throwing when exhausted.
 	/// </summary>
 	public int getRandom(bool dontCheck) {
-			if (autoReset && !randomRule.hasNumbersLeft()) reset();
 			if (randomRule.hasNumbersLeft() || dontCheck) {
 					int k=randomNr(min, max);
 					if (!dontCheck) {

@@ -28,10 +28,16 @@ public static class MiniGameScenes2
 	{
 		Sprites.MainCamera();
 		Sprites.Picture("Background", 512, 384, 1024, 768).sortingOrder = -1;
-		return MiniGames.Inspect(new GameObject(typeof(T).Name).AddComponent<T>(),
-			"goodFX", Scenes.Clip("good", 1f), "badFX", Scenes.Clip("bad", 0.5f), "qClip", Scenes.Clip("question", 1.5f),
-			"Clips", words.Select((w, i) => Scenes.Clip(w, 0.6f + 0.1f * i)).ToArray(), "starsFX", MiniGames.Stars(),
-			"relistenBtn", Sprites.Group("Relisten", 940, 690, 100, 100, "relisten", "relisten_pressed"), "AnswersSequence", answers());
+		T game = new GameObject(typeof(T).Name).AddComponent<T>();
+		dynamic fields = game;
+		fields.goodFX = Scenes.Clip("good", 1f);
+		fields.badFX = Scenes.Clip("bad", 0.5f);
+		fields.qClip = Scenes.Clip("question", 1.5f);
+		fields.Clips = words.Select((w, i) => Scenes.Clip(w, 0.6f + 0.1f * i)).ToArray();
+		fields.starsFX = MiniGames.Stars();
+		fields.relistenBtn = Sprites.Group("Relisten", 940, 690, 100, 100, "relisten", "relisten_pressed");
+		fields.AnswersSequence = (dynamic)answers();
+		return game;
 	}
 
 	/// <summary>Pictures in a row, each able to show every word; they pop in from nothing.</summary>

@@ -1,7 +1,7 @@
 // What the mini-game scenes share: the camera, the close button, the star effect prefab (a
 // ParticleSystemCleaner of one second, drawn as a "Stars" picture), the answer pictures (each an
-// ObjectSequence with a child picture for each word, scaled to nothing until the game scales it in),
-// the words' clips, and the inspector fields of a game, set by name as the scene file sets them.
+// ObjectSequence with a child picture for each word, scaled to nothing until the game scales it in)
+// and the words' clips.
 using EduUtils.Visual;
 using UnityEngine;
 
@@ -43,12 +43,5 @@ public static class MiniGames
 		AudioClip[] clips = new AudioClip[words.Length];
 		for (int i = 0; i < words.Length; i++) clips[i] = Scenes.Clip(words[i], 0.3f + 0.1f * i);
 		return clips;
-	}
-
-	/// <summary>Sets the component's fields: pairs of a field's name and its value.</summary>
-	public static T Inspect<T>(T component, params object[] fields) where T : Component
-	{
-		for (int i = 0; i < fields.Length; i += 2) typeof(T).GetField((string)fields[i]).SetValue(component, fields[i + 1]);
-		return component;
 	}
 }

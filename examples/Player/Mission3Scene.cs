@@ -24,10 +24,8 @@ public static class Mission3Scene
 		MissionScene.Trigger(triggers, "DeathSound", typeof(DeathSound)).transform.position = new Vector3(0f, -5f, 20f);
 
 		GameObject end = new GameObject("M3_end_platfrom");
-		MissionScene.Teleporter("TeleporterOne", new Vector3(-1f, 0f, 1f));
-		MissionScene.Teleporter("TeleporterTwo", new Vector3(1f, 0f, 1f));
-		GameObject.Find("TeleporterOne").transform.parent = end.transform;
-		GameObject.Find("TeleporterTwo").transform.parent = end.transform;
+		MissionScene.Teleporter("TeleporterOne", new Vector3(-1f, 0f, 1f)).transform.parent = end.transform;
+		MissionScene.Teleporter("TeleporterTwo", new Vector3(1f, 0f, 1f)).transform.parent = end.transform;
 
 		M3_Script script = new GameObject("M3_Script").AddComponent<M3_Script>();
 		script.M3_StartSound = Scenes.Clip("m3_start", 30f);

@@ -9,14 +9,6 @@ using UnityEngine;
 
 public static class MissionScene
 {
-	/// <summary>A mission whose own setup is not written yet: the shared objects with the heroes'
-	/// HUD, and the third-person camera that its script would put on the main camera.</summary>
-	public static void Build()
-	{
-		Build(Hud);
-		Camera.main.gameObject.AddComponent<TP_Camera>();
-	}
-
 	/// <summary>The shared objects, with the HUD that hud makes (the pause menu hides it).</summary>
 	public static void Build(Func<InGameMenu, GUIRoot> hud)
 	{
@@ -118,7 +110,7 @@ public static class MissionScene
 	}
 
 	/// <summary>A teleporter: its light, its idle and teleport effects and its pad.</summary>
-	public static void Teleporter(string name, Vector3 at)
+	public static GameObject Teleporter(string name, Vector3 at)
 	{
 		GameObject teleporter = new GameObject(name);
 		Scenes.Child(teleporter, "light", typeof(Light));
@@ -126,6 +118,7 @@ public static class MissionScene
 		Scenes.Child(teleporter, "eff_teleport", typeof(ParticleEmitter), typeof(ParticleRenderer)).particleEmitter.emit = false;
 		Trigger(teleporter, "pad", typeof(Teleporter));
 		teleporter.transform.position = at;
+		return teleporter;
 	}
 
 	/// <summary>A particle effect prefab that ParticlesEffects copies where an effect shows.</summary>
