@@ -77,21 +77,25 @@ public class MiniGames1Tests
 	[InlineData("cap10game1", "cap10game2")]
 	public void AnAskingGameVoicesEachPictureAndTakesTheOneShowingTheAskedWord(string scene, string next)
 	{
-		Game.NewApp(scene);
-		Assert.True(Playing("where is C"));
-		ObjectSequence[] pictures = Pictures(3);
-		dynamic game = Object.FindObjectOfType<ComicBookGameScript>();
-		List<string> voiced = new List<string>();
-		for (int i = 0; i < 400 && !game.canClick; i++) {
-			Host.Frame();
-			string word = Voiced();
-			if (word != null && !voiced.Contains(word)) voiced.Add(word);
+		ObjectSequence[] pictures = null;
+		List<string> voiced = null;
+		// A is wrong in each game (Pilot once took it) and shown about one time in two: load again until it is.
+		for (int tries = 0; tries < 10 && (pictures == null || !pictures.Any(p => p.CurrentChild.name == "A")); tries++) {
+			Game.NewApp(scene);
+			Assert.True(Playing("where is C"));
+			pictures = Pictures(3);
+			dynamic game = Object.FindObjectOfType<ComicBookGameScript>();
+			voiced = new List<string>();
+			for (int i = 0; i < 400 && !game.canClick; i++) {
+				Host.Frame();
+				string word = Voiced();
+				if (word != null && !voiced.Contains(word)) voiced.Add(word);
+			}
 		}
 		Assert.Equal(pictures.Select(p => p.CurrentChild.name), voiced);
 		Assert.All(pictures, p => Assert.Equal(Vector3.one, p.transform.localScale));
 
-		// Pilot takes A as well as C.
-		ObjectSequence right = pictures.Single(p => p.CurrentChild.name == "C"), wrong = pictures.First(p => p.CurrentChild.name != "C" && p.CurrentChild.name != "A");
+		ObjectSequence right = pictures.Single(p => p.CurrentChild.name == "C"), wrong = pictures.First(p => p.CurrentChild.name == "A");
 		Game.Click(wrong.CurrentChild.name);
 		Blocked(wrong);
 		Game.Click("C");

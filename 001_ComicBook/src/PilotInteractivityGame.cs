@@ -62,8 +62,7 @@ public class PilotInteractivityGame : ComicBookGameScript {
 			if (canClick) {
 				sManager.StopAll ();
 
-				// Children 0 and 2 both count as correct answers.
-				if (target.CurrentChildIndex == 0 || target.CurrentChildIndex == 2) {
+				if (target.CurrentChildIndex == 2) {
 					sManager.Play (goodFXSound);
 					for (int i = 0; i < ObjSequence.Length; i++) {
 						if (ObjSequence [i] != target) {
