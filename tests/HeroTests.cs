@@ -198,6 +198,7 @@ public class HeroTests
 		Game.NewHeroes();
 		GameObject boy = Game.Hero("Boy");
 		Host.Trigger(boy, GameObject.Find("Triggers/DeathSound"));
+		Host.Run(0.3f);
 		Assert.False(TP_Camera.Instance.enabled);
 		Assert.Equal("eff_BoyAhhh", Sound(boy, "SoundVoices").clip.name);
 		Assert.True(Sound(boy, "SoundVoices").isPlaying);

@@ -328,8 +328,9 @@ public class TP_SoundEffects : MonoBehaviour
                 if(!sVoice.isPlaying) { sVoice.Play(); }
                 break;
             default:
-                // Leaving Jumping stops the voice at once, even partway through the clip.
-                if(sVoice.isPlaying) { sVoice.Stop(); }
+                // Leaving Jumping stops a jump voice at once, even partway through the clip; the
+                // other lines this source plays (the death scream, mission lines) play on.
+                if(sVoice.isPlaying && (sVoice.clip == EffectsSoundsStorage.Instance.eff_BoyJump || sVoice.clip == EffectsSoundsStorage.Instance.eff_GirlJump)) { sVoice.Stop(); }
                 break;
         }
     }

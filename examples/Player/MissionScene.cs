@@ -16,7 +16,11 @@ public static class MissionScene
 		MsgBox msgBox = SceneParts.MessageBox();
 
 		GameObject sounds = new GameObject("SOUNDS");
-		Scenes.Clips(sounds.AddComponent<EffectsSoundsStorage>(), 0.5f);
+		EffectsSoundsStorage effects = sounds.AddComponent<EffectsSoundsStorage>();
+		Scenes.Clips(effects, 0.5f);
+		// A scream lasts through the fall.
+		effects.eff_BoyAhhh = Scenes.Clip("eff_BoyAhhh", 1.5f);
+		effects.eff_GirlAhhh = Scenes.Clip("eff_GirlAhhh", 1.5f);
 		Source(sounds, "Background", "sBackground", Scenes.Clip("background", 60f), true);
 		Source(sounds, "Voices", "sVoice", null, false);
 		Source(sounds, "Effects", "sEffect", null, false);
