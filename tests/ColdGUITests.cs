@@ -238,6 +238,9 @@ public class ColdGUITests
 		button.AddProperty("Width", 100f);
 		button.AddProperty("Height", 30f);
 		group.ChildTemplates.Add(button);
+		GUITemplate unknown = new GUITemplate();
+		unknown.ComponentType = "GUIUnknown";
+		group.ChildTemplates.Add(unknown);
 		SGUITemplateUtilities.BuildComponentFromTemplate(group, root.transform);
 		Host.Frame();
 		Assert.Contains(Host.Screen, d => d.Kind == "Button" && d.Text == "built");

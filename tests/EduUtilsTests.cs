@@ -162,7 +162,7 @@ public class EduUtilsTests
 		view.transform.position = new Vector3(0, 0, -10);
 		GameObject close = new GameObject("Close", typeof(Collider2D), typeof(GameCloseButton));
 		close.transform.position = new Vector3(3, 0, 0);
-		FlappyChar bird = new GameObject("Bird", typeof(Rigidbody2D)).AddComponent<FlappyChar>();
+		FlappyChar bird = new GameObject("Bird").AddComponent<FlappyChar>();
 		Rigidbody2D body = bird.GetComponent<Rigidbody2D>();
 
 		Host.Click(512, 384); Host.Frame();

@@ -145,5 +145,13 @@ public class Mission4Tests
 		Assert.True(CharacterManager.Instance.IsCharacterEnable);
 		ShootAll(0);
 		Assert.Equal(15, PlayerStats.getInstance().points);
+
+		// A finished platform's lasers are off: their disabled colliders touch nothing.
+		girl = Game.Hero("Girl");
+		Host.Trigger(girl, GameObject.Find("M4/platform_0/platformEnter"));
+		Host.Trigger(girl, GameObject.Find("M4/platform_0/laserArm_1/laser"));
+		Assert.True(CharacterManager.Instance.IsCharacterEnable);
+		Host.Run(5.5f);
+		Assert.True(Platform(0).done);
 	}
 }

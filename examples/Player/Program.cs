@@ -102,14 +102,15 @@ public static class Program
 	}
 
 	/// <summary>a comes to touch b, as the physics engine reports it: a CharacterController running
-	/// into a solid collider is a controller hit; else a trigger entered and stayed in.</summary>
+	/// into a solid collider is a controller hit; else a trigger entered and stayed in. Objects without
+	/// an enabled collider touch nothing.</summary>
 	static void Touch(GameObject a, GameObject b)
 	{
 		if (a.GetComponent<CharacterController>() != null && b.collider != null && !b.collider.isTrigger) {
-			Host.ControllerHit(a, b);
+			if (!Host.ControllerHit(a, b)) Console.WriteLine("nothing touched");
 			return;
 		}
-		Host.Trigger(a, b);
+		if (!Host.Trigger(a, b)) Console.WriteLine("nothing touched");
 		Host.TriggerStay(a, b);
 	}
 }

@@ -34,7 +34,13 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type) { return World.Attach(this, type); }
-		public Component AddComponent(string className) { return AddComponent(World.TypeByName(className)); }
+		/// <summary>Null, with an error logged, when no component type has that name, as in Unity.</summary>
+		public Component AddComponent(string className)
+		{
+			Type t = World.TypeByName(className);
+			if (t == null) Debug.LogError("AddComponent asking for invalid class name: " + className);
+			return t == null ? null : AddComponent(t);
+		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type)

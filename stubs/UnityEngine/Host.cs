@@ -122,30 +122,33 @@ namespace UnityEngine
 		// ---------------------------------------------------------------- physics events
 
 		/// <summary>a and b start touching and one is a trigger: OnTriggerEnter(b's collider) on a's
-		/// scripts and OnTriggerEnter(a's collider) on b's.</summary>
-		public static void Trigger(GameObject a, GameObject b) { SendBoth(a, b, "OnTriggerEnter"); }
+		/// scripts and OnTriggerEnter(a's collider) on b's; false, with nothing sent, unless both touch.</summary>
+		public static bool Trigger(GameObject a, GameObject b) { return SendBoth(a, b, "OnTriggerEnter"); }
 		/// <summary>a and b still touch (Unity sends this every physics step): OnTriggerStay both ways.</summary>
-		public static void TriggerStay(GameObject a, GameObject b) { SendBoth(a, b, "OnTriggerStay"); }
+		public static bool TriggerStay(GameObject a, GameObject b) { return SendBoth(a, b, "OnTriggerStay"); }
 		/// <summary>a and b stop touching: OnTriggerExit both ways.</summary>
-		public static void TriggerExit(GameObject a, GameObject b) { SendBoth(a, b, "OnTriggerExit"); }
+		public static bool TriggerExit(GameObject a, GameObject b) { return SendBoth(a, b, "OnTriggerExit"); }
 
 		/// <summary>a and b collide: OnCollisionEnter(Collision) on each, describing the other (for 2D
 		/// colliders OnCollisionEnter2D(Collision2D)).</summary>
-		public static void Collide(GameObject a, GameObject b)
+		public static bool Collide(GameObject a, GameObject b)
 		{
+			if (!Touches(a) || !Touches(b)) return false;
 			if (a.GetComponent<Collider2D>() != null) {
 				SendPhysics(a, "OnCollisionEnter2D", new Collision2D { collider = b.GetComponent<Collider2D>() });
 				SendPhysics(b, "OnCollisionEnter2D", new Collision2D { collider = a.GetComponent<Collider2D>() });
-				return;
+				return true;
 			}
 			SendPhysics(a, "OnCollisionEnter", CollisionOf(a, b));
 			SendPhysics(b, "OnCollisionEnter", CollisionOf(b, a));
+			return true;
 		}
 
 		/// <summary>The CharacterController on controllerObject touched hit while moving:
 		/// OnControllerColliderHit on controllerObject's scripts.</summary>
-		public static void ControllerHit(GameObject controllerObject, GameObject hit)
+		public static bool ControllerHit(GameObject controllerObject, GameObject hit)
 		{
+			if (!Touches(controllerObject) || !Touches(hit)) return false;
 			CharacterController controller = controllerObject.GetComponent<CharacterController>();
 			Vector3 moved = controller != null ? controller.lastMotion : Vector3.zero;
 			SendPhysics(controllerObject, "OnControllerColliderHit", new ControllerColliderHit {
@@ -154,6 +157,7 @@ namespace UnityEngine
 				hitObject = hit,
 				direction = moved.normalized,
 			});
+			return true;
 		}
 
 		static Collision CollisionOf(GameObject self, GameObject other)
@@ -162,11 +166,19 @@ namespace UnityEngine
 		}
 
 		/// <summary>Objects with 2D colliders get the 2D message (OnTriggerEnter2D ...) with the 2D collider.</summary>
-		static void SendBoth(GameObject a, GameObject b, string message)
+		static bool SendBoth(GameObject a, GameObject b, string message)
 		{
+			if (!Touches(a) || !Touches(b)) return false;
 			bool flat = a.GetComponent<Collider2D>() != null;
 			SendPhysics(a, flat ? message + "2D" : message, flat ? (object)b.GetComponent<Collider2D>() : b.GetComponent<Collider>());
 			SendPhysics(b, flat ? message + "2D" : message, flat ? (object)a.GetComponent<Collider2D>() : a.GetComponent<Collider>());
+			return true;
+		}
+
+		/// <summary>Takes part in contacts: an enabled collider on an active object.</summary>
+		static bool Touches(GameObject go)
+		{
+			return go != null && (go.GetComponents<Collider>().Any(c => c.Live) || go.GetComponents<Collider2D>().Any(c => c.Live));
 		}
 
 		/// <summary>Sends an engine message to every script on an active object (disabled scripts too,

@@ -1,8 +1,10 @@
-// Stand-in for Unity's RequireComponentAttribute: an editor hint; no effect here.
+// Stand-in for Unity's RequireComponentAttribute: adding the component adds the one it names first.
 namespace UnityEngine
 {
 	public sealed class RequireComponentAttribute : System.Attribute
 	{
-		public RequireComponentAttribute(System.Type requiredComponent) { }
+		public System.Type m_Type0;
+
+		public RequireComponentAttribute(System.Type requiredComponent) { m_Type0 = requiredComponent; }
 	}
 }

@@ -45,6 +45,8 @@ namespace UnityEngine
 
 		internal static Component Attach(GameObject go, Type type)
 		{
+			foreach (RequireComponentAttribute r in type.GetCustomAttributes(typeof(RequireComponentAttribute), true))
+				if (go.GetComponent(r.m_Type0) == null) Attach(go, r.m_Type0);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.owner = go;
 			go.components.Add(c);
