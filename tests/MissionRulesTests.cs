@@ -23,6 +23,24 @@ public class MissionRulesTests
 	}
 
 	[Fact]
+	public void AMissionRunInThePlayerKeepsHighQuality()
+	{
+		Game.NewHome();
+		TextReader input = Console.In;
+		TextWriter output = Console.Out;
+		Console.SetIn(new StringReader("wait 16\n"));
+		Console.SetOut(TextWriter.Null);
+		try {
+			Program.Main(new[] { "mission_1" });
+		}
+		finally {
+			Console.SetIn(input);
+			Console.SetOut(output);
+		}
+		Assert.Equal(SaveManager.QualityL.High, SaveManager.Instance.quality);
+	}
+
+	[Fact]
 	public void XmlLookupReturnsTheIndexedNodeAndFailsPastTheEnd()
 	{
 		string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");

@@ -10,7 +10,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const float FrameTime = 1f / 30f;
+	const float FrameTime = 1f / 60f;
 
 	public static int Main(string[] args)
 	{
