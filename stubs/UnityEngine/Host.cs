@@ -125,23 +125,22 @@ namespace UnityEngine
 		/// scripts and OnTriggerEnter(a's collider) on b's; false, with nothing sent, unless both touch.</summary>
 		public static bool Trigger(GameObject a, GameObject b) { return SendBoth(a, b, "OnTriggerEnter"); }
 		/// <summary>a and b still touch (Unity sends this every physics step): OnTriggerStay both ways.</summary>
-		public static bool TriggerStay(GameObject a, GameObject b) { return SendBoth(a, b, "OnTriggerStay"); }
+		public static void TriggerStay(GameObject a, GameObject b) { SendBoth(a, b, "OnTriggerStay"); }
 		/// <summary>a and b stop touching: OnTriggerExit both ways.</summary>
-		public static bool TriggerExit(GameObject a, GameObject b) { return SendBoth(a, b, "OnTriggerExit"); }
+		public static void TriggerExit(GameObject a, GameObject b) { SendBoth(a, b, "OnTriggerExit"); }
 
 		/// <summary>a and b collide: OnCollisionEnter(Collision) on each, describing the other (for 2D
 		/// colliders OnCollisionEnter2D(Collision2D)).</summary>
-		public static bool Collide(GameObject a, GameObject b)
+		public static void Collide(GameObject a, GameObject b)
 		{
-			if (!Touches(a) || !Touches(b)) return false;
+			if (!Touches(a) || !Touches(b)) return;
 			if (a.GetComponent<Collider2D>() != null) {
 				SendPhysics(a, "OnCollisionEnter2D", new Collision2D { collider = b.GetComponent<Collider2D>() });
 				SendPhysics(b, "OnCollisionEnter2D", new Collision2D { collider = a.GetComponent<Collider2D>() });
-				return true;
+				return;
 			}
 			SendPhysics(a, "OnCollisionEnter", CollisionOf(a, b));
 			SendPhysics(b, "OnCollisionEnter", CollisionOf(b, a));
-			return true;
 		}
 
 		/// <summary>The CharacterController on controllerObject touched hit while moving:
