@@ -38,7 +38,7 @@ namespace UnityEngine
 		public Component AddComponent(string className)
 		{
 			Type t = World.TypeByName(className);
-			if (t == null) Debug.LogError("AddComponent asking for invalid class name: " + className);
+			if (t == null) Debug.LogError("No component type is named " + className);
 			return t == null ? null : AddComponent(t);
 		}
 

@@ -3,8 +3,8 @@ namespace UnityEngine
 {
 	public sealed class RequireComponentAttribute : System.Attribute
 	{
-		public System.Type m_Type0;
+		public System.Type requiredType;
 
-		public RequireComponentAttribute(System.Type requiredComponent) { m_Type0 = requiredComponent; }
+		public RequireComponentAttribute(System.Type requiredComponent) { requiredType = requiredComponent; }
 	}
 }

@@ -46,7 +46,7 @@ namespace UnityEngine
 		internal static Component Attach(GameObject go, Type type)
 		{
 			foreach (RequireComponentAttribute r in type.GetCustomAttributes(typeof(RequireComponentAttribute), true))
-				if (go.GetComponent(r.m_Type0) == null) Attach(go, r.m_Type0);
+				if (go.GetComponent(r.requiredType) == null) Attach(go, r.requiredType);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.owner = go;
 			go.components.Add(c);
@@ -164,7 +164,7 @@ namespace UnityEngine
 					Message(c, name, arg);
 				}
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
+			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("Nothing received the message " + name);
 		}
 
 		// ---------------------------------------------------------------- lookup

@@ -4,17 +4,17 @@ using System.Globalization;
 
 namespace UnityEngine {
 	public struct Bounds {
-		Vector3 m_Center;
-		Vector3 m_Extents;
+		Vector3 centerPoint;
+		Vector3 halfSize;
 
 		public Bounds(Vector3 center, Vector3 size) {
-			m_Center = center;
-			m_Extents = size * 0.5f;
+			centerPoint = center;
+			halfSize = size * 0.5f;
 		}
 
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
+		public Vector3 center { get { return centerPoint; } set { centerPoint = value; } }
+		public Vector3 extents { get { return halfSize; } set { halfSize = value; } }
+		public Vector3 size { get { return halfSize * 2f; } set { halfSize = value * 0.5f; } }
 		public Vector3 min { get { return center - extents; } set { SetMinMax(value, max); } }
 		public Vector3 max { get { return center + extents; } set { SetMinMax(min, value); } }
 
@@ -63,7 +63,7 @@ namespace UnityEngine {
 		}
 
 		public override string ToString() {
-			return string.Format(CultureInfo.InvariantCulture, "Center: {0}, Extents: {1}", m_Center, m_Extents);
+			return string.Format(CultureInfo.InvariantCulture, "Center: {0}, Extents: {1}", centerPoint, halfSize);
 		}
 	}
 }

@@ -60,7 +60,7 @@ namespace UnityEngine {
 				case 13: return m13;
 				case 14: return m23;
 				case 15: return m33;
-				default: throw new IndexOutOfRangeException("Invalid matrix index!");
+				default: throw new IndexOutOfRangeException("A 4x4 matrix has elements 0 to 15 only");
 				}
 			}
 			set {
@@ -81,7 +81,7 @@ namespace UnityEngine {
 				case 13: m13 = value; break;
 				case 14: m23 = value; break;
 				case 15: m33 = value; break;
-				default: throw new IndexOutOfRangeException("Invalid matrix index!");
+				default: throw new IndexOutOfRangeException("A 4x4 matrix has elements 0 to 15 only");
 				}
 			}
 		}

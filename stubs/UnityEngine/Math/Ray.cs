@@ -3,23 +3,23 @@ using System.Globalization;
 
 namespace UnityEngine {
 	public struct Ray {
-		Vector3 m_Origin;
-		Vector3 m_Direction;
+		Vector3 originPoint;
+		Vector3 unitDirection;
 
 		// The direction is normalized.
 		public Ray(Vector3 origin, Vector3 direction) {
-			m_Origin = origin;
-			m_Direction = direction.normalized;
+			originPoint = origin;
+			unitDirection = direction.normalized;
 		}
 
-		public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-		public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
+		public Vector3 origin { get { return originPoint; } set { originPoint = value; } }
+		public Vector3 direction { get { return unitDirection; } set { unitDirection = value.normalized; } }
 
 		// The point distance units along the ray.
-		public Vector3 GetPoint(float distance) { return m_Origin + m_Direction * distance; }
+		public Vector3 GetPoint(float distance) { return originPoint + unitDirection * distance; }
 
 		public override string ToString() {
-			return string.Format(CultureInfo.InvariantCulture, "Origin: {0}, Dir: {1}", m_Origin, m_Direction);
+			return string.Format(CultureInfo.InvariantCulture, "Origin: {0}, Dir: {1}", originPoint, unitDirection);
 		}
 	}
 }

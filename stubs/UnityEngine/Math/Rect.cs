@@ -3,59 +3,59 @@ using System.Globalization;
 
 namespace UnityEngine {
 	public struct Rect {
-		float m_XMin;
-		float m_YMin;
-		float m_Width;
-		float m_Height;
+		float left;
+		float top;
+		float sizeX;
+		float sizeY;
 
 		public Rect(float x, float y, float width, float height) {
-			m_XMin = x;
-			m_YMin = y;
-			m_Width = width;
-			m_Height = height;
+			left = x;
+			top = y;
+			sizeX = width;
+			sizeY = height;
 		}
 
 		public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) {
 			return new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
 		}
 
-		public float x { get { return m_XMin; } set { m_XMin = value; } }
-		public float y { get { return m_YMin; } set { m_YMin = value; } }
-		public float width { get { return m_Width; } set { m_Width = value; } }
-		public float height { get { return m_Height; } set { m_Height = value; } }
+		public float x { get { return left; } set { left = value; } }
+		public float y { get { return top; } set { top = value; } }
+		public float width { get { return sizeX; } set { sizeX = value; } }
+		public float height { get { return sizeY; } set { sizeY = value; } }
 
 		public Vector2 center {
-			get { return new Vector2(x + m_Width / 2f, y + m_Height / 2f); }
+			get { return new Vector2(x + sizeX / 2f, y + sizeY / 2f); }
 			set {
-				m_XMin = value.x - m_Width / 2f;
-				m_YMin = value.y - m_Height / 2f;
+				left = value.x - sizeX / 2f;
+				top = value.y - sizeY / 2f;
 			}
 		}
 
 		// Setting a min edge keeps the opposite edge where it was; setting a max edge changes the size.
 		public float xMin {
-			get { return m_XMin; }
+			get { return left; }
 			set {
 				float oldxmax = xMax;
-				m_XMin = value;
-				m_Width = oldxmax - m_XMin;
+				left = value;
+				sizeX = oldxmax - left;
 			}
 		}
 		public float yMin {
-			get { return m_YMin; }
+			get { return top; }
 			set {
 				float oldymax = yMax;
-				m_YMin = value;
-				m_Height = oldymax - m_YMin;
+				top = value;
+				sizeY = oldymax - top;
 			}
 		}
 		public float xMax {
-			get { return m_Width + m_XMin; }
-			set { m_Width = value - m_XMin; }
+			get { return sizeX + left; }
+			set { sizeX = value - left; }
 		}
 		public float yMax {
-			get { return m_Height + m_YMin; }
-			set { m_Height = value - m_YMin; }
+			get { return sizeY + top; }
+			set { sizeY = value - top; }
 		}
 
 		// The min edges are inside, the max edges are not.
