@@ -1,6 +1,7 @@
 // The comic-book app as the Player sets it up: the Interface, the first run's intro, a comic scene
 // playing and skipping, a question, and the ways back to the Interface.
 using System.Linq;
+using ComicBook;
 using ComicBook.Actions;
 using UnityEngine;
 using Xunit;
@@ -118,6 +119,58 @@ public class ComicTests
 
 		Game.Click(right);
 		Assert.Equal(-15f, GameObject.Find(wrong[1]).transform.position.y);
+		Assert.True(Playing("well_done"));
+	}
+
+	static string Shown(string name) { return GameObject.Find(name).GetComponent<SpriteRenderer>().sprite.name; }
+
+	[Fact]
+	public void AQuestionShowsItsPictureWhenItAlsoSpeaksAndOneRightAnswerOfSeveral()
+	{
+		string[] options = { "Option1", "Option2", "Option3" };
+		Game.NewApp("cap1scene2", () => {
+			QuestionAction both = Object.FindObjectOfType<QuestionAction>();
+			both.questionMode = QuestionAction.QuestionMode.BOTH;
+			both.questionSounds = new[] { "apple", "pear", "plum" }.Select(w => Scenes.Clip("say_" + w, 2f)).ToArray();
+		});
+		Host.Run(7f);
+		string asked = Shown("Question").Replace("question_", "");
+		Assert.Contains(options, o => Shown(o) == asked);
+		Assert.True(Playing("say_" + asked));
+
+		// Apple and pear are right, plum and cherry wrong: one right answer is shown, and it is taken.
+		for (int load = 0; load < 6; load++) {
+			Game.NewApp("cap1scene2", () => {
+				QuestionAction two = Object.FindObjectOfType<QuestionAction>();
+				two.allSpritesCanBeCorrect = false;
+				two.correctSpriteIndexes = new[] { 0, 1 };
+				two.options = new[] { "apple", "pear", "plum", "cherry" }.Select(f => Sprites.Image(f, 200, 200)).ToArray();
+			});
+			Host.Run(7f);
+			string right = options.Single(o => Shown(o) == "apple" || Shown(o) == "pear");
+			Game.Click(right);
+			Assert.True(Playing("well_done"));
+		}
+	}
+
+	[Fact]
+	public void ASkipBeforeTheQuestionInItsGroupGoesOnToTheQuestion()
+	{
+		Game.NewApp("cap1scene2", () => {
+			ComicBookSlide slide = Object.FindObjectsOfType<ComicBookSlide>().Single(s => s.name == "Slide3");
+			WaitAction think = new GameObject("Think").AddComponent<WaitAction>();
+			think.transform.parent = slide.transform;
+			think.SkipGroup = 1;
+			think.WaitToFinishBeforeNextAction = true;
+			think.Length = 5f;
+			slide.actions.Insert(1, think);
+			for (int i = 0; i < slide.actions.Count; i++) slide.actions[i].Index = i;
+		});
+		Host.Run(7f);
+		Host.Click(512, 700);
+		Host.Run(0.2f);
+		string asked = Shown("Question").Replace("question_", "");
+		Game.Click(new[] { "Option1", "Option2", "Option3" }.Single(o => Shown(o) == asked));
 		Assert.True(Playing("well_done"));
 	}
 

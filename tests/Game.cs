@@ -32,13 +32,15 @@ static class Game
 		singleton.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 	}
 
-	/// <summary>Loads a scene through the Player's setups, keeping the home folder.</summary>
-	public static void Load(string scene)
+	/// <summary>Loads a scene through the Player's setups, keeping the home folder; beforeStart changes
+	/// the scene's objects before their Start runs.</summary>
+	public static void Load(string scene, Action beforeStart = null)
 	{
 		Host.Reset();
 		Host.Echo = false;
 		Scenes.Register();
 		Host.LoadScene(scene);
+		if (beforeStart != null) beforeStart();
 		Host.Run(0.5f);
 	}
 
@@ -51,11 +53,11 @@ static class Game
 	}
 
 	/// <summary>A comic-app scene in a new home where the intro has been played.</summary>
-	public static void NewApp(string scene)
+	public static void NewApp(string scene, Action beforeStart = null)
 	{
 		NewHome();
 		EduUtils.Data.SettingsFactory.Settings.playedIntro = true;
-		Load(scene);
+		Load(scene, beforeStart);
 	}
 
 	/// <summary>A mission scene in a new home (mission 2's intro seen before), after its opening fade

@@ -163,6 +163,11 @@ public class HeroTests
 		Assert.False(laser.enabled);
 		Assert.False(beam.collider.enabled);
 		Assert.False(DataMissions.Instance.isBracerActiv);
+		// He lowers the bracer before he stands idle.
+		Assert.Equal(TP_Animator.CharacterState.Using, TP_Animator.Instance.State);
+		Assert.True(Game.Hero("Boy").animation.IsPlaying("EndShoot"));
+		Host.Run(0.4f);
+		Assert.Equal(TP_Animator.CharacterState.Idle, TP_Animator.Instance.State);
 	}
 
 	[Fact]

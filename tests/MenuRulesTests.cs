@@ -1,6 +1,7 @@
 // Rules under the menu jobs: the new-game form's checks, the message box and the randomizer.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using ALVITIA.Apex.ColdGUI;
 using UnityEngine;
@@ -73,5 +74,10 @@ public class MenuRulesTests
 	public void NormalizeFloatMovesTheDecimalPoint(float value, int decimals, int expected)
 	{
 		Assert.Equal(expected, Randomizer.normalizeFloat(value, decimals));
+		// Where the decimal separator is a comma, too.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try { Assert.Equal(expected, Randomizer.normalizeFloat(value, decimals)); }
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 }

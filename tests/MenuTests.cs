@@ -137,6 +137,20 @@ public class MenuTests
 		Assert.Equal(1280, Screen.width);
 		Assert.False(Game.Shows("Yes"));
 		Assert.Equal(1280f, new SaveFile("settings", false).getValueAsFloat("resolutionWidth"));
+
+		// A screen with no mode of at least 1000x760 lists none, and the menu starts all the same.
+		Game.NewHome();
+		Host.Reset();
+		Host.Echo = false;
+		typeof(Screen).GetProperty("resolutions").SetValue(null, new[] { new Resolution { width = 1280, height = 720 } });
+		Scenes.Register();
+		Host.LoadScene("menu");
+		Host.Run(0.5f);
+		Game.Click("Yes");
+		Assert.Equal(720, Screen.height);
+		Game.Click("New game");
+		Host.Run(2f);
+		Assert.True(Game.Shows("Start"));
 	}
 
 	[Fact]

@@ -111,16 +111,18 @@ public class MiniGames1Tests
 	}
 
 	[Fact]
-	public void AllButPilotNeverPutTheAskedWordOnTheLastPicture()
+	public void AnAskingGameCanPutTheAskedWordOnTheLastPicture()
 	{
 		Game.NewHome();
-		foreach (string scene in new[] { "cap1game2", "cap1game3", "cap6game1", "cap10game1" }) {
-			for (int n = 0; n < 12; n++) {
+		foreach (string scene in new[] { "cap1game2", "cap9game1" }) {
+			bool last = false;
+			for (int n = 0; n < 30 && !last; n++) {
 				Game.Load(scene);
 				ObjectSequence[] pictures = Pictures(3);
 				for (int i = 0; i < 100 && pictures.All(p => p.CurrentChildIndex != 2); i++) Host.Frame();
-				Assert.Contains(pictures.Take(2), p => p.CurrentChildIndex == 2);
+				last = pictures[2].CurrentChildIndex == 2;
 			}
+			Assert.True(last, scene);
 		}
 	}
 }

@@ -167,8 +167,14 @@ public class Mission2Tests
 		Assert.True(TP_Camera.Instance.enabled);
 		Assert.Equal(35, Points);
 
+		// The girl screams in her fall at the effects' volume; her next line is at the voices' again.
+		SaveManager.Instance.EffectVolume = 90;
+		SaveManager.Instance.VoiceVolume = 40;
+		Host.Trigger(Game.Hero("Girl"), GameObject.Find("Triggers/DeathSound"));
+		Host.Trigger(Game.Hero("Girl"), GameObject.Find("Triggers/DeathPlatform"));
 		GameObject box = GameObject.Find("pushBox");
 		Host.Trigger(box, GameObject.Find("Triggers/DeathPlatform"));
+		Assert.Equal(0.4f, Game.Hero("Girl").transform.Find("SoundVoices").audio.volume, 3);
 		Host.Frame();
 		Assert.True(box == null);
 		Assert.Equal("v_m2_G4", Game.Hero("Girl").transform.Find("SoundVoices").audio.clip.name);
@@ -191,6 +197,9 @@ public class Mission2Tests
 		Game.Hold(KeyCode.W, 1f);
 		Assert.True(new Vector3(1.5f, 0.5f, 2.5f) == box.transform.position);
 		Assert.Equal("v_m2_G3", girl.transform.Find("SoundVoices").audio.clip.name);
+		// She says it once for a push however long it lasts.
+		Game.Hold(KeyCode.W, 1.5f);
+		Assert.False(girl.transform.Find("SoundVoices").audio.isPlaying);
 
 		GameObject start = GameObject.Find("triggerCubeStart_1"), end = GameObject.Find("triggerCubeEnd_1");
 		Host.Trigger(box, start);

@@ -56,6 +56,13 @@ public class Mission3Tests
 		Host.Trigger(boy, Plate("right"));
 		Host.Trigger(boy, Plate("left"));
 		Assert.Equal(35, Points);
+		// A body woken on the sinking plate is kinematic again when it leaves.
+		GameObject stone = new GameObject("stone", typeof(BoxCollider), typeof(Rigidbody));
+		stone.rigidbody.isKinematic = true;
+		Host.TriggerStay(stone, Plate("left"));
+		Assert.False(stone.rigidbody.isKinematic);
+		Host.TriggerExit(stone, Plate("left"));
+		Assert.True(stone.rigidbody.isKinematic);
 		GameObject rotor = GameObject.Find("Node0/right_road/rotor");
 		Vector3 before = boy.transform.position;
 		Host.ControllerHit(boy, rotor);

@@ -153,5 +153,13 @@ public class Mission4Tests
 		Assert.True(CharacterManager.Instance.IsCharacterEnable);
 		Host.Run(5.5f);
 		Assert.True(Platform(0).done);
+
+		// A laser touched before any platform was entered ends the attempt on the laser's platform.
+		Reload();
+		Host.Trigger(Game.Hero("Girl"), GameObject.Find("M4/platform_1/laserArm_0/laser"));
+		Assert.False(CharacterManager.Instance.IsCharacterEnable);
+		Host.Run(5.5f);
+		Assert.True(CharacterManager.Instance.IsCharacterEnable);
+		Assert.True(Platform(1).lasers.All(l => l.collider.enabled));
 	}
 }

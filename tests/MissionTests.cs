@@ -113,6 +113,7 @@ public class MissionTests
 		Assert.True(Game.Shows("Score: 70"));
 		GUISkin boy = Game.Find<GUIButton>("BoyBtn").Skin, girl = Game.Find<GUIButton>("GirlBtn").Skin;
 		Assert.Equal(new[] { "boy_button_3", "boy_button_hover_3", "girl_button_2" }, new[] { boy.button.normal.background.name, boy.button.hover.background.name, girl.button.normal.background.name });
+		Assert.Equal(TextAnchor.MiddleCenter, boy.button.alignment);
 		Host.Run(4f);
 		Game.Click("Help");
 		Assert.True(Game.Shows("Close"));

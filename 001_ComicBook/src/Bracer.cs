@@ -10,6 +10,7 @@ public class Bracer : MonoBehaviour
 	protected GameObject bracer;
 	protected GameObject laserEff;
 	protected GameObject coll;
+	protected Coroutine shot;
 	
 	protected void Start()
 	{
@@ -39,6 +40,7 @@ public class Bracer : MonoBehaviour
 	{
 		// Cancels a pending Shoot, so a tap shorter than 0.5 s never fires.
 		StopAllCoroutines();
+		shot = null;
 
 		// Cleanup runs only when the beam was on, so StopShoot is safe to call every frame.
 		if(laserEff.GetComponent<LaserShot>().enabled)
@@ -56,9 +58,10 @@ public class Bracer : MonoBehaviour
 	
 	protected void startShoot()
 	{
-		// Only one shot coroutine starts, since the collider is on once the beam fires.
-		if(! coll.collider.enabled)
-			StartCoroutine(Shoot());
+		// Only one shot coroutine starts: it is kept until StopShoot, and the collider is on once
+		// the beam fires.
+		if(! coll.collider.enabled && shot == null)
+			shot = StartCoroutine(Shoot());
 		
 		TP_Animator.Instance.State = TP_Animator.CharacterState.Using;
 		GameObject.FindWithTag("Boy").animation.CrossFade("Shoot");

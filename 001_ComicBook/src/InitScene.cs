@@ -121,6 +121,11 @@ using System.Collections;
 		
 		}
 		
+		// The scene's renderers go with it, so SetQuality no longer listens for settings changes.
+		void OnDestroy(){
+			SaveManager.Instance.SettingsChangeDelegates -= SetQuality;
+		}
+		
 		void Update()
 		{
 		

@@ -114,7 +114,7 @@ public class InteractivityCap1Game2 : ComicBookGameScript
         sManager.Play(AskSound);
         yield return new WaitForSeconds(AskSound.Clip.length + 0.5f);
         // The picture that gets the right answer is chosen at random on each run.
-        int goodIndex = Random.Range(0, ObjSequence.Length - 1);
+        int goodIndex = Random.Range(0, ObjSequence.Length);
         ObjSequence[goodIndex].setCurrentChildIndex(2);
         // Index 2 is blocked in the randomizer so no wrong picture can show the right answer too.
         ObjRandom.randomRule.addBlock((int)ObjSequence[goodIndex].CurrentChildIndex);
@@ -130,9 +130,8 @@ public class InteractivityCap1Game2 : ComicBookGameScript
             // For wrong pictures, the last block is the child just drawn by getRandom, so the
             // voice matches the picture shown.
             sManager.Play(Sounds[i == goodIndex ? (int)ObjSequence[goodIndex].CurrentChildIndex : (int)ObjRandom.randomRule.getLastBlock()]);
-            // The wait uses the last block's clip length, so each picture waits for its own clip
-            // before the next one appears.
-            yield return new WaitForSeconds(Sounds[ObjRandom.randomRule.getLastBlock()].Clip.length);
+            // Each picture waits for its own clip before the next one appears.
+            yield return new WaitForSeconds(Sounds[(int)ObjSequence[i].CurrentChildIndex].Clip.length);
         }
 
         canClick = true;

@@ -48,9 +48,9 @@ public class M1_VoiceStorage : MonoBehaviour
 		
 		go.audio.clip = eff;
 		
-		// The voice volume setting is applied only when the object's name contains a lowercase
-		// "v"; other objects keep their current volume.
-		if(go.name.Contains("v"))
+		// The voice volume setting is applied only when the object's name contains a "v" or "V";
+		// other objects keep their current volume.
+		if(go.name.ToLower().Contains("v"))
 		{
 			go.audio.volume = SaveManager.Instance.VoiceVolume;
 		}

@@ -44,8 +44,8 @@ public class M2_VoiceStorage : MonoBehaviour {
 
 		go.audio.clip = eff;
 		
-		// Voice volume applies only when the object's name contains a lowercase "v".
-		if(go.name.Contains("v"))
+		// Voice volume applies only when the object's name contains a "v" or "V".
+		if(go.name.ToLower().Contains("v"))
 			go.audio.volume = SaveManager.Instance.VoiceVolume;
 		
 		// A clip is only started if nothing is playing, yet the clip was already swapped.

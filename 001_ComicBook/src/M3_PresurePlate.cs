@@ -52,7 +52,7 @@ public class M3_PresurePlate : MonoBehaviour
 	
 	void OnTriggerExit(Collider trigger)
 	{
-		if(trigger.gameObject.rigidbody != null && trigger.gameObject.rigidbody.isKinematic)
+		if(trigger.gameObject.rigidbody != null && !trigger.gameObject.rigidbody.isKinematic)
 		{
 			trigger.gameObject.rigidbody.isKinematic = true;
 			trigger.gameObject.rigidbody.WakeUp();

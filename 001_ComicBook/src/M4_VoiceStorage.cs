@@ -44,8 +44,8 @@ public class M4_VoiceStorage : MonoBehaviour {
 			go.AddComponent<AudioSource>();
 		}
 		go.audio.clip = eff;
-		// Only objects whose name contains a "v" get the voice volume.
-		if(go.name.Contains("v"))
+		// Only objects whose name contains a "v" or "V" get the voice volume.
+		if(go.name.ToLower().Contains("v"))
 		{
 			go.audio.volume = SaveManager.Instance.VoiceVolume;
 		}

@@ -23,11 +23,11 @@ public class M5_VoiceStorage : MonoBehaviour {
     }
     
     public void PlaySound (GameObject go, AudioClip eff) {
-        // Adds an AudioSource on demand. Only objects whose name contains "v" get the voice
+        // Adds an AudioSource on demand. Only objects whose name contains "v" or "V" get the voice
         // volume. A clip already playing is not restarted, but its clip is replaced.
         if (go.audio == null) { go.AddComponent<AudioSource>();  }
 		go.audio.clip = eff;
-		if(go.name.Contains("v")) go.audio.volume = SaveManager.Instance.VoiceVolume;
+		if(go.name.ToLower().Contains("v")) go.audio.volume = SaveManager.Instance.VoiceVolume;
 		if(!go.audio.isPlaying) go.audio.Play();
     }
 }

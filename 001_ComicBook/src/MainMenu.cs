@@ -199,6 +199,11 @@ public class MainMenu : MonoBehaviour {
 		}
 	}
 
+	// The menu's sounds go with its scene, so soundChange no longer listens for settings changes.
+	void OnDestroy(){
+		SaveManager.Instance.SettingsChangeDelegates -= soundChange;
+	}
+
 	private void playSound(){
 		// The volume is read again on each click, so changes made in settings apply to the next
 		// sound.

@@ -385,12 +385,11 @@ public class Mission4 : MonoBehaviour {
 			}
 		} 
 		
-		// Touching a laser ends the attempt on the girl's platform; if she has not entered one
-		// yet, girlCurrentPlaform is null.
+		// Touching a laser ends the attempt on the platform that holds the laser's arm.
 		if (en.trigger.name == "laser" ) {
 			CharacterManager.Instance.IsCharacterEnable = false;
 			TP_Animator.Instance.State = TP_Animator.CharacterState.Scared;
-			die(girlCurrentPlaform);
+			die(en.trigger.transform.parent.parent.gameObject.GetComponent<GeneratorPlatform>());
 		}
 		
 	}

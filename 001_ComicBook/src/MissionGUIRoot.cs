@@ -54,10 +54,10 @@ public class MissionGUIRoot : MonoBehaviour {
     /// </summary>
 	void Start () {
 
-		// Fresh skins are built for each mission, so setting pack textures never alters a shared
-		// skin asset.
-		boySkin = ScriptableObject.CreateInstance<GUISkin>();
-		girlSkin = ScriptableObject.CreateInstance<GUISkin>();
+		// Copies of the skins are made for each mission, so setting pack textures never alters a
+		// shared skin asset.
+		boySkin = Instantiate(boySkin) as GUISkin;
+		girlSkin = Instantiate(girlSkin) as GUISkin;
 
 
 		//set the textures from the chosen texture packs

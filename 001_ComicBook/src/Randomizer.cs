@@ -130,7 +130,7 @@ public class Randomizer {
 		/// as having ".0".
 		/// </summary>
 		public static int normalizeFloat(float initialValue, int decimals) {
-			string[] newValue=initialValue.ToString().Split('.');
+			string[] newValue=initialValue.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
 			
 			int normDecimals;
 			try {

@@ -73,8 +73,8 @@ public class Resolutions : MonoBehaviour
 			myButton[i].Label = ResToString(supportedResolutins[i]);
 			myButton[i].ButtonDelegate += resClick;
 		}
-		// Taken from the first button, so this throws if the resolution list is empty.
-		orignialSkin = myButton[0].Skin; //backup the original skin;
+		// Taken from the prefab the buttons are copied from, so an empty list has it too.
+		orignialSkin = rezBtnPrefab.GetComponent<GUIButton>().Skin; //backup the original skin;
 	}
 	
 	void Start() {

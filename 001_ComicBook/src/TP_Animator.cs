@@ -313,7 +313,7 @@ public class TP_Animator : MonoBehaviour {
 	/// </summary>
 	void Using(){
 		if(tag == "Boy"){
-			if(!animation.IsPlaying("Shoot")){
+			if(!animation.IsPlaying("Shoot") && !animation.IsPlaying("EndShoot")){
 				
 				State = CharacterState.Idle;
 				
@@ -395,7 +395,6 @@ public class TP_Animator : MonoBehaviour {
 	}
 	
 	void Landing(){
-		lastState = State;
 		if(lastState == CharacterState.RunForward){
 			if(!animation.IsPlaying("Landing")){
 				State = CharacterState.RunForward;
@@ -509,6 +508,7 @@ public class TP_Animator : MonoBehaviour {
 		transform.position = initialPosition;
 		transform.rotation = initialRotation;
 		State = CharacterState.Idle;
+		lastState = State;
 		animation.Play("Idle");
 	}
 	

@@ -259,6 +259,8 @@ public class TP_Trigger : MonoBehaviour {
 
 	private void CantPush(ControllerColliderHit hit)
 	{
+		// A push goes on frame after frame; its voice line is started only when it begins.
+		bool pushStarts = !TP_Animator.Instance.IsPushing;
 
 		lastHitTime = Time.time;
 		
@@ -270,7 +272,8 @@ public class TP_Trigger : MonoBehaviour {
 		targetRotation = new Quaternion(targetRotation.x * 0, targetRotation.y, targetRotation.z * 0, targetRotation.w);
 		gameObject.transform.rotation = targetRotation;
 		
-		StartCoroutine(PlayGirlSound());
+		if(pushStarts)
+			StartCoroutine(PlayGirlSound());
 	}
 	
 	IEnumerator PlayGirlSound()

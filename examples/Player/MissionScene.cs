@@ -95,6 +95,8 @@ public static class MissionScene
 		hud.boyBtnTexturesHover = Outfits("boy_button_hover_");
 		hud.girlBtnTexturesNormal = Outfits("girl_button_");
 		hud.girlBtnTexturesHover = Outfits("girl_button_hover_");
+		hud.boySkin = hud.girlSkin = ScriptableObject.CreateInstance<GUISkin>();
+		hud.boySkin.button.alignment = TextAnchor.MiddleCenter;
 		return hudRoot;
 	}
 

@@ -77,8 +77,8 @@ namespace ComicBook {
 		}
 
         /// <summary>
-        /// Force-finishes every action in the current action's skip group. It stops without
-        /// advancing at the first QuestionAction it meets.
+        /// Force-finishes every action in the current action's skip group. It stops at the first
+        /// QuestionAction it meets, and goes on to it when it comes after the skipped actions.
         /// </summary>
         public void DoSkipAction() {
             int tagToSkip = actions[CurrentActionIndex].SkipGroup;
@@ -106,6 +106,7 @@ namespace ComicBook {
                         else
                         {
                             Debug.Log("Gound QuestionAction that cannot be skipped, stoping!");
+                            if (cba.Index > CurrentActionIndex) MoveToNextAction(null);
                             return;
                         }
                     

@@ -71,18 +71,18 @@ namespace ComicBook.Actions {
 
             // questionSprites must line up one-to-one with options, because the correct option's
             // index selects the question image.
-            if (allSpritesCanBeCorrect && questionMode == QuestionMode.IMAGE) {
+            if (allSpritesCanBeCorrect && (questionMode == QuestionMode.IMAGE || questionMode == QuestionMode.BOTH)) {
                 
                 questionDisplay.sprite = questionSprites[correctIndex];
             }
 
-            // The correct option goes in first, then distractors are added until every display is
-            // filled. This needs enough options other than the correct one.
+            // The correct option goes in first, then distractors that are no correct option are
+            // added until every display is filled. This needs enough options that are not correct.
             List<int> displayedIndexes = new List<int>();
             displayedIndexes.Add(correctIndex);
             while (displayedIndexes.Count < optionDisplays.Length) {
                 int rand = groupRandomizer.getRandom();
-                if (rand != correctIndex) {
+                if (rand != correctIndex && (allSpritesCanBeCorrect || System.Array.IndexOf(correctSpriteIndexes, rand) == -1)) {
                     displayedIndexes.Add(rand);
                 }
             }
