@@ -123,12 +123,6 @@ public class CharacterManager : MonoBehaviour {
 			else if(GameObject.Find(playerObj.name).tag == "Boy"){
 				SwitchCharacter(Character.Girl);
 			}
-			
-			DestroyComponentToInactiveCharacter();
-			AddComponetsToActiveCharacter();	
-			
-	
-			EffectsSoundsStorage.Instance.PlaySound(gameObject, EffectsSoundsStorage.Instance.eff_SwitchChar);
 		}
 		
 		
