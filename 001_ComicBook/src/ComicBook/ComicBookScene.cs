@@ -171,6 +171,8 @@ using UnityEngine.Events;
 					return;
 				}
 				if(this.AdvanceSceneOnlyWithClick && this.currentSceneFinished){
+					// Cleared so a second click does not load the next scene again.
+					this.currentSceneFinished = false;
 					StartCoroutine(this.LoadNextScene());
 					return;
 				}
@@ -187,9 +189,9 @@ using UnityEngine.Events;
 					}
 				}
 
-				// While a slide is running, a click skips its current action. Once the slide is
-				// finished, a click advances only in click-to-advance mode.
-				if( !currentSlideFinished && currentSlideIndex < allSlides.Length ){
+				// While a slide is running, a click skips its current action when AllowClickToSkip
+				// is set. Once the slide is finished, a click advances only in click-to-advance mode.
+				if( AllowClickToSkip && !currentSlideFinished && currentSlideIndex < allSlides.Length ){
 					allSlides[currentSlideIndex].DoSkipAction();
 				} else if (currentSlideFinished) {
 					if(AdvanceSlideOnlyWithClick){
