@@ -127,6 +127,8 @@ public class CastleRoomInteractivityGame : ComicBookGameScript
             {
                 // Input stays locked until NextQ has played the next prompt to its end.
                 canClick = false;
+                // Stops the pending EnableMouse, which would open clicks during the stars.
+                StopAllCoroutines();
                 CompletedQ.Add(target);
                 target.CurrentChild.AddComponent<_2dxFX_AL_Frozen>();
 

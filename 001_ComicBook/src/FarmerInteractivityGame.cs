@@ -174,6 +174,8 @@ public class FarmerInteractivityGame : ComicBookGameScript
             {
                 // Blocks taps until the sparkles finish and the next word has played.
                 canClick = false;
+                // Stops the pending EnableMouse, which would open clicks during the stars.
+                StopAllCoroutines();
                 CompletedQ.Add(target);
                 target.CurrentChild.AddComponent<_2dxFX_AL_Frozen>();
 

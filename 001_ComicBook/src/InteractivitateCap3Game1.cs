@@ -78,6 +78,11 @@ public class InteractivitateCap3Game1 : ComicBookGameScript
     private AudibleSound currentSound;
 
     private bool canClick;
+
+    /// <summary>
+    /// Each listen button's running skin swap, so a replay restarts it.
+    /// </summary>
+    private Coroutine[] skinSwaps;
 #endregion
 #endregion
 
@@ -102,6 +107,7 @@ public class InteractivitateCap3Game1 : ComicBookGameScript
             answers[i].gameObject.AddComponent<SequenceMouseEvent>().MouseEvent += doAnswersClick;
         }
 
+        skinSwaps = new Coroutine[listenButtons.Length];
         for (int i = 0; i < listenButtons.Length; i++)
         {
             listenButtons[i].gameObject.AddComponent<SequenceMouseEvent>().MouseEvent += doListenClick;
@@ -214,10 +220,12 @@ public class InteractivitateCap3Game1 : ComicBookGameScript
         int currentChildIndex = (int)(index == -1 ? 0 : answers[index].CurrentChildIndex + 1);
         float clipDuration = answersFXClips[currentChildIndex].Length;
         currentSound = sManager.Play(answersFXClips[currentChildIndex]);
-        // The skin is only swapped when the button is not already showing the playing skin.
-        if (replay && listenButtons[buttonIndex].CurrentChildIndex != 1)
+        // A replay stops the button's earlier skin swap, so the skin lasts as long as this word.
+        if (replay)
         {
-            StartCoroutine(ChangeSoundButtonSkin(clipDuration, buttonIndex));
+            if (skinSwaps[buttonIndex] != null)
+                StopCoroutine(skinSwaps[buttonIndex]);
+            skinSwaps[buttonIndex] = StartCoroutine(ChangeSoundButtonSkin(clipDuration, buttonIndex));
         }
         // The extra pause comes only after the last slot's word.
         yield return new WaitForSeconds(clipDuration + (index >= answers.Length - 1 ? timeBetweenSounds : 0));

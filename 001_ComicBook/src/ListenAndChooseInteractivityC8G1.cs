@@ -128,6 +128,8 @@ public class ListenAndChooseInteractivityC8G1 : ComicBookGameScript
             if (target.CurrentChildIndex == answRandom.randomRule.getLastBlock())
             {
                 canClick = false;
+                // Stops the pending EnableMouse, which would open clicks during the stars.
+                StopAllCoroutines();
 
                 target.CurrentChild.AddComponent<_2dxFX_AL_Frozen>();
 

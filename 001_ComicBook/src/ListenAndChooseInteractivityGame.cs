@@ -124,6 +124,8 @@ public class ListenAndChooseInteractivityGame : ComicBookGameScript
             {
                 // Clicks stay off until NextQ's EnableMouse runs after the next word.
                 canClick = false;
+                // Stops the pending EnableMouse, which would open clicks during the stars.
+                StopAllCoroutines();
                 CompletedQ.Add(target);
 
                 target.CurrentChild.AddComponent<_2dxFX_AL_Frozen>();

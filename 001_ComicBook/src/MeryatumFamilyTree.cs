@@ -115,6 +115,8 @@ public class MeryatumFamilyTree : ComicBookGameScript {
                 // Clicks stay blocked until NextQ re-enables them, so the stars effect cannot be
                 // triggered twice in one round.
                 canClick = false;
+                // Stops the pending EnableMouse, which would open clicks during the stars.
+                StopAllCoroutines();
                 CompletedQ.Add(target);
                 target.AddComponent<_2dxFX_AL_Frozen>();
                 sManager.StopAll ();

@@ -176,6 +176,8 @@ public class TimeMachineInteractivityGame : ComicBookGameScript
             if (target.CurrentChildIndex == answRandom.randomRule.getLastBlock())
             {
                 canClick = false;
+                // Stops the pending EnableMouse, which would open clicks during the stars.
+                StopAllCoroutines();
                 CompletedQ.Add(target);
                 target.CurrentChild.AddComponent<_2dxFX_AL_Frozen>();
                 // TimeMachines is matched to AnswersSequence by position; the machine of a right
