@@ -109,7 +109,7 @@ public class DungeonInteractivityGame : ComicBookGameScript {
 			sManager.Play(Sounds[i == goodIndex ? (int)ObjSequence [goodIndex].CurrentChildIndex : ObjRandom.randomRule.getLastBlock()]);
 			// There is no extra second between objects here, so each clip follows the previous one
 			// after 0.5 s.
-			yield return new WaitForSeconds(Sounds[ObjRandom.randomRule.getLastBlock()].Clip.length);
+			yield return new WaitForSeconds(Sounds[ObjSequence [i].CurrentChildIndex].Clip.length);
 		}
 		canClick = true;
 	}

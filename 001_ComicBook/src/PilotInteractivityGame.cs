@@ -128,7 +128,7 @@ public class PilotInteractivityGame : ComicBookGameScript {
 				sManager.Play (Sounds [ObjRandom.randomRule.getLastBlock ()]);
 			}
 
-			yield return new WaitForSeconds (Sounds [ObjRandom.randomRule.getLastBlock ()].Clip.length);
+			yield return new WaitForSeconds (Sounds [ObjSequence [i].CurrentChildIndex].Clip.length);
 		}
 
 		canClick = true;

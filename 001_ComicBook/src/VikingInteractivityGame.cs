@@ -115,9 +115,7 @@ public class VikingInteractivityGame : ComicBookGameScript {
 			// Each object's clip is played as it scales in; clip index equals the child index
 			// shown.
 			sManager.Play(Sounds[i == goodIndex ? (int)ObjSequence [goodIndex].CurrentChildIndex : ObjRandom.randomRule.getLastBlock()]);
-			// The wait uses the last drawn block, which for the good object still refers to the
-			// previous wrong one.
-			yield return new WaitForSeconds(Sounds[ObjRandom.randomRule.getLastBlock()].Clip.length);
+			yield return new WaitForSeconds(Sounds[ObjSequence [i].CurrentChildIndex].Clip.length);
 			yield return new WaitForSeconds(1.0f);
 		}
 		// Clicks are allowed only after every object has been shown and voiced.
