@@ -185,6 +185,11 @@ public class M0_Script : MonoBehaviour
 		InGameMenu.menuEnabled = false;
 		// The flag is cleared first so LateUpdate does not start Fail again on the next frame.
 		DataMissions.Instance.isFaillingM0 = false;
+		// A hit after the outro has started changes nothing, and isCall keeps the outro from
+		// starting while the mission is failing.
+		if(isCall)
+			yield break;
+		isCall = true;
 		GameObject.Find("ScriptHolder").GetComponent<M0_MeteorGen>().enabled = false;
 		GameObject.Find("ScriptHolder").GetComponent<M0_RocketControler>().enabled = false;
 

@@ -454,7 +454,7 @@ public class M1_Script : MonoBehaviour
 		
 		PlayerMethods.Instance.MoveGOToTarget(Camera.mainCamera.gameObject, GameObject.Find("cam_4"));
 		
-		yield return new WaitForSeconds(M1_VoiceStorage.Instance.v_m1_G5.length);
+		yield return new WaitForSeconds((DataMissions.Instance.activCharacter.tag == "Boy" ? M1_VoiceStorage.Instance.v_m1_B5 : M1_VoiceStorage.Instance.v_m1_G5).length);
 		
 		PlayerMethods.Instance.SetCamera(true);
 		CharacterManager.Instance.SwitchCharacter();
@@ -485,8 +485,7 @@ public class M1_Script : MonoBehaviour
 		
 		PlayerMethods.Instance.MoveGOToTarget(Camera.mainCamera.gameObject, GameObject.Find("cam_5"));
 		
-		// The wait uses the length of v_m1_B4, although v_m1_B6 is the clip played.
-		yield return new WaitForSeconds(M1_VoiceStorage.Instance.v_m1_B4.length);
+		yield return new WaitForSeconds(M1_VoiceStorage.Instance.v_m1_B6.length);
 		
 		PlayerMethods.Instance.SetCamera(true);
 		CharacterManager.Instance.SwitchCharacter();

@@ -73,7 +73,7 @@ public class M2_PushedBox : MonoBehaviour
 		// with Place.End finds "triggerCubeEnd_3".
 		GameObject end = GameObject.Find("triggerCube" + place + "_" + triggerGO.name.Substring(triggerGO.name.Length - 1));
 		
-		ParticlesEffects.Instance.Effect(ParticlesEffects.Instance.teleportBox, transform.position);
+		ParticlesEffects.Instance.Effect(ParticlesEffects.Instance.teleportBox, end.transform.position);
 		
 		yield return new WaitForSeconds(0.1f);
 		

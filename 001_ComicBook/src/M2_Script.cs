@@ -297,8 +297,7 @@ public class M2_Script : MonoBehaviour
 		PlayerMethods.Instance.MoveGOToTarget(Camera.mainCamera.gameObject, GameObject.Find("cam_11"), 1f);
 		
 		PlayerMethods.Instance.AnimateGO(Boy, "StartShoot", WrapMode.Once);
-		// Waits for the length of the animation's default clip, which is not necessarily the clip
-		// just started.
+		// AnimateGO made StartShoot the default clip, so this waits for its length.
 		yield return new WaitForSeconds(Boy.animation.clip.length);
 		
 		PlayerMethods.Instance.AnimateGO(Boy, "Shoot", WrapMode.Loop);

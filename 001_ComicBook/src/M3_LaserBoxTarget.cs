@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class M3_LaserBoxTarget : MonoBehaviour
 {
+	private bool shotDown;
+	
 	/// <summary>
 	/// Boxes below a height of 2 are lifted while hit; higher ones are destroyed.
 	/// </summary>
@@ -13,7 +15,10 @@ public class M3_LaserBoxTarget : MonoBehaviour
 			transform.Translate(0, Time.deltaTime * 1f, 0);
 		}
 		else
+		{
+			shotDown = true;
 			Destroy(gameObject);
+		}
 	}
 	
 	void Update()
@@ -33,7 +38,8 @@ public class M3_LaserBoxTarget : MonoBehaviour
 	
 	void OnDestroy()
 	{
-		// Runs on every destroy, including scene unload.
-		ParticlesEffects.Instance.Effect(ParticlesEffects.Instance.teleportBox, transform.position);
+		// Only a box destroyed by a hit leaves the effect, not one destroyed with its scene.
+		if(shotDown)
+			ParticlesEffects.Instance.Effect(ParticlesEffects.Instance.teleportBox, transform.position);
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Linq;
 using ALVITIA.Apex.ColdGUI;
 
 /// <summary>
@@ -343,8 +344,8 @@ public class M5_Script : MonoBehaviour {
 		// happens at once.
 		Boss.animation.CrossFade("Attack", Boss.animation["Attack"].time);
 		
-		// Each child is destroyed inside the loop that enumerates them.
-		foreach(Transform child in Boss.transform) {
+		// The children are copied first: each Destroy takes one out of the boss while the loop runs.
+		foreach(Transform child in Boss.transform.Cast<Transform>().ToArray()) {
 			ParticlesEffects.Instance.Effect(ParticlesEffects.Instance.laserHit, child.position, 2f);
 			yield return new WaitForSeconds(0.5f);
 			ParticlesEffects.Instance.Effect(ParticlesEffects.Instance.laserHit, child.position, 2f);
