@@ -44,8 +44,8 @@ public class MenuRulesTests
 		Game.Click("No");
 		MsgBox.instance.showMsgBox(MsgBox.MsgboxButtons.YES_NO, "Back in &c s", 3);
 		Host.Run(1.1f);
-		Assert.True(Game.Shows("Back in 1 s"));
-		Host.Run(1.5f);
+		Assert.True(Game.Shows("Back in 2 s"));
+		Host.Run(2f);
 
 		Assert.Equal(new[] { 2, 0, 0 }, results);
 		Assert.False(Game.Shows("Yes"));

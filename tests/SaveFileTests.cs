@@ -48,7 +48,7 @@ public class SaveFileTests
 		SaveManager.Instance.save(3, true);
 
 		Assert.True(SaveManager.Instance.checkIfSlotIsFree(3));
-		Assert.Equal("Mission 4 - " + DateTime.Now.ToString("dd/MM/yyyy hh:mm"), SaveManager.Instance.getSlotDesc(3));
+		Assert.Equal("Mission 4 - " + DateTime.Now.ToString("dd/MM/yyyy HH:mm"), SaveManager.Instance.getSlotDesc(3));
 		Assert.Equal(3, SaveManager.Instance.getLastSave());
 	}
 }

@@ -82,6 +82,7 @@ public class HandlingXML {
 			return arrList;
 		} catch (Exception e) {
 			Debug.Log("ERROR: " + e.Message);
+			reader.Close();
 			
 			return null;
 		}

@@ -95,8 +95,8 @@ public class MsgBox :  MonoBehaviour {
 	
 	public void showMsgBox(MsgboxButtons buttons, string label)
 	{
-		// Adds updatePosition again on every show, so the handler can run several times per
-		// update.
+		// Removed before it is added, so repeated shows do not pile up subscriptions.
+		Resolutions.instance.ResolutionUpdate -= updatePosition;
 		Resolutions.instance.ResolutionUpdate += updatePosition;
 		
 		// Re-centres the box on the current screen before it appears.
@@ -118,7 +118,7 @@ public class MsgBox :  MonoBehaviour {
 		myGrp.Enabled = true;
 		myGrp.Visible = true;
 		hasCounter = false;
-		cTime = 0;
+		cTime = Time.time;
 		setActiveButtons(buttons);
 		currentText = label;
 				
@@ -153,8 +153,8 @@ public class MsgBox :  MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		// Counts down once per second while the box is visible; cTime is reset to 0 on show, so
-		// the first tick comes right away.
+		// Counts down once per second while the box is visible; cTime is set to the time of the
+		// show, so the first tick comes a second after it.
 		if(Time.time - cTime >= 1 && myGrp.Visible && hasCounter) //having a countdowd
 		{
 			cTime = Time.time;

@@ -180,8 +180,9 @@ public class SaveFile
         }
 
         TextReader tr = new StreamReader(Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments) + "/" + softName + "/" + fName + ".sav");
-        string toLoad = Decrypt(tr.ReadToEnd());
+        string toLoad = tr.ReadToEnd();
         tr.Close();
+        toLoad = Decrypt(toLoad);
 
         // Intercept the loading error
         try 
@@ -360,7 +361,7 @@ public class SaveFile
 
         Flag newFlag = new Flag(name, FlagType.vector);
 
-        if (newFlag.type != FlagType.vector)
+        if (((Flag)flags[id]).type != FlagType.vector)
         {
             throw new Exception("Wrong flag type");
         }
@@ -389,7 +390,7 @@ public class SaveFile
 
         Flag newFlag = new Flag(name, FlagType.number);
 
-        if (newFlag.type != FlagType.number)
+        if (((Flag)flags[id]).type != FlagType.number)
         {
             throw new Exception("Wrong flag type");
         }
@@ -416,7 +417,7 @@ public class SaveFile
 
         Flag newFlag = new Flag(name, FlagType.boolean);
 
-        if (newFlag.type != FlagType.boolean)
+        if (((Flag)flags[id]).type != FlagType.boolean)
         {
             throw new Exception("Wrong flag type");
         }
@@ -443,7 +444,7 @@ public class SaveFile
 
         Flag newFlag = new Flag(name, FlagType.text);
 
-        if (newFlag.type != FlagType.text)
+        if (((Flag)flags[id]).type != FlagType.text)
         {
             throw new Exception("Wrong flag type");
         }
@@ -542,7 +543,7 @@ public class SaveFile
         return reader.ReadToEnd();
     }
 
-    public string ToString()
+    public override string ToString()
     {
         string returnString = string.Empty;
         int count = 0;
@@ -551,27 +552,27 @@ public class SaveFile
         returnString = "Number of flags: " + temp.Length.ToString();
         foreach (Flag tempFlag in temp)
         {
-            returnString += "/rFlag #" + count.ToString() + " (" + tempFlag.flagName + ")";
+            returnString += "\nFlag #" + count.ToString() + " (" + tempFlag.flagName + ")";
             switch (tempFlag.type)
             {
                 case FlagType.boolean:
-                    returnString += "/r\t\tFlag type: boolean, value: " + tempFlag.swich.ToString();
+                    returnString += "\n\t\tFlag type: boolean, value: " + tempFlag.swich.ToString();
                     break;
 
                 case FlagType.number:
-                    returnString += "/r\t\tFlag type: float, value: " + tempFlag.val.ToString();
+                    returnString += "\n\t\tFlag type: float, value: " + tempFlag.val.ToString();
                     break;
 
                 case FlagType.text:
-                    returnString += "/r\t\tFlag type: string, value: " + tempFlag.text;
+                    returnString += "\n\t\tFlag type: string, value: " + tempFlag.text;
                     break;
 
                 case FlagType.vector:
                     Vector3 temp2 = new Vector3(tempFlag.x, tempFlag.y, tempFlag.z);
-                    returnString += "/r\t\tFlag type: Vector3, value: " + temp2.ToString();
+                    returnString += "\n\t\tFlag type: Vector3, value: " + temp2.ToString();
                     break;
             }
-            returnString += "/rEnd flag #" + count.ToString() + " (" + tempFlag.flagName + ")";
+            returnString += "\nEnd flag #" + count.ToString() + " (" + tempFlag.flagName + ")";
             count++;
         }
         return returnString;

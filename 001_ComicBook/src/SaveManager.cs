@@ -249,7 +249,7 @@ public class SaveManager
 	public bool save(int slot, bool overwrite)
 	{
 		// A used slot is written only when overwrite is true.
-		if(!checkIfSlotIsFree(slot))
+		if(checkIfSlotIsFree(slot))
 			if(!overwrite)
 				return false;
 
@@ -266,7 +266,7 @@ public class SaveManager
 			saveSlot.addFlag("points", (float)0);
 		saveSlot.addFlag("texturesBoy", PlayerStats.getInstance().texturePackBoy);
 		saveSlot.addFlag("texturesGirl", PlayerStats.getInstance().texturePackGirl);
-		saveSlot.addFlag("saveDate", DateTime.Now.ToString("dd/MM/yyyy hh:mm"));
+		saveSlot.addFlag("saveDate", DateTime.Now.ToString("dd/MM/yyyy HH:mm"));
 
 		saveSlot.write();
 		
