@@ -226,10 +226,11 @@ public class FadeScreen : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Fades in, holds 1.5 seconds, then fades out; the fade-out lasts about 3.3 seconds more.
+	/// Fades in fully, holds 1.5 seconds, then fades out.
 	/// </summary>
 	public IEnumerator FadeInOut(string colorBackground){
 		FadeIn(string.Empty, colorBackground);
+		while (alphaColor < 1) yield return null;
 		yield return new WaitForSeconds(1.5f);
 		FadeOut(string.Empty, colorBackground);
 		StopCoroutine("FadeInOut");
@@ -237,6 +238,7 @@ public class FadeScreen : MonoBehaviour {
 	
 	public IEnumerator FadeInOut(){
 		FadeIn(string.Empty);
+		while (alphaColor < 1) yield return null;
 		yield return new WaitForSeconds(1.5f);
 		FadeOut(string.Empty);
 		StopCoroutine("FadeInOut");

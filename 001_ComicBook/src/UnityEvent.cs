@@ -104,6 +104,8 @@ public class UnityEvent : MonoBehaviour {
                     catch
                     {
                         removeListener(temp.target, temp.functionName, temp.type);
+                        // The next listener moved into this index.
+                        i--;
                     }
 
                 }

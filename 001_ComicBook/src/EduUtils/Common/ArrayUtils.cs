@@ -17,13 +17,13 @@ namespace EduUtils.Common {
 		*/
 		public static void randomize<T>( ref T[] arrToRandomize)
 		{
-			// Step i swaps element i with a random index, which may be i itself. For example,
-			// lastOrder {2,0,1} turns {a,b,c} into {b,a,c}.
+			// Step i swaps element i with a random index from i on, which may be i itself. For
+			// example, lastOrder {1,1,2} turns {a,b,c} into {b,a,c}.
 			lastOrder = new int[arrToRandomize.Length];
 			for( int i = 0; i < arrToRandomize.Length; ++ i )
 			{
 				T tmp = arrToRandomize[i];
-				int rndIndex = UnityEngine.Random.Range(0, arrToRandomize.Length);
+				int rndIndex = UnityEngine.Random.Range(i, arrToRandomize.Length);
 				lastOrder[i] = rndIndex;
 				arrToRandomize[i] = arrToRandomize[rndIndex];
 				arrToRandomize[rndIndex] = tmp;
@@ -36,7 +36,7 @@ namespace EduUtils.Common {
 			for( int i = 0; i < listToRandomize.Count; ++ i )
 			{
 				T tmp = listToRandomize[i];
-				int rndIndex = UnityEngine.Random.Range(0, listToRandomize.Count);
+				int rndIndex = UnityEngine.Random.Range(i, listToRandomize.Count);
 				lastOrder[i] = rndIndex;
 				listToRandomize[i] = listToRandomize[rndIndex];
 				listToRandomize[rndIndex] = tmp;
