@@ -114,7 +114,7 @@ public class MiniGames1Tests
 	public void AnAskingGameCanPutTheAskedWordOnTheLastPicture()
 	{
 		Game.NewHome();
-		foreach (string scene in new[] { "cap1game2", "cap9game1" }) {
+		foreach (string scene in new[] { "cap1game2", "cap1game3", "cap6game1", "cap9game1", "cap10game1" }) {
 			bool last = false;
 			for (int n = 0; n < 30 && !last; n++) {
 				Game.Load(scene);

@@ -95,9 +95,8 @@ public class DungeonInteractivityGame : ComicBookGameScript {
 		sManager.Play (AskSound);
 		yield return new WaitForSeconds (AskSound.Clip.length + 0.5f);
 
-		// The last object is never chosen for goodIndex, because the int form of Random.Range
-		// excludes its maximum.
-		int goodIndex = Random.Range(0, ObjSequence.Length - 1);
+		// The int form of Random.Range excludes its maximum, so any object may be chosen.
+		int goodIndex = Random.Range(0, ObjSequence.Length);
 		ObjSequence [goodIndex].setCurrentChildIndex (2);
 		ObjRandom.randomRule.addBlock ((int)ObjSequence [goodIndex].CurrentChildIndex);
 		for (int i = 0; i < ObjSequence.Length; i++) {

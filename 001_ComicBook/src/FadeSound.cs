@@ -10,6 +10,9 @@ public class FadeSound : MonoBehaviour {
 	
 	void Awake(){ Instance = this; }
 	
+	// The scene's sources go with it, so updateVolume no longer listens for settings changes.
+	void OnDestroy(){ SaveManager.Instance.SettingsChangeDelegates -= updateVolume; }
+	
 	/// <summary>
 	/// Subscribes to settings changes and mutes every source so that a later FadeIn can raise them.
 	/// </summary>

@@ -107,7 +107,7 @@ public class LocalizationInteractivityGame : ComicBookGameScript
         sManager.Play(AskSound);
         yield return new WaitForSeconds(AskSound.Clip.length + 0.5f);
         // A random picture is given child index 2 before the rest are filled in.
-        int goodIndex = Random.Range(0, ObjSequence.Length - 1);
+        int goodIndex = Random.Range(0, ObjSequence.Length);
         ObjSequence[goodIndex].setCurrentChildIndex(2);
         // Blocking that index keeps the other pictures from repeating it.
         ObjRandom.randomRule.addBlock((int)ObjSequence[goodIndex].CurrentChildIndex);

@@ -100,9 +100,8 @@ public class VikingInteractivityGame : ComicBookGameScript {
 		yield return new WaitForSeconds (AskSound.Clip.length + 0.5f);
 		yield return new WaitForSeconds (1.0f);
 
-		// The int form of Random.Range excludes its upper bound, so the last object is never
-		// picked for goodIndex.
-		int goodIndex = Random.Range(0, ObjSequence.Length - 1);
+		// The int form of Random.Range excludes its upper bound, so any object may be picked.
+		int goodIndex = Random.Range(0, ObjSequence.Length);
 		ObjSequence [goodIndex].setCurrentChildIndex (2);
 		// Blocking the good index keeps the other objects from drawing the same sprite.
 		ObjRandom.randomRule.addBlock ((int)ObjSequence [goodIndex].CurrentChildIndex);
