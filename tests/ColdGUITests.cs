@@ -298,6 +298,19 @@ public class ColdGUITests
 	}
 
 	[Fact]
+	public void AComponentOutsideAContainerStandsAloneAndConvertsAgainstTheScreen()
+	{
+		GUIButton loose = Add<GUIButton>(new GameObject("Holder").transform, 256, 0, 512, 30);
+		Assert.DoesNotContain(Host.Log, line => line.StartsWith("Exception"));
+
+		loose.RelativeX = true;
+		loose.RelativeWidth = true;
+		loose.UpdateValueChanges();
+		Assert.Equal(new Vector2(0.25f, 0.5f), new Vector2(loose.TranslateX, loose.Width));
+		Assert.Equal(new Rect(256, 0, 512, 30), loose.GetComponentSize());
+	}
+
+	[Fact]
 	public void PivotAndScaleShiftTheTranslatedPosition()
 	{
 		GUIGroup group = Add<GUIGroup>(root, 0, 0, 600, 300);

@@ -226,7 +226,9 @@ namespace ALVITIA.Apex.ColdGUI
 			// itself to that container's child list.
 			if (transform.parent != null) {
 				parent = transform.parent.GetComponent<AGUIContainer>();
-				parent.AddChild(this);
+				if (parent != null) {
+					parent.AddChild(this);
+				}
 			}
 			
 			// Runs after the parent is set, because converting a relative flag reads the parent
@@ -276,14 +278,14 @@ namespace ALVITIA.Apex.ColdGUI
 		{
 			// When a relative flag flips, the stored value is rescaled so the absolute result
 			// stays the same. TranslateX 150 in a parent 600 wide becomes 0.25, and back again. A
-			// parent must exist whenever a flag has changed.
+			// component with no parent converts against the screen size, as the Absolute methods do.
 			if (!firstRelativeXSet) {
 				firstRelativeXSet = true;
 				oldRelativeX = relativeX;
 			}
 			if (oldRelativeX != relativeX) {
 				oldRelativeX = relativeX;
-				Rect parentSize = ((IGUIComponent)Parent).GetComponentSize();
+				Rect parentSize = (Parent != null) ? ((IGUIComponent)Parent).GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
 				if (oldRelativeX) {
 					// Changing from unrelative to relative
 					TranslateX /= parentSize.width;
@@ -300,7 +302,7 @@ namespace ALVITIA.Apex.ColdGUI
 			if (oldRelativeY != relativeY) {
 				oldRelativeY = relativeY;
 				
-				Rect parentSize = ((IGUIComponent)Parent).GetComponentSize();
+				Rect parentSize = (Parent != null) ? ((IGUIComponent)Parent).GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
 				if (oldRelativeY) {
 					// Changing from unrelative to relative
 					TranslateY /= parentSize.height;
@@ -317,7 +319,7 @@ namespace ALVITIA.Apex.ColdGUI
 			if (oldRelativeWidth != relativeWidth) {
 				oldRelativeWidth = relativeWidth;
 				
-				Rect parentSize = ((IGUIComponent)Parent).GetComponentSize();
+				Rect parentSize = (Parent != null) ? ((IGUIComponent)Parent).GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
 				if (oldRelativeWidth) {
 					// Changing from unrelative to relative
 					Width /= parentSize.width;
@@ -334,7 +336,7 @@ namespace ALVITIA.Apex.ColdGUI
 			if (oldRelativeHeight != relativeHeight) {
 				oldRelativeHeight = relativeHeight;
 				
-				Rect parentSize = ((IGUIComponent)Parent).GetComponentSize();
+				Rect parentSize = (Parent != null) ? ((IGUIComponent)Parent).GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
 				if (oldRelativeHeight) {
 					// Changing from unrelative to relative
 					Height /= parentSize.height;
