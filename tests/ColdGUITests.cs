@@ -138,6 +138,17 @@ public class ColdGUITests
 		Assert.Contains(Host.Screen, d => d.Kind == "ScrollView" && d.Rect == new Rect(100, 100, 400, 200));
 	}
 
+	[Fact]
+	public void AChildWiderThanItsGroupOnBothSidesIsStillDrawn()
+	{
+		GUIGroup group = Add<GUIGroup>(root, 100, 100, 200, 100);
+		Button(group, "wide", -50, 10).Width = 300;
+
+		Host.Frame();
+
+		Assert.Contains(Host.Screen, d => d.Kind == "Button" && d.Text == "wide");
+	}
+
 	// ------------------------------------------------------------------ J54
 
 	[Fact]

@@ -38,8 +38,8 @@ namespace ALVITIA.Apex.ColdGUI
 					Vector2 absPivotPoint = childOffset + new Vector2(childSize.x + child.AbsolutePivotPoint().x, childSize.y + child.AbsolutePivotPoint().y);
 					childSize.x += childOffset.x;
 					childSize.y += childOffset.y;
-					// A child is skipped only when none of its four corners lies inside the
-					// container. Root containers never cull.
+					// A child is skipped only when it does not overlap the container. Root
+					// containers never cull.
 					if ((container as IGUIRoot) == null && !Intersects(containerSize, childSize)) {
 						continue;
 					}
@@ -119,12 +119,7 @@ namespace ALVITIA.Apex.ColdGUI
 		
 		private bool Intersects(Rect containerSize, Rect childSize)
 		{
-			Vector2 v1 = new Vector2(childSize.xMin, childSize.yMin);
-			Vector2 v2 = new Vector2(childSize.xMax, childSize.yMin);
-			Vector2 v3 = new Vector2(childSize.xMax, childSize.yMax);
-			Vector2 v4 = new Vector2(childSize.xMin, childSize.yMax);
-			
-			return containerSize.Contains(v1) || containerSize.Contains(v2) || containerSize.Contains(v3) || containerSize.Contains(v4);
+			return childSize.xMax >= containerSize.xMin && childSize.xMin < containerSize.xMax && childSize.yMax >= containerSize.yMin && childSize.yMin < containerSize.yMax;
 		}
 
 		/*! \brief Returns the type of layout */
