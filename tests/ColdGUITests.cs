@@ -79,6 +79,22 @@ public class ColdGUITests
 		Assert.Contains(bars, b => b.xMin >= 895.99f);
 	}
 
+	[Theory]
+	[InlineData(512, 768, 256, 768)]
+	[InlineData(1024, 384, 1024, 192)]
+	public void NoScaleFillsTheSpareWidthOrHeightWithBorderBars(float width, float height, float barWidth, float barHeight)
+	{
+		root.UsingFullScreen = false;
+		root.Width = width;
+		root.Height = height;
+		root.GUIScaleMode = ColdGUIScaleMode.NoScale;
+		root.DrawBorders = true;
+
+		Host.Frame();
+
+		Assert.Equal(2, Host.Screen.Count(d => d.Kind == "Image" && d.Rect.width == barWidth && d.Rect.height == barHeight));
+	}
+
 	[Fact]
 	public void LayoutsPlaceChildrenWithTheirGaps()
 	{

@@ -98,17 +98,17 @@ namespace ALVITIA.Apex.ColdGUI
                     if (borderWidth > 0)
                     {
                         redundentRect.width = Mathf.Abs(borderWidth) * .5f;
-                        redundentRect2.width = Screen.width;
+                        redundentRect.height = Screen.height;
                         redundentRect3.width = redundentRect.width;
                         redundentRect3.x = Screen.width - redundentRect3.width;
-                        redundentRect4.width = redundentRect2.width;
+                        redundentRect3.height = redundentRect.height;
                         passed = true;
                     }
                     if (borderHeight > 0)
                     {
-                        redundentRect.height = Screen.height;
+                        redundentRect2.width = Screen.width;
                         redundentRect2.height = Mathf.Abs(borderHeight) * .5f;
-                        redundentRect3.height = redundentRect.height;
+                        redundentRect4.width = redundentRect2.width;
                         redundentRect4.height = redundentRect2.height;
                         redundentRect4.y = Screen.height - redundentRect4.height;
                         passed = true;
