@@ -338,6 +338,22 @@ public class ColdGUITests
 	}
 
 	[Fact]
+	public void AScrollBarSkinIsPutBackOnceItsContainerIsDrawn()
+	{
+		GUISkin bars = ScriptableObject.CreateInstance<GUISkin>();
+		root.forceNoScroll = true;
+		GUIGroup group = Add<GUIGroup>(root, 0, 0, 100, 100);
+		group.ScrollBarSkin = bars;
+		Button(group, "below", 0, 150);
+		GUIButton after = Button(root, "after", 200, 0);
+		after.Order = 1;
+
+		Host.Frame();
+
+		Assert.NotSame(bars.button, after.Style);
+	}
+
+	[Fact]
 	public void PivotAndScaleShiftTheTranslatedPosition()
 	{
 		GUIGroup group = Add<GUIGroup>(root, 0, 0, 600, 300);

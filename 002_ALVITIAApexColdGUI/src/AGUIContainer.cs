@@ -28,7 +28,7 @@ namespace ALVITIA.Apex.ColdGUI
 		public bool forceNoScroll = false;
 		
 		/// <summary>
-		/// When set, this replaces GUI.skin globally during Draw and is not put back afterwards.
+		/// When set, this replaces GUI.skin globally during Draw and is put back afterwards.
 		/// </summary>
 		public GUISkin ScrollBarSkin = null;
 		
@@ -113,6 +113,7 @@ namespace ALVITIA.Apex.ColdGUI
 			if (forceNoScroll) {
 				hasScrollBar = false;
 			}
+			GUISkin oldSkin = GUI.skin;
 			if (hasScrollBar) {
 				if (ScrollBarSkin != null) {
 					GUI.skin = ScrollBarSkin;
@@ -130,6 +131,7 @@ namespace ALVITIA.Apex.ColdGUI
 			if (hasScrollBar)
 			{
 				GUI.EndScrollView();
+				GUI.skin = oldSkin;
 			}
 			
 		}
