@@ -116,7 +116,7 @@ namespace ALVITIA.Apex.ColdGUI
 		 */
 		public bool AbsoluteEnabled()
 		{
-			return (Parent != null) ? ((IGUIComponent)Parent).Enabled && Enabled : Enabled;
+			return (Parent != null) ? ((IGUIComponent)Parent).AbsoluteEnabled() && Enabled : Enabled;
 		}
 		
 		/*!	\brief Returns the Absolute Height of the component */
@@ -154,7 +154,7 @@ namespace ALVITIA.Apex.ColdGUI
 		{
 			// base.enabled is the MonoBehaviour flag, not the serialized field of the same name
 			// that Enabled uses.
-			return (Parent != null) ? ((IGUIComponent)Parent).Visible && Visible && base.enabled : Visible && base.enabled;
+			return (Parent != null) ? ((IGUIComponent)Parent).AbsoluteVisible() && Visible && base.enabled : Visible && base.enabled;
 		}
 		
 		/*!	\brief Returns the Absolute Width of the component */
