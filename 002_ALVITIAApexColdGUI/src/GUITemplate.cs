@@ -86,7 +86,7 @@ namespace ALVITIA.Apex.ColdGUI
 						}
 						catch
 						{
-							Debug.LogError("Failed SetValue() for " + component.GetType() + " : " + pair.Key + " : " + pair.Value + " : " + pair.Value.GetType());
+							Debug.LogError("Failed SetValue() for " + component.GetType() + " : " + pair.Key + " : " + pair.Value + " : " + (pair.Value != null ? pair.Value.GetType() : null));
 						}
 					}
 				}
