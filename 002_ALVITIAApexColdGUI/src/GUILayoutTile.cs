@@ -43,7 +43,7 @@ namespace ALVITIA.Apex.ColdGUI
                     {
                         // A child wider than the container still goes alone on its line, because
                         // the check only wraps; with x at 0 it is placed anyway and overflows.
-                        if (x + component.GetComponentSize().width > containerWidth)
+                        if (x > 0 && x + component.GetComponentSize().width > containerWidth)
                         {
                             x = 0;
                             // Example: rows of heights 20 and 30 with VerticalGap 4 put the next
@@ -68,7 +68,7 @@ namespace ALVITIA.Apex.ColdGUI
                     {
                         // Same wrap rule as Rows, turned on its side: a column wraps when the next
                         // child would pass the container height.
-                        if (y + component.GetComponentSize().height > containerHeight)
+                        if (y > 0 && y + component.GetComponentSize().height > containerHeight)
                         {
                             y = 0;
                             x += tileWidth + HorizontalGap;
