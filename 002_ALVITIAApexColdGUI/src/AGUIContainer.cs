@@ -191,7 +191,11 @@ namespace ALVITIA.Apex.ColdGUI
 			get { return Layout.Type; }
 			set {
 				if (!value.Equals(Layout.Type)) {
-					// The old layout component is only queued here and is removed in Draw.
+					// The old layout component is only queued here and is removed in Draw; a layout
+					// added by an earlier change that no Draw has used yet is removed at once.
+					if (toDestroy != null) {
+						GameObject.DestroyImmediate((AGUILayout)layout);
+					}
 					toDestroy = gameObject.GetComponent(typeof(AGUILayout));
 					switch (value) {
 						case GUILayoutType.GUILayoutHorizontal:
