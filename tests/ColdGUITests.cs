@@ -79,6 +79,22 @@ public class ColdGUITests
 		Assert.Contains(bars, b => b.xMin >= 895.99f);
 	}
 
+	[Theory]
+	[InlineData(512, 768, 256, 768)]
+	[InlineData(1024, 384, 1024, 192)]
+	public void NoScaleFillsTheSpareWidthOrHeightWithBorderBars(float width, float height, float barWidth, float barHeight)
+	{
+		root.UsingFullScreen = false;
+		root.Width = width;
+		root.Height = height;
+		root.GUIScaleMode = ColdGUIScaleMode.NoScale;
+		root.DrawBorders = true;
+
+		Host.Frame();
+
+		Assert.Equal(2, Host.Screen.Count(d => d.Kind == "Image" && d.Rect.width == barWidth && d.Rect.height == barHeight));
+	}
+
 	[Fact]
 	public void LayoutsPlaceChildrenWithTheirGaps()
 	{
@@ -136,6 +152,17 @@ public class ColdGUITests
 		Button(group, "below", 0, 250);
 		Host.Frame();
 		Assert.Contains(Host.Screen, d => d.Kind == "ScrollView" && d.Rect == new Rect(100, 100, 400, 200));
+	}
+
+	[Fact]
+	public void AChildWiderThanItsGroupOnBothSidesIsStillDrawn()
+	{
+		GUIGroup group = Add<GUIGroup>(root, 100, 100, 200, 100);
+		Button(group, "wide", -50, 10).Width = 300;
+
+		Host.Frame();
+
+		Assert.Contains(Host.Screen, d => d.Kind == "Button" && d.Text == "wide");
 	}
 
 	// ------------------------------------------------------------------ J54
@@ -295,6 +322,35 @@ public class ColdGUITests
 		button.CustomStyleName = "Missing";
 		Assert.Same(skin.button, button.Style);
 		Assert.Same(GUI.skin, root.Skin);
+	}
+
+	[Fact]
+	public void AComponentOutsideAContainerStandsAloneAndConvertsAgainstTheScreen()
+	{
+		GUIButton loose = Add<GUIButton>(new GameObject("Holder").transform, 256, 0, 512, 30);
+		Assert.DoesNotContain(Host.Log, line => line.StartsWith("Exception"));
+
+		loose.RelativeX = true;
+		loose.RelativeWidth = true;
+		loose.UpdateValueChanges();
+		Assert.Equal(new Vector2(0.25f, 0.5f), new Vector2(loose.TranslateX, loose.Width));
+		Assert.Equal(new Rect(256, 0, 512, 30), loose.GetComponentSize());
+	}
+
+	[Fact]
+	public void AScrollBarSkinIsPutBackOnceItsContainerIsDrawn()
+	{
+		GUISkin bars = ScriptableObject.CreateInstance<GUISkin>();
+		root.forceNoScroll = true;
+		GUIGroup group = Add<GUIGroup>(root, 0, 0, 100, 100);
+		group.ScrollBarSkin = bars;
+		Button(group, "below", 0, 150);
+		GUIButton after = Button(root, "after", 200, 0);
+		after.Order = 1;
+
+		Host.Frame();
+
+		Assert.NotSame(bars.button, after.Style);
 	}
 
 	[Fact]
