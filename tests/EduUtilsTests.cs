@@ -1,5 +1,5 @@
-// The helper library's Common and Characters parts: arrays (J57), components (J58) and the 2D
-// characters (J59), run as a caller or a scene uses them.
+// The helper library's Common and Characters parts: arrays, components and the 2D
+// characters, run as a caller or a scene uses them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,7 +26,7 @@ public class EduUtilsTests
 		Host.Echo = false;
 	}
 
-	// ------------------------------------------------------------------ J57
+	// ------------------------------------------------------------------ arrays
 
 	[Fact]
 	public void ShufflesReplayOnParallelArraysAndHelpersCompareAndJoin()
@@ -70,7 +70,7 @@ public class EduUtilsTests
 		Assert.EndsWith("(5)", Assert.Throws<IndexOutOfRangeException>(() => row[5]).Message);
 	}
 
-	// ------------------------------------------------------------------ J58
+	// ------------------------------------------------------------------ components
 
 	static IEnumerator Steps(List<string> steps, string name, bool fail = false)
 	{
@@ -152,7 +152,7 @@ public class EduUtilsTests
 		Assert.True(Mathf.Abs(expected.x - actual.x) + Mathf.Abs(expected.y - actual.y) + Mathf.Abs(expected.width - actual.width) + Mathf.Abs(expected.height - actual.height) < 0.001f, actual.ToString());
 	}
 
-	// ------------------------------------------------------------------ J59
+	// ------------------------------------------------------------------ characters
 
 	[Fact]
 	public void FlappyCharFlapsOnATapOnceAliveButNotOnTheCloseButton()

@@ -1,4 +1,4 @@
-// Eduke III's debug and scene helpers (J26) and its data helpers (J60), each run as a scene or a
+// Eduke III's debug and scene helpers and its data helpers, each run as a scene or a
 // caller uses it.
 using System;
 using System.Collections.Generic;
@@ -15,7 +15,7 @@ public class HelperTests
 		Host.Echo = false;
 	}
 
-	// ------------------------------------------------------------------ J26
+	// ------------------------------------------------------------------ debug and scene helpers
 
 	[Fact]
 	public void NumberKeysLoadTheirMissionAfterTheFade()
@@ -112,7 +112,7 @@ public class HelperTests
 		Assert.True(Vector3.Cross(p1 - p0, p2 - p0).magnitude < 0.01f, p0 + " " + p1 + " " + p2);
 	}
 
-	// ------------------------------------------------------------------ J60
+	// ------------------------------------------------------------------ data helpers
 
 	[Fact]
 	public void BinaryTreeAddsTraversesMovesAndRemovesSubtrees()

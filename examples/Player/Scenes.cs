@@ -18,9 +18,9 @@ public static class Scenes
 		Host.RegisterScene("Interface", InterfaceScene.Build);
 		Host.RegisterScene("GameOutro", OutroScene.Build);
 		ComicScenes.Register();
-		MiniGameScenes1.Register();
-		MiniGameScenes2.Register();
-		MiniGameScenes3.Register();
+		TwoAnswerAndAskingGameScenes.Register();
+		ListenAndChooseGameScenes.Register();
+		LineUpAndRoundGameScenes.Register();
 	}
 
 	/// <summary>A blank placeholder sound (the game's sound files are not in the repository).</summary>

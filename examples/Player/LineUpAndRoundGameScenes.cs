@@ -8,7 +8,7 @@
 using EduUtils.Visual;
 using UnityEngine;
 
-public static class MiniGameScenes3
+public static class LineUpAndRoundGameScenes
 {
 	public static void Register()
 	{

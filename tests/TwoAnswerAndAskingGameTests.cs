@@ -1,15 +1,15 @@
-// Mini-games, part 1, as the Player sets them up. The two-answer games (Carnival, Astronaut,
-// Airplane) voice a right word a round, from the first half of the pictures' children, beside a wrong
-// picture from the second half; the asking games (InteractivityCap1Game2, Viking, Dungeon, Pilot,
-// Localization) ask for C and take the picture showing it. Each ends on GameOutro, whose click loads
-// the game's next level.
+// The two-answer and asking mini-games, as the Player sets them up. The two-answer games (Carnival,
+// Astronaut, Airplane) voice a right word a round, from the first half of the pictures' children,
+// beside a wrong picture from the second half; the asking games (InteractivityCap1Game2, Viking,
+// Dungeon, Pilot, Localization) ask for C and take the picture showing it. Each ends on GameOutro,
+// whose click loads the game's next level.
 using System.Collections.Generic;
 using System.Linq;
 using EduUtils.Visual;
 using UnityEngine;
 using Xunit;
 
-public class MiniGames1Tests
+public class TwoAnswerAndAskingGameTests
 {
 	static bool Playing(string clip) { return Host.Describe().Contains("(" + clip + ")"); }
 

@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-public class MiniGames2Tests
+public class ListenAndChooseGameTests
 {
 	/// <summary>Lets the game run until a word is voiced; its name, or null once the game has ended.</summary>
 	static string Voiced()

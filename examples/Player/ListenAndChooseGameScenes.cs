@@ -9,7 +9,7 @@ using System.Linq;
 using EduUtils.Visual;
 using UnityEngine;
 
-public static class MiniGameScenes2
+public static class ListenAndChooseGameScenes
 {
 	static readonly string[] words = { "word1", "word2", "word3", "word4" };
 

@@ -1,13 +1,13 @@
-// The mini-games of part 1, each in the scene its button or the game before it loads. The two-answer
-// games (Carnival, Astronaut, Airplane) show two pictures a round, each with the three right words
-// A, B, C (the ones voiced) and the three wrong ones D, E, F. The games that ask and show
-// (InteractivityCap1Game2, Viking, Dungeon, Pilot, Localization) ask for C (child 2, which the game
-// puts on one picture) and show three pictures of the words A to E. Sounds are blank clips of
-// distinct lengths; the inspector fields are set by their names, as the editor sets them.
+// The two-answer and asking mini-games, each in the scene its button or the game before it loads.
+// The two-answer games (Carnival, Astronaut, Airplane) show two pictures a round, each with the
+// three right words A, B, C (the ones voiced) and the three wrong ones D, E, F. The games that ask
+// and show (InteractivityCap1Game2, Viking, Dungeon, Pilot, Localization) ask for C (child 2, which
+// the game puts on one picture) and show three pictures of the words A to E. Sounds are blank clips
+// of distinct lengths; the inspector fields are set by their names, as the editor sets them.
 using EduUtils.Visual;
 using UnityEngine;
 
-public static class MiniGameScenes1
+public static class TwoAnswerAndAskingGameScenes
 {
 	public static void Register()
 	{

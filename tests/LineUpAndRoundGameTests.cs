@@ -8,7 +8,7 @@ using EduUtils.Visual;
 using UnityEngine;
 using Xunit;
 
-public class MiniGames3Tests
+public class LineUpAndRoundGameTests
 {
 	/// <summary>The word or question being voiced, or null.</summary>
 	static string Voiced()
