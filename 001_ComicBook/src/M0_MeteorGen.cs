@@ -89,7 +89,7 @@ public class M0_MeteorGen : MonoBehaviour
 
 	public float calcTime(float distance)
 	{
-		return (distance * 0.03f)/1f;
+		return (distance * meteorSpeed)/meteorSpeedUnit;
 	}
 
 	Vector3 getPointOnLine(Vector3 point0, Vector3 point1, float z)
