@@ -56,7 +56,7 @@ public class TP_SoundEffects : MonoBehaviour
         // Each branch assigns a clip only when it differs and plays only when not already playing,
         // because Play restarts a clip from its start and would cut a looping step off every
         // frame. States with no case here, such as Jumping, leave sEffect unchanged.
-        switch((TP_Animator.CharacterState)TP_Animator.Instance.State)
+        switch(TP_Animator.Instance.State)
         {
             case TP_Animator.CharacterState.WalkForward:
                 // A layer not named in a branch changes nothing, so the previous surface's step
@@ -306,7 +306,7 @@ public class TP_SoundEffects : MonoBehaviour
         if(menuRef.MenuState == 1) { return; }
         if(InGameMenu.menuEnabled == false) { return; }
 
-        switch((TP_Animator.CharacterState)TP_Animator.Instance.State)
+        switch(TP_Animator.Instance.State)
         {
             case TP_Animator.CharacterState.Jumping:
                 // A tag other than "Boy" or "Girl" leaves the previous clip assigned, and that
