@@ -35,17 +35,17 @@ public class M2_Buttons : MonoBehaviour
 		{
 			EffectsSoundsStorage.Instance.PlaySound(gameObject, EffectsSoundsStorage.Instance.eff_BtnClick);
 			
-			char[] arrShid = transform.FindChild("text").renderer.material.mainTexture.name.ToCharArray();
+			char[] textureNameChars = transform.FindChild("text").renderer.material.mainTexture.name.ToCharArray();
 
-			string str = "";
+			string textureName = "";
 
-			for(int i = 0; i < arrShid.Length; i++)
+			for(int i = 0; i < textureNameChars.Length; i++)
 			{
-				str += arrShid[i];
+				textureName += textureNameChars[i];
 			}
 
 			// The button is right when the last character of its text texture's name is "0".
-			if(str.Substring(arrShid.Length-1) == "0")
+			if(textureName.Substring(textureNameChars.Length-1) == "0")
 			{
 				StartCoroutine(Correct());
 			}
