@@ -154,7 +154,7 @@ public class GeneratorPlatform : MonoBehaviour
 			}
 			else
 			{
-				Debug.Log("Good shoot," + (6 - shots).ToString() + " remaining");
+				Debug.Log("Good shoot," + (neededShots - shots).ToString() + " remaining");
 				return 1;
 			}
 		}
