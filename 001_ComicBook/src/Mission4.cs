@@ -73,7 +73,7 @@ public class Mission4 : MonoBehaviour {
 		laser.enabled = false;
 			
 		// laserHit on this object is called when the laser reports a "hit" event.
-		laser.addListener(this.gameObject, "laserHit", "hit");
+		laser.addListener(this.gameObject, "laserHit", LaserShooter.HIT);
 	
 	}
 
