@@ -19,8 +19,8 @@ using System.Collections;
 		/// <summary>
 		/// Stored as pairs: a name at an even index and its expiry time at the next index.
 		/// </summary>
-		private ArrayList arrayOfPrefabs = new ArrayList();
-		private ArrayList _arrayOfPrefabs = new ArrayList();
+		private ArrayList timedEffects = new ArrayList();
+		private ArrayList untimedEffects = new ArrayList();
 			
 void Awake(){instance=this;
 	}
@@ -38,21 +38,21 @@ public void Effect(Transform Eff,Vector3 pos,float sec){
 		prefabEffect = Instantiate (Eff, pos, Quaternion.identity) as Transform;
 		// Naming each clone by its instance ID lets GameObject.Find locate it later.
 		prefabEffect.name = prefabEffect.GetInstanceID().ToString();
-		arrayOfPrefabs.Add(prefabEffect.name);
-		arrayOfPrefabs.Add(Time.time+sec);
+		timedEffects.Add(prefabEffect.name);
+		timedEffects.Add(Time.time+sec);
 	}	
 
 public Transform Effect(Transform Eff, Vector3 pos){
 		prefabEffect = Instantiate (Eff, pos, Quaternion.identity) as Transform;
 		prefabEffect.name = prefabEffect.GetInstanceID().ToString();
-		_arrayOfPrefabs.Add(prefabEffect.name);
+		untimedEffects.Add(prefabEffect.name);
 		return prefabEffect;
 	}
 
 public void DestroyEffect(){
-	while(_arrayOfPrefabs.Count > 0){
-			Destroy(GameObject.Find(_arrayOfPrefabs[0].ToString()));
-			_arrayOfPrefabs.RemoveAt(0);
+	while(untimedEffects.Count > 0){
+			Destroy(GameObject.Find(untimedEffects[0].ToString()));
+			untimedEffects.RemoveAt(0);
 	}
 }
 
@@ -61,11 +61,11 @@ public void DestroyEffect(){
 /// together to keep the pairs aligned.
 /// </summary>
 void LateUpdate (){
-	if(arrayOfPrefabs.Count >0)
-	if(Time.time >= (float)arrayOfPrefabs[1]){	
-		Destroy(GameObject.Find(arrayOfPrefabs[0].ToString()));
-		arrayOfPrefabs.RemoveAt(0);
-		arrayOfPrefabs.RemoveAt(0);
+	if(timedEffects.Count >0)
+	if(Time.time >= (float)timedEffects[1]){	
+		Destroy(GameObject.Find(timedEffects[0].ToString()));
+		timedEffects.RemoveAt(0);
+		timedEffects.RemoveAt(0);
 	}
 }
 }
