@@ -88,7 +88,7 @@ public class M3_Script : MonoBehaviour {
 	}
 	
 	//crate prefabs bew nodes
-	private GameObject CreateCorrectPrefab()
+	private GameObject CreateNodePrefab()
 	{
 		GameObject leaf  = Instantiate(platform) as GameObject;
 		GameObject light = Instantiate(platformLight)as GameObject;
@@ -120,7 +120,7 @@ public class M3_Script : MonoBehaviour {
 	private void InitTask()
 	{
 		// The root is marked correct so both its children survive pruning.
-		M3_Node root = CreateCorrectPrefab().GetComponent<M3_Node>();
+		M3_Node root = CreateNodePrefab().GetComponent<M3_Node>();
 		root.transform.position = Vector3.zero;
 		root.tag  = "Node";
 		root.name = "Node0";
@@ -153,8 +153,8 @@ public class M3_Script : MonoBehaviour {
 	/// </summary>
 	private PlatformPare CreateChildren(M3_Node parent)
 	{
-		M3_Node leaf1 = CreateCorrectPrefab().GetComponent<M3_Node>();
-		M3_Node leaf2 = CreateCorrectPrefab().GetComponent<M3_Node>();
+		M3_Node leaf1 = CreateNodePrefab().GetComponent<M3_Node>();
+		M3_Node leaf2 = CreateNodePrefab().GetComponent<M3_Node>();
 		
 		leaf1.transform.parent = parent.transform;
 		leaf2.transform.parent = parent.transform;
