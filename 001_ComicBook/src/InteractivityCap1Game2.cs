@@ -129,7 +129,7 @@ public class InteractivityCap1Game2 : ComicBookGameScript
             yield return new WaitForSeconds(0.5f);
             // For wrong pictures, the last block is the child just drawn by getRandom, so the
             // voice matches the picture shown.
-            sManager.Play(Sounds[i == goodIndex ? (int)ObjSequence[goodIndex].CurrentChildIndex : (int)ObjRandom.randomRule.getLastBlock()]);
+            sManager.Play(Sounds[i == goodIndex ? (int)ObjSequence[goodIndex].CurrentChildIndex : ObjRandom.randomRule.getLastBlock()]);
             // Each picture waits for its own clip before the next one appears.
             yield return new WaitForSeconds(Sounds[(int)ObjSequence[i].CurrentChildIndex].Clip.length);
         }

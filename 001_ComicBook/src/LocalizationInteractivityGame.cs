@@ -121,7 +121,7 @@ public class LocalizationInteractivityGame : ComicBookGameScript
             }
             yield return new WaitForSeconds(0.5f);
             // Wrong pictures use the last block, which is the child just drawn for them.
-            sManager.Play(Sounds[i == goodIndex ? (int)ObjSequence[goodIndex].CurrentChildIndex : (int)ObjRandom.randomRule.getLastBlock()]);
+            sManager.Play(Sounds[i == goodIndex ? (int)ObjSequence[goodIndex].CurrentChildIndex : ObjRandom.randomRule.getLastBlock()]);
             // The wait lasts as long as the clip just played before the next picture appears.
             yield return new WaitForSeconds(Sounds[ObjSequence[i].CurrentChildIndex].Clip.length);
         }
