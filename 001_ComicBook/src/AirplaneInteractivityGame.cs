@@ -102,8 +102,7 @@ public class AirplaneInteractivityGame : ComicBookGameScript
 					goodFXClip.Play ();
 					canClick = false;
                     // The next round or the end waits for these stars to finish.
-                    ParticleSystemCleaner pa = (ParticleSystemCleaner)Instantiate(starsFX, target.transform.position, transform.rotation);
-					pa.ParticleSystemDone += CarnivalInteractivityGame_ParticleSystemDone;
+                    Instantiate(starsFX, target.transform.position, transform.rotation).ParticleSystemDone += CarnivalInteractivityGame_ParticleSystemDone;
 
 					for (int i = 0; i < Answers.Length; i++) {
 						if (Answers [i] != target) {

@@ -105,8 +105,7 @@ public class CarnivalInteractivityGame : ComicBookGameScript
 					canClick = false;
                     // The next round or the ending is triggered when these stars finish, not by
                     // the click itself.
-                    ParticleSystemCleaner pa = (ParticleSystemCleaner)Instantiate(starsFX, target.transform.position, transform.rotation);
-					pa.ParticleSystemDone += CarnivalInteractivityGame_ParticleSystemDone;
+                    Instantiate(starsFX, target.transform.position, transform.rotation).ParticleSystemDone += CarnivalInteractivityGame_ParticleSystemDone;
 
 					for (int i = 0; i < Answers.Length; i++) {
 						if (Answers [i] != target) {

@@ -73,8 +73,7 @@ public class PilotInteractivityGame : ComicBookGameScript {
 					// Stars start only after the picture reaches the centre, and their end loads
 					// the next level.
 					target.transform.DOMove (new Vector3 (0, 0, 0), 0.5f).SetEase (Ease.InOutBack).OnComplete (delegate {
-                        ParticleSystemCleaner pa = (ParticleSystemCleaner)Instantiate(starsFX, Vector3.zero, Quaternion.identity);
-						pa.ParticleSystemDone += InteractivityCap1Game2_ParticleSystemDone;
+                        Instantiate(starsFX, Vector3.zero, Quaternion.identity).ParticleSystemDone += InteractivityCap1Game2_ParticleSystemDone;
 						Debug.Log ("END GOOD!");
 					});
 
