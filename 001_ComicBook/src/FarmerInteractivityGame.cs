@@ -130,8 +130,8 @@ public class FarmerInteractivityGame : ComicBookGameScript
         {
             // getLastBlock is the child index of the current word and is also used as the index
             // into Sounds, so Clips must follow child order.
-            if (!sManager.IsPlaying(Sounds[(int)answRandom.randomRule.getLastBlock()]))
-                Sounds[(int)answRandom.randomRule.getLastBlock()].Play();
+            if (!sManager.IsPlaying(Sounds[answRandom.randomRule.getLastBlock()]))
+                Sounds[answRandom.randomRule.getLastBlock()].Play();
             rellPressed = true;
             // Keeps the pressed skin for half a second.
             pressDelay = 0.5f;
@@ -248,9 +248,9 @@ public class FarmerInteractivityGame : ComicBookGameScript
 
         // The returned value is unused; the draw is read back through getLastBlock.
         answRandom.getRandom();
-        Sounds[(int)answRandom.randomRule.getLastBlock()].Play();
+        Sounds[answRandom.randomRule.getLastBlock()].Play();
         // Reopens taps after the word has played.
-        StartCoroutine(EnableMouse(Sounds[(int)answRandom.randomRule.getLastBlock()].Clip.length));
+        StartCoroutine(EnableMouse(Sounds[answRandom.randomRule.getLastBlock()].Clip.length));
     }
 
     IEnumerator EnableMouse(float delay)

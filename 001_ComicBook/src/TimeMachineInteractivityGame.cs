@@ -134,8 +134,8 @@ public class TimeMachineInteractivityGame : ComicBookGameScript
         if (type == MouseEventType.MouseDown && canClick)
         {
             // getLastBlock indexes Sounds directly, so Clips must follow child order.
-            if (!sManager.IsPlaying(Sounds[(int)answRandom.randomRule.getLastBlock()]))
-                Sounds[(int)answRandom.randomRule.getLastBlock()].Play();
+            if (!sManager.IsPlaying(Sounds[answRandom.randomRule.getLastBlock()]))
+                Sounds[answRandom.randomRule.getLastBlock()].Play();
             rellPressed = true;
             pressDelay = 0.5f;
         }
@@ -257,8 +257,8 @@ public class TimeMachineInteractivityGame : ComicBookGameScript
 
         // The returned value is unused; the draw is read back through getLastBlock.
         answRandom.getRandom();
-        Sounds[(int)answRandom.randomRule.getLastBlock()].Play();
-        StartCoroutine(EnableMouse(Sounds[(int)answRandom.randomRule.getLastBlock()].Clip.length));
+        Sounds[answRandom.randomRule.getLastBlock()].Play();
+        StartCoroutine(EnableMouse(Sounds[answRandom.randomRule.getLastBlock()].Clip.length));
         // Whichever wait ends first reopens taps, so a tap is possible after one second even if
         // the word is longer.
         StartCoroutine(EnableMouse(1));
