@@ -135,8 +135,7 @@ public class CastleRoomInteractivityGame : ComicBookGameScript
                 sManager.StopAll();
                 sManager.Play(goodFXClip);
 
-                ParticleSystemCleaner startmp = GameObject.Instantiate(starsFX, target.transform.position, transform.rotation);
-                startmp.ParticleSystemDone += ListenAndChooseInteractivityGame_ParticleSystemDone;
+                GameObject.Instantiate(starsFX, target.transform.position, transform.rotation).ParticleSystemDone += ListenAndChooseInteractivityGame_ParticleSystemDone;
             }
             else
             {

@@ -136,8 +136,7 @@ public class ListenAndChooseInteractivityC8G1 : ComicBookGameScript
                 sManager.StopAll();
                 sManager.Play(goodFXClip);
 
-                ParticleSystemCleaner startmp = GameObject.Instantiate(starsFX, target.transform.position, transform.rotation);
-                startmp.ParticleSystemDone += ListenAndChooseInteractivityGame_ParticleSystemDone;
+                GameObject.Instantiate(starsFX, target.transform.position, transform.rotation).ParticleSystemDone += ListenAndChooseInteractivityGame_ParticleSystemDone;
             }
             else
             {
