@@ -89,7 +89,7 @@ public class InteractivitateCap2Game2 : ComicBookGameScript
 
     private bool canClick;
     private int currentIndex;
-    private Coroutine answerSoundCorutine;
+    private Coroutine skinSwap;
 #endregion
 #endregion
 
@@ -228,11 +228,11 @@ public class InteractivitateCap2Game2 : ComicBookGameScript
         // early by an older coroutine.
         if (replay)
         {
-            if (answerSoundCorutine != null)
+            if (skinSwap != null)
             {
-                StopCoroutine(answerSoundCorutine);
+                StopCoroutine(skinSwap);
             }
-            answerSoundCorutine = StartCoroutine(ChangeSoundButtonSkin(clipDuration));
+            skinSwap = StartCoroutine(ChangeSoundButtonSkin(clipDuration));
         }
         yield return new WaitForSeconds(clipDuration + (index == -1 ? timeBetweenSounds : 0));
         if (index == -1)

@@ -35,7 +35,7 @@ public class InteractivitateCap5Game1 : ComicBookGameScript
 	AudibleSound currentSound;
 	bool canClick;
 	int currentIndex;
-	Coroutine answerSoundCorutine;
+	Coroutine skinSwap;
 
 	void Start ()
 	{
@@ -143,9 +143,9 @@ public class InteractivitateCap5Game1 : ComicBookGameScript
 		currentSound = sManager.Play (answersFXClips [seq]);
 		if (replay)
 		{
-			if(answerSoundCorutine != null)
-				StopCoroutine(answerSoundCorutine);
-			answerSoundCorutine = StartCoroutine(ChangeSoundButtonSkin (len));
+			if(skinSwap != null)
+				StopCoroutine(skinSwap);
+			skinSwap = StartCoroutine(ChangeSoundButtonSkin (len));
 		}
 		// After the question clip (index -1), the first round is started instead of clicking being
 		// allowed.
