@@ -221,9 +221,9 @@ public class InteractivitateCap2Game2 : ComicBookGameScript
     {
         currentIndex = index;
         // Example: a slot showing child 2 plays answersFXClips[3]; index -1 plays clip 0.
-        int currentChildIndex = (int)(index == -1 ? 0 : answers[index].CurrentChildIndex + 1);
-        float clipDuration = answersFXClips[currentChildIndex].Length;
-        currentSound = sManager.Play(answersFXClips[currentChildIndex]);
+        int clipIndex = (int)(index == -1 ? 0 : answers[index].CurrentChildIndex + 1);
+        float clipDuration = answersFXClips[clipIndex].Length;
+        currentSound = sManager.Play(answersFXClips[clipIndex]);
         // Only replays swap the button skin; a running swap is stopped so the skin is not reset
         // early by an older coroutine.
         if (replay)

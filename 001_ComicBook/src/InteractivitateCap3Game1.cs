@@ -217,9 +217,9 @@ public class InteractivitateCap3Game1 : ComicBookGameScript
         Debug.Log(index);
 
         // Example: child 0 in a slot plays answersFXClips[1]; clip 0 is the opening clip.
-        int currentChildIndex = (int)(index == -1 ? 0 : answers[index].CurrentChildIndex + 1);
-        float clipDuration = answersFXClips[currentChildIndex].Length;
-        currentSound = sManager.Play(answersFXClips[currentChildIndex]);
+        int clipIndex = (int)(index == -1 ? 0 : answers[index].CurrentChildIndex + 1);
+        float clipDuration = answersFXClips[clipIndex].Length;
+        currentSound = sManager.Play(answersFXClips[clipIndex]);
         // A replay stops the button's earlier skin swap, so the skin lasts as long as this word.
         if (replay)
         {

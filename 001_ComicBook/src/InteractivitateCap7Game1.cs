@@ -117,9 +117,9 @@ public class InteractivitateCap7Game1 : ComicBookGameScript
 	/// </summary>
 	private IEnumerator AnswerSound(int index)
 	{
-        uint newIndex = (index == -1) ? 0 : answers[index].CurrentChildIndex + 1; //Index == -1 primeira pergunta
-        float time = answersFXClips[newIndex].Length;
-        sManager.Play(answersFXClips[newIndex]);
+        uint clipIndex = (index == -1) ? 0 : answers[index].CurrentChildIndex + 1; //Index == -1 primeira pergunta
+        float time = answersFXClips[clipIndex].Length;
+        sManager.Play(answersFXClips[clipIndex]);
 
         if (index != -1)
         {

@@ -140,9 +140,9 @@ public class InteractivitateCap7Game2 : ComicBookGameScript
     {
         // Clip 0 is the opening question; the clip for the pair containing image k is k / 2 + 1,
         // so image 4 or 5 plays clip 3.
-        uint newIndex = (index == -1) ? 0 : answers[index].CurrentChildIndex / 2 + 1;//Index == -1 primeira pergunta
-        float time = answersFXClips[newIndex].Length;
-        sManager.Play(answersFXClips[newIndex]);
+        uint clipIndex = (index == -1) ? 0 : answers[index].CurrentChildIndex / 2 + 1;//Index == -1 primeira pergunta
+        float time = answersFXClips[clipIndex].Length;
+        sManager.Play(answersFXClips[clipIndex]);
 
         if (!nextLevel)
         {
