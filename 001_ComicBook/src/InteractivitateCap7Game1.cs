@@ -77,9 +77,9 @@ public class InteractivitateCap7Game1 : ComicBookGameScript
                 {
                     if (target != obj)
                     {
-                        var idxnt = Array.IndexOf(answers, obj);
-                        ChangeObjectTransform(idxnt, 0);
-                        ShowObject(idxnt, 0);
+                        var otherIndex = Array.IndexOf(answers, obj);
+                        ChangeObjectTransform(otherIndex, 0);
+                        ShowObject(otherIndex, 0);
                     }
                 }
 
