@@ -107,41 +107,41 @@ public class SaveFile
 
     public void write()
     {
-        string saveCoin = "<data>" + "\r\n";
+        string saveText = "<data>" + "\r\n";
 
         for (int i = 0; i < flags.Count; i++)
         {
             Flag tempFlag = (Flag)flags[i];
 
-            saveCoin += "    <flag>" + "\r\n";
-            saveCoin += "        <name>" + System.Security.SecurityElement.Escape(tempFlag.flagName) +"</name>" + "\r\n";
-            saveCoin += "        <type>" + (int)tempFlag.type + "</type>" + "\r\n";
+            saveText += "    <flag>" + "\r\n";
+            saveText += "        <name>" + System.Security.SecurityElement.Escape(tempFlag.flagName) +"</name>" + "\r\n";
+            saveText += "        <type>" + (int)tempFlag.type + "</type>" + "\r\n";
             
             switch (tempFlag.type)
             {
                 case FlagType.boolean:
-                    saveCoin += "        <value>" + tempFlag.swich.ToString() + "</value>" + "\r\n";
+                    saveText += "        <value>" + tempFlag.swich.ToString() + "</value>" + "\r\n";
                     break;
 
                 case FlagType.number:
-                    saveCoin += "        <value>" + tempFlag.val.ToString() + "</value>" + "\r\n";
+                    saveText += "        <value>" + tempFlag.val.ToString() + "</value>" + "\r\n";
                     break;
 
                 case FlagType.vector:
-                    saveCoin += "        <value>"+"<x>"+tempFlag.x+"</x>"+"<y>"+tempFlag.y+"</y>"+"<z>"+tempFlag.z+"</z>" + "</value>" + "\r\n";
+                    saveText += "        <value>"+"<x>"+tempFlag.x+"</x>"+"<y>"+tempFlag.y+"</y>"+"<z>"+tempFlag.z+"</z>" + "</value>" + "\r\n";
                     break;
 
                 case FlagType.text:
-                    saveCoin += "        <value>" + System.Security.SecurityElement.Escape(tempFlag.text) + "</value>" + "\r\n";
+                    saveText += "        <value>" + System.Security.SecurityElement.Escape(tempFlag.text) + "</value>" + "\r\n";
                     break;
             }
 
-            saveCoin +="    </flag>" +"\r\n";
+            saveText +="    </flag>" +"\r\n";
         }
-        saveCoin += "</data>";
+        saveText += "</data>";
 
         // Encrypt the string
-        saveCoin = Encrypt(saveCoin);
+        saveText = Encrypt(saveText);
 
         if (Directory.Exists(Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments) + "/" + softName))
         {
@@ -159,7 +159,7 @@ public class SaveFile
         }
 
         StreamWriter writer = new System.IO.StreamWriter(Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments) + "/" + softName + "/" + name + ".sav");
-        writer.Write(saveCoin);
+        writer.Write(saveText);
         writer.Flush();
         writer.Close();
         if(debug)
@@ -202,12 +202,12 @@ public class SaveFile
         XPathNodeIterator iterator = naNav.Select(exp);
         while (iterator.MoveNext())
         {
-            XPathExpression expType = naNav.Compile("/data/flag[" + iterator.CurrentPosition + "]/name");
-            XPathExpression expName = naNav.Compile("/data/flag[" + iterator.CurrentPosition + "]/type");
+            XPathExpression expName = naNav.Compile("/data/flag[" + iterator.CurrentPosition + "]/name");
+            XPathExpression expType = naNav.Compile("/data/flag[" + iterator.CurrentPosition + "]/type");
             XPathExpression expVal = naNav.Compile("/data/flag[" + iterator.CurrentPosition + "]/value");
 
-            XPathNodeIterator iterator1 = naNav.Select(expType);
-            XPathNodeIterator iterator2 = naNav.Select(expName);
+            XPathNodeIterator iterator1 = naNav.Select(expName);
+            XPathNodeIterator iterator2 = naNav.Select(expType);
             XPathNodeIterator iterator3 = naNav.Select(expVal);
 
             iterator1.MoveNext();
