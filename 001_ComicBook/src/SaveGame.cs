@@ -17,17 +17,17 @@ public class SaveGame : MonoBehaviour {
 	{
 		// The slot number is read from the button's object name starting at the ninth character,
 		// so names must keep that prefix length.
-		int slotA = int.Parse((sender as GUIButton).name.Substring(8));
-		bool isFree = SaveManager.Instance.checkIfSlotIsFree(slotA);
-		if(!isFree)
+		int slot = int.Parse((sender as GUIButton).name.Substring(8));
+		bool isUsed = SaveManager.Instance.checkIfSlotIsFree(slot);
+		if(!isUsed)
 		{
 			Debug.Log("Slot was empty");
-			SaveManager.Instance.save(slotA, true);
+			SaveManager.Instance.save(slot, true);
 			updateSlots();
 		}else
 		{//asking for confirmation
 			Debug.Log("Showing confirmation msg box");
-			selectedSlot = slotA;
+			selectedSlot = slot;
 			// Clears earlier listeners so a previous box's handler does not also run on this
 			// answer.
 			MsgBox.instance.resetEvents(); // free any previous msgboxes
