@@ -225,8 +225,7 @@ public class InGameMenu : MonoBehaviour {
         // what was shown. hideMenu reads this array, so it relies on showMenu having run first.
         this.rStates = new RootState[this.otherRoots.Length];
         for (int i = 0; i < this.otherRoots.Length; i++) {
-            RootState s = new RootState(this.otherRoots[i].enabled, this.otherRoots[i].Enabled, this.otherRoots[i].Visible);
-            this.rStates[i] = s;
+            this.rStates[i] = new RootState(this.otherRoots[i].enabled, this.otherRoots[i].Enabled, this.otherRoots[i].Visible);
             this.otherRoots[i].enabled = false;
             this.otherRoots[i].Enabled = false;
             this.otherRoots[i].Visible = false;

@@ -107,8 +107,7 @@ public class MsgBox :  MonoBehaviour {
 		// are kept for closeMe.
 		for(int i=0;i < groots.Length;i++)
 		{
-			RootState rs = new RootState(groots[i].enabled,groots[i].Enabled,groots[i].Visible);
-			rStates[i] = rs;
+			rStates[i] = new RootState(groots[i].enabled,groots[i].Enabled,groots[i].Visible);
 			groots[i].enabled = false;
 			groots[i].Enabled = false;
 			groots[i].Visible = false;
