@@ -21,7 +21,7 @@ public class Randomizer {
 		min=_min;
 		max=_max;
 		// e.g. min 1 and max 5 give 5 values.
-		_nrLeft=(int)Mathf.Abs(max-min)+1;
+		_nrLeft=Mathf.Abs(max-min)+1;
 		randomRule=new RandomRule(min, max);
 		asked=randomRule.blocks;
 	}
@@ -101,7 +101,7 @@ public class Randomizer {
 	
 	public void reset() {
 		randomRule.Reset();
-		_nrLeft=(int)Mathf.Abs(max-min)+1;
+		_nrLeft=Mathf.Abs(max-min)+1;
 	}
 	
 	private int checkIfRandom(int toCheck, ArrayList array) {
@@ -149,7 +149,7 @@ public class Randomizer {
 				}
 			} else {				
 				normDecimals=decimals;
-				newValue[1]=newValue[1].Substring(0,(int)normDecimals);
+				newValue[1]=newValue[1].Substring(0,normDecimals);
 			}
 			
 			return int.Parse(newValue[0]+newValue[1]);
