@@ -40,14 +40,14 @@ public class SaveFileTests
 	public void SlotsAreUsedOnceSavedAndDescribedByMissionAndDate()
 	{
 		Game.Load("menu");
-		Assert.False(SaveManager.Instance.checkIfSlotIsFree(3));
+		Assert.False(SaveManager.Instance.checkIfSlotIsUsed(3));
 		Assert.Equal("Empty", SaveManager.Instance.getSlotDesc(3));
 		Assert.Equal(-1, SaveManager.Instance.getLastSave());
 
 		PlayerStats.getInstance().cMission = "mission_4";
 		SaveManager.Instance.save(3, true);
 
-		Assert.True(SaveManager.Instance.checkIfSlotIsFree(3));
+		Assert.True(SaveManager.Instance.checkIfSlotIsUsed(3));
 		Assert.Equal("Mission 4 - " + DateTime.Now.ToString("dd/MM/yyyy HH:mm"), SaveManager.Instance.getSlotDesc(3));
 		Assert.Equal(3, SaveManager.Instance.getLastSave());
 	}

@@ -16,7 +16,7 @@ public class LoadGame : MonoBehaviour {
     /// </summary>
     public void updateSlots() {
         for (int i = 0; i < this.saveSlots.Length; i++) {
-            if (!SaveManager.Instance.checkIfSlotIsFree(i + 1)) {
+            if (!SaveManager.Instance.checkIfSlotIsUsed(i + 1)) {
                 this.saveSlots[i].CustomStyleName = "Element 0";
                 this.saveSlots[i].Label = "Empty";
             } else {
@@ -42,7 +42,7 @@ public class LoadGame : MonoBehaviour {
         // The label gates loading, so an empty slot that still reads "Empty" cannot be clicked
         // into a load.
         if ((sender as GUIButton).Label != "Empty") {
-            if (SaveManager.Instance.checkIfSlotIsFree(num)) {
+            if (SaveManager.Instance.checkIfSlotIsUsed(num)) {
                 SaveManager.Instance.load(num);
             }
         }

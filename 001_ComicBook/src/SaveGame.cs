@@ -18,7 +18,7 @@ public class SaveGame : MonoBehaviour {
 		// The slot number is read from the button's object name starting at the ninth character,
 		// so names must keep that prefix length.
 		int slot = int.Parse((sender as GUIButton).name.Substring(8));
-		bool isUsed = SaveManager.Instance.checkIfSlotIsFree(slot);
+		bool isUsed = SaveManager.Instance.checkIfSlotIsUsed(slot);
 		if(!isUsed)
 		{
 			Debug.Log("Slot was empty");
@@ -54,7 +54,7 @@ public class SaveGame : MonoBehaviour {
 		for(int i=0;i<saveSlots.Length;i++)
 		{
 			// Slots are numbered from 1 while the button array starts at 0.
-			if(!SaveManager.Instance.checkIfSlotIsFree(i+1))
+			if(!SaveManager.Instance.checkIfSlotIsUsed(i+1))
 			{
 				saveSlots[i].Label = "Empty";
 			}else

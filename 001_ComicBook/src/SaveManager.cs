@@ -216,12 +216,11 @@ public class SaveManager
 		return int.Parse(this.config.getValueAsText("lastSave"));
 	}
 
-	public bool checkIfSlotIsFree(int slot)
+	public bool checkIfSlotIsUsed(int slot)
 	{
 		this.getConfig();
 
-		// The flag is true once a slot has been written, so despite the method name true means the
-		// slot is in use.
+		// The flag is true once a slot has been written.
 		return this.config.getValueAsBoolean("slot" + slot.ToString());
 	}
 
@@ -249,7 +248,7 @@ public class SaveManager
 	public bool save(int slot, bool overwrite)
 	{
 		// A used slot is written only when overwrite is true.
-		if(checkIfSlotIsFree(slot))
+		if(checkIfSlotIsUsed(slot))
 			if(!overwrite)
 				return false;
 
