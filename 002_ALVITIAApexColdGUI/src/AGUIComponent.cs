@@ -116,7 +116,7 @@ namespace ALVITIA.Apex.ColdGUI
 		 */
 		public bool AbsoluteEnabled()
 		{
-			return (Parent != null) ? ((IGUIComponent)Parent).AbsoluteEnabled() && Enabled : Enabled;
+			return (Parent != null) ? Parent.AbsoluteEnabled() && Enabled : Enabled;
 		}
 		
 		/*!	\brief Returns the Absolute Height of the component */
@@ -126,7 +126,7 @@ namespace ALVITIA.Apex.ColdGUI
 			// parent height of 300 gives 300; when not relative it gives 1.
 			float newHeight = Height * ScaleY;
 			if (Parent != null) {
-				newHeight = (RelativeHeight) ? newHeight *= ((IGUIComponent)Parent).GetComponentSize().height : newHeight;
+				newHeight = (RelativeHeight) ? newHeight *= Parent.GetComponentSize().height : newHeight;
 			}
 			else {
 				newHeight = (RelativeHeight) ? newHeight *= Screen.height : newHeight;		
@@ -154,7 +154,7 @@ namespace ALVITIA.Apex.ColdGUI
 		{
 			// base.enabled is the MonoBehaviour flag, not the serialized field of the same name
 			// that Enabled uses.
-			return (Parent != null) ? ((IGUIComponent)Parent).AbsoluteVisible() && Visible && base.enabled : Visible && base.enabled;
+			return (Parent != null) ? Parent.AbsoluteVisible() && Visible && base.enabled : Visible && base.enabled;
 		}
 		
 		/*!	\brief Returns the Absolute Width of the component */
@@ -162,7 +162,7 @@ namespace ALVITIA.Apex.ColdGUI
 		{
 			float newWidth = Width * ScaleX;
 			if (Parent != null) {
-				newWidth = (RelativeWidth) ? newWidth *= ((IGUIComponent)Parent).GetComponentSize().width : newWidth;
+				newWidth = (RelativeWidth) ? newWidth *= Parent.GetComponentSize().width : newWidth;
 			}
 			else {
 				newWidth = (RelativeWidth) ? newWidth *= Screen.width : newWidth;		
@@ -176,7 +176,7 @@ namespace ALVITIA.Apex.ColdGUI
 		{
 			float newX = TranslateX * ScaleX;
 			if (Parent != null) {
-				newX = (RelativeX) ? newX *= ((IGUIComponent)Parent).GetComponentSize().width : newX;
+				newX = (RelativeX) ? newX *= Parent.GetComponentSize().width : newX;
 			}
 			else {
 				newX = (RelativeX) ? newX *= Screen.width : newX;		
@@ -192,7 +192,7 @@ namespace ALVITIA.Apex.ColdGUI
 		{
 			float newY = TranslateY * ScaleY;
 			if (Parent != null) {
-				newY = (RelativeY) ? newY *= ((IGUIComponent)Parent).GetComponentSize().height : newY;
+				newY = (RelativeY) ? newY *= Parent.GetComponentSize().height : newY;
 			}
 			else {
 				newY = (RelativeY) ? newY *= Screen.height : newY;		
@@ -239,7 +239,7 @@ namespace ALVITIA.Apex.ColdGUI
 		/*!	\brief Returns the cumulative rotation */
 		public float CumulativeRotation()
 		{
-			return (Parent != null) ? Rotation + ((IGUIComponent)Parent).Rotation : Rotation;
+			return (Parent != null) ? Rotation + Parent.Rotation : Rotation;
 		}
 
 		/*!	\brief Returns the component size, in absolute coordinates, as a Rect of
@@ -285,7 +285,7 @@ namespace ALVITIA.Apex.ColdGUI
 			}
 			if (oldRelativeX != relativeX) {
 				oldRelativeX = relativeX;
-				Rect parentSize = (Parent != null) ? ((IGUIComponent)Parent).GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
+				Rect parentSize = (Parent != null) ? Parent.GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
 				if (oldRelativeX) {
 					// Changing from unrelative to relative
 					TranslateX /= parentSize.width;
@@ -302,7 +302,7 @@ namespace ALVITIA.Apex.ColdGUI
 			if (oldRelativeY != relativeY) {
 				oldRelativeY = relativeY;
 				
-				Rect parentSize = (Parent != null) ? ((IGUIComponent)Parent).GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
+				Rect parentSize = (Parent != null) ? Parent.GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
 				if (oldRelativeY) {
 					// Changing from unrelative to relative
 					TranslateY /= parentSize.height;
@@ -319,7 +319,7 @@ namespace ALVITIA.Apex.ColdGUI
 			if (oldRelativeWidth != relativeWidth) {
 				oldRelativeWidth = relativeWidth;
 				
-				Rect parentSize = (Parent != null) ? ((IGUIComponent)Parent).GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
+				Rect parentSize = (Parent != null) ? Parent.GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
 				if (oldRelativeWidth) {
 					// Changing from unrelative to relative
 					Width /= parentSize.width;
@@ -336,7 +336,7 @@ namespace ALVITIA.Apex.ColdGUI
 			if (oldRelativeHeight != relativeHeight) {
 				oldRelativeHeight = relativeHeight;
 				
-				Rect parentSize = (Parent != null) ? ((IGUIComponent)Parent).GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
+				Rect parentSize = (Parent != null) ? Parent.GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
 				if (oldRelativeHeight) {
 					// Changing from unrelative to relative
 					Height /= parentSize.height;
@@ -483,7 +483,7 @@ namespace ALVITIA.Apex.ColdGUI
 		{
 			get {
 				// if we're a child of root, then return us as root
-				return (Parent != null) ? ((IGUIComponent)Parent).Root : this as IGUIRoot;
+				return (Parent != null) ? Parent.Root : this as IGUIRoot;
 			}
 		}
 		
@@ -538,7 +538,7 @@ namespace ALVITIA.Apex.ColdGUI
 				else if (Parent != null) {
 					// Second, if no skin exists, and we have a parent, return the parent's skin
 					// This will work recursively up the parent chain until we get to root ( Parent == null ) 
-					newSkin = ((IGUIComponent)Parent).Skin;
+					newSkin = Parent.Skin;
 				}
 				else
 				{

@@ -82,9 +82,9 @@ namespace ALVITIA.Apex.ColdGUI
 		{
 			// Children are wired before the container registers itself with its own parent.
 			foreach (Transform child in transform) {
-				IGUIComponent childComponent = child.GetComponent<AGUIComponent>() as IGUIComponent;
+				IGUIComponent childComponent = child.GetComponent<AGUIComponent>();
 				if (childComponent != null){
-					(childComponent as IGUIComponent).ControlledEnable();
+					childComponent.ControlledEnable();
 				}
 			}
 			
