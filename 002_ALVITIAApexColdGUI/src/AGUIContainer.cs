@@ -49,9 +49,9 @@ namespace ALVITIA.Apex.ColdGUI
 			// The new child gets the next Order, so it is drawn last, and it takes this
 			// container's relative flags and 30% of its stored size.
 			int orderCount = Children.Count;
-			GameObject newLabel = new GameObject();
-			newLabel.transform.parent = this.transform;
-			IGUIComponent child = newLabel.AddComponent(componentType) as IGUIComponent;
+			GameObject childObject = new GameObject();
+			childObject.transform.parent = this.transform;
+			IGUIComponent child = childObject.AddComponent(componentType) as IGUIComponent;
 			child.Order = orderCount;
 			child.RelativeX = RelativeX;
 			child.RelativeY = RelativeY;
@@ -59,7 +59,7 @@ namespace ALVITIA.Apex.ColdGUI
 			child.RelativeHeight = RelativeHeight;
 			child.Width = Width * 0.3f;
 			child.Height = Height * 0.3f;
-			newLabel.name = componentType + " " + orderCount;
+			childObject.name = componentType + " " + orderCount;
 			
 			return child;
 		}
