@@ -22,13 +22,13 @@ namespace ALVITIA.Apex.ColdGUI
         /// </summary>
         public override void Draw(Vector2 cumulativeOffset)
         {
-            Rect node = GetComponentSize();
-            node.x += cumulativeOffset.x;
-            node.y += cumulativeOffset.y;
+            Rect compSize = GetComponentSize();
+            compSize.x += cumulativeOffset.x;
+            compSize.y += cumulativeOffset.y;
 
             // The rect from GetComponentSize is local to the parent, so the accumulated offset of
             // all ancestors is added before drawing.
-            GUI.Label(node, Text, Style);
+            GUI.Label(compSize, Text, Style);
         }
 
         #endregion

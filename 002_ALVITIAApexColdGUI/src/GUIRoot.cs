@@ -60,30 +60,30 @@ namespace ALVITIA.Apex.ColdGUI
                 if (GUIScaleMode == ColdGUIScaleMode.ScaleToFit)
                 {
                     bool passed = false;
-                    Rect node = scaledDrawingRect;
-                    Rect node2 = scaledDrawingRect;
+                    Rect firstBar = scaledDrawingRect;
+                    Rect secondBar = scaledDrawingRect;
                     // ScaleGUI sets at most one of borderWidth and borderHeight in ScaleToFit, so
                     // only left/right or top/bottom bars are drawn.
                     if (borderWidth != 0)
                     {
-                        node.x -= Mathf.Abs(borderWidth);
-                        node.width = Mathf.Abs(borderWidth);
-                        node2.x += node2.width;
-                        node2.width = Mathf.Abs(borderWidth);
+                        firstBar.x -= Mathf.Abs(borderWidth);
+                        firstBar.width = Mathf.Abs(borderWidth);
+                        secondBar.x += secondBar.width;
+                        secondBar.width = Mathf.Abs(borderWidth);
                         passed = true;
                     }
                     else if (borderHeight != 0)
                     {
-                        node.y -= Mathf.Abs(borderHeight);
-                        node.height = Mathf.Abs(borderHeight);
-                        node2.y += node2.height;
-                        node2.height = Mathf.Abs(borderHeight);
+                        firstBar.y -= Mathf.Abs(borderHeight);
+                        firstBar.height = Mathf.Abs(borderHeight);
+                        secondBar.y += secondBar.height;
+                        secondBar.height = Mathf.Abs(borderHeight);
                         passed = true;
                     }
                     if (passed)
                     {
-                        GUI.DrawTexture(node, borderTexture);
-                        GUI.DrawTexture(node2, borderTexture);
+                        GUI.DrawTexture(firstBar, borderTexture);
+                        GUI.DrawTexture(secondBar, borderTexture);
                     }
                 }
                 else if (GUIScaleMode == ColdGUIScaleMode.NoScale)

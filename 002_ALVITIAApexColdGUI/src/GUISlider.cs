@@ -28,13 +28,13 @@ namespace ALVITIA.Apex.ColdGUI
 
         public override void Draw(Vector2 cumulativeOffset)
         {
-            Rect node = GetComponentSize();
-            node.x += cumulativeOffset.x;
-            node.y += cumulativeOffset.y;
+            Rect compSize = GetComponentSize();
+            compSize.x += cumulativeOffset.x;
+            compSize.y += cumulativeOffset.y;
 
             // The local shadows the field; the comparison below uses the field to detect a change
             // made by the user this frame.
-            float value = GUI.HorizontalSlider(node, Value, MinValue, MaxValue, Style, ThumbStyle);
+            float value = GUI.HorizontalSlider(compSize, Value, MinValue, MaxValue, Style, ThumbStyle);
 
             // SliderDelegate fires only when the slider moved, not on every repaint.
             if (value != this.value)
