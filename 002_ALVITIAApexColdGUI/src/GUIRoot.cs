@@ -89,36 +89,36 @@ namespace ALVITIA.Apex.ColdGUI
                 else if (GUIScaleMode == ColdGUIScaleMode.NoScale)
                 {
                     bool passed = false;
-                    Rect redundentRect = new Rect();
-                    Rect redundentRect2 = new Rect();
-                    Rect redundentRect3 = new Rect();
-                    Rect redundentRect4 = new Rect();
+                    Rect leftBar = new Rect();
+                    Rect topBar = new Rect();
+                    Rect rightBar = new Rect();
+                    Rect bottomBar = new Rect();
                     // In NoScale the bars are drawn at screen edges at half the spare space each,
                     // e.g. screen 1000 and width 800 give two 100-pixel bars.
                     if (borderWidth > 0)
                     {
-                        redundentRect.width = Mathf.Abs(borderWidth) * .5f;
-                        redundentRect.height = Screen.height;
-                        redundentRect3.width = redundentRect.width;
-                        redundentRect3.x = Screen.width - redundentRect3.width;
-                        redundentRect3.height = redundentRect.height;
+                        leftBar.width = Mathf.Abs(borderWidth) * .5f;
+                        leftBar.height = Screen.height;
+                        rightBar.width = leftBar.width;
+                        rightBar.x = Screen.width - rightBar.width;
+                        rightBar.height = leftBar.height;
                         passed = true;
                     }
                     if (borderHeight > 0)
                     {
-                        redundentRect2.width = Screen.width;
-                        redundentRect2.height = Mathf.Abs(borderHeight) * .5f;
-                        redundentRect4.width = redundentRect2.width;
-                        redundentRect4.height = redundentRect2.height;
-                        redundentRect4.y = Screen.height - redundentRect4.height;
+                        topBar.width = Screen.width;
+                        topBar.height = Mathf.Abs(borderHeight) * .5f;
+                        bottomBar.width = topBar.width;
+                        bottomBar.height = topBar.height;
+                        bottomBar.y = Screen.height - bottomBar.height;
                         passed = true;
                     }
                     if (passed)
                     {
-                        GUI.DrawTexture(redundentRect, borderTexture);
-                        GUI.DrawTexture(redundentRect2, borderTexture);
-                        GUI.DrawTexture(redundentRect3, borderTexture);
-                        GUI.DrawTexture(redundentRect4, borderTexture);
+                        GUI.DrawTexture(leftBar, borderTexture);
+                        GUI.DrawTexture(topBar, borderTexture);
+                        GUI.DrawTexture(rightBar, borderTexture);
+                        GUI.DrawTexture(bottomBar, borderTexture);
                     }
                 }
             }

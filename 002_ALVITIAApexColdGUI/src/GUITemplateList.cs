@@ -39,16 +39,12 @@ namespace ALVITIA.Apex.ColdGUI
 		/// </summary>
 		public new bool Remove(IGUITemplate template)
 		{
-			bool result;
 			if(template.ReferencedObject != null)
 			{
-				AGUIComponent component = template.ReferencedObject.GetComponent<AGUIComponent>();
 				GameObject.Destroy(template.ReferencedObject.gameObject);
 			}
 			
-			result = base.Remove(template);
-			
-			return result;
+			return base.Remove(template);
 		}
 		
 		private Transform parent;
