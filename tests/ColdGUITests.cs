@@ -41,7 +41,7 @@ public class ColdGUITests
 		return button;
 	}
 
-	// ------------------------------------------------------------------ J53
+	// ------------------------------------------------------------------ roots and layouts
 
 	[Theory]
 	[InlineData(ColdGUIScaleMode.NoScale, 266, 138, 100, 30)]
@@ -165,7 +165,7 @@ public class ColdGUITests
 		Assert.Contains(Host.Screen, d => d.Kind == "Button" && d.Text == "wide");
 	}
 
-	// ------------------------------------------------------------------ J54
+	// ------------------------------------------------------------------ widgets
 
 	[Fact]
 	public void WidgetsRaiseTheirEventsWhenUsed()
@@ -222,7 +222,7 @@ public class ColdGUITests
 		Assert.Equal(0, clicks);
 	}
 
-	// ------------------------------------------------------------------ J55
+	// ------------------------------------------------------------------ selection grid
 
 	[Fact]
 	public void SelectionGridKeepsExactlyOneItemSelected()
@@ -246,7 +246,7 @@ public class ColdGUITests
 		Assert.Equal(new Vector2(40, 0), new Vector2(secondRect.x, secondRect.y));
 	}
 
-	// ------------------------------------------------------------------ J56
+	// ------------------------------------------------------------------ templates
 
 	static IGUITemplate Template(string type, string property, object value)
 	{
